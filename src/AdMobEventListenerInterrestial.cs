@@ -1,0 +1,9 @@
+using UnityEngine;
+using AdmobHelperNamespace;
+
+/// <summary>
+/// Holds no members yet, so adding it to an object changes nothing.
+/// </summary>
+public class AdMobEventListenerInterrestial : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ObveZa.MonoBehaviour.Profiler {
+	/// <summary>
+	/// Debug class only.
+	/// </summary>
+	internal delegate string DrawScreen();
+}
