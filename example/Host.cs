@@ -1,0 +1,103 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The typed commands of the host, one line each.
+/// </summary>
+public static class Host
+{
+	public const string Help =
+		"scene NAME                 load a scene\n" +
+		"tap OBJECT                 OnClick to the object\n" +
+		"send OBJECT METHOD [ARG]   SendMessage to the object\n" +
+		"key escape                 the back key for one frame\n" +
+		"wait SECONDS               run frames\n" +
+		"show                       active labels and sprites, open windows\n" +
+		"pause | resume             OnApplicationPause\n" +
+		"dialog positive|neutral|negative   answer the device's dialog\n" +
+		"quit                       OnApplicationQuit and leave";
+
+	/// <summary>Runs one command line; false when the host should stop.</summary>
+	public static bool Execute(string line)
+	{
+		string[] words = line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+		{
+			return true;
+		}
+		switch (words[0].ToLowerInvariant())
+		{
+			case "help": Console.WriteLine(Help); break;
+			case "quit": return false;
+			case "scene": Application.LoadLevel(Arg(words, 1)); Engine.Run(1f); break;
+			case "tap": Send(Arg(words, 1), "OnClick", null); Engine.Run(1f); break;
+			case "send": Send(Arg(words, 1), Arg(words, 2), words.Length > 3 ? words[3] : null); Engine.Run(1f); break;
+			case "key":
+				if (Arg(words, 1).ToLowerInvariant() != "escape") { Console.WriteLine("only: key escape"); break; }
+				Input.SetKeyDown(KeyCode.Escape);
+				Input.SetKeyUp(KeyCode.Escape);
+				Engine.Run(1f);
+				break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(Arg(words, 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("wait SECONDS"); break; }
+				Engine.Run(seconds);
+				break;
+			case "show": Show(); break;
+			case "pause": Engine.Pause(true); Engine.Frame(); break;
+			case "resume": Engine.Pause(false); Engine.Run(1f); break;
+			case "dialog": AndroidJavaObject.AnswerDialog(Arg(words, 1).ToLowerInvariant()); Engine.Run(1f); break;
+			default: Console.WriteLine("unknown command; type help"); break;
+		}
+		return !Application.quitRequested;
+	}
+
+	static string Arg(string[] words, int index)
+	{
+		return words.Length > index ? words[index] : string.Empty;
+	}
+
+	static void Send(string name, string method, string arg)
+	{
+		GameObject target = Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name);
+		if (target == null)
+		{
+			Console.WriteLine("no object " + name);
+			return;
+		}
+		if (arg == null)
+		{
+			target.SendMessage(method);
+		}
+		else
+		{
+			target.SendMessage(method, arg);
+		}
+	}
+
+	/// <summary>Prints the scene, the active labels with text, the active sprites and the open windows.</summary>
+	public static void Show()
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName);
+		foreach (GameObject o in Engine.All.Where(o => o.activeInHierarchy))
+		{
+			UILabel label = o.GetComponent<UILabel>();
+			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+			{
+				Console.WriteLine("  label  " + o.name + ": " + label.text.Replace("\n", " / "));
+			}
+			UISprite sprite = o.GetComponent<UISprite>();
+			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			{
+				Console.WriteLine("  sprite " + o.name + ": " + sprite.spriteName);
+			}
+			MessageWindow window = o.GetComponent<MessageWindow>();
+			if (window != null && window.openFlag)
+			{
+				Console.WriteLine("  window " + o.name + " open");
+			}
+		}
+	}
+}

@@ -1,0 +1,42 @@
+// Stand-in for the Unity engine's Android bridge: records every call instead of reaching a device.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        // Every call made: class name, method ("<init>" for construction) and arguments.
+        public static readonly List<(string Class, string Method, object[] Args)> Calls = new List<(string, string, object[])>();
+        // Answers for Call<T>/CallStatic<T>, keyed "ClassName.method"; without one the result is default(T).
+        public static readonly Dictionary<string, Func<object[], object>> Handlers = new Dictionary<string, Func<object[], object>>();
+
+        public string ClassName { get; }
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            ClassName = className;
+            Record("<init>", args);
+        }
+
+        object Record(string method, object[] args)
+        {
+            args = args ?? new object[0];
+            Calls.Add((ClassName, method, args));
+            Engine.Log("Android " + ClassName + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => a?.ToString() ?? "null")) + ")");
+            return Handlers.TryGetValue(ClassName + "." + method, out Func<object[], object> h) ? h(args) : null;
+        }
+        static T As<T>(object v) { return v is T t ? t : default(T); }
+
+        public void Call(string methodName, params object[] args) { Record(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
+        public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}
