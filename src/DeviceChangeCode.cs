@@ -33,17 +33,17 @@ public class DeviceChangeCode : MonoBehaviour
 
     void Start()
     {		 
-		expirationDateDesLabel.text = MainManager.instance.GetLanguageIsJapanese() ? "有効期限" : "Expiration date";
+		expirationDateDesLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "有効期限" : "Expiration date";
 		for (int i = 0, max = changeDesLabelList.Count; i < max; ++i)
 		{
-			changeDesLabelList[i].text = MainManager.instance.GetLanguageIsJapanese() ? "引き継ぎコード" : "Takeover code";
+			changeDesLabelList[i].text = MainManager.instance.GetLanguageIsJapanese(false) ? "引き継ぎコード" : "Takeover code";
 		}
 		for (int i = 0, max = invitaionDesLabelList.Count; i < max; ++i)
 		{
-			invitaionDesLabelList[i].text = MainManager.instance.GetLanguageIsJapanese() ? @"ユーザーコード" : "User Code";
+			invitaionDesLabelList[i].text = MainManager.instance.GetLanguageIsJapanese(false) ? @"ユーザーコード" : "User Code";
 		}
-		exampleChangeLabel.text = MainManager.instance.GetLanguageIsJapanese() ? "例：123456789" : "e.g.：123456789";
-		exampleInvitationLabel.text = MainManager.instance.GetLanguageIsJapanese() ? "例：987654321" : "e.g.：987654321";
+		exampleChangeLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "例：123456789" : "e.g.：123456789";
+		exampleInvitationLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "例：987654321" : "e.g.：987654321";
 	}
 
 
@@ -128,7 +128,7 @@ public class DeviceChangeCode : MonoBehaviour
     private void DeviceLoadChangeCodeFailure(JsonOperation jo)
     {
         Debug.Log("引き継ぎコード取得失敗");	
-		errorLabel.text = MainManager.instance.GetLanguageIsJapanese() ? ("引き継ぎコード取得に失敗しました。") : ("Code acquisition failure.");		
+		errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? ("引き継ぎコード取得に失敗しました。") : ("Code acquisition failure.");		
         errorWindow.Open();
         load = false;
     }
@@ -172,8 +172,8 @@ public class DeviceChangeCode : MonoBehaviour
             // invalid-code message.
             switch (isSuccess != null ? isSuccess.errorCode : 0) 
 			{
-				case 2: errorLabel.text = MainManager.instance.GetLanguageIsJapanese() ? ("期限の過ぎたコードです。") : ("The code expired."); break;
-				default: errorLabel.text = MainManager.instance.GetLanguageIsJapanese() ? ("無効なコードです。") : ("Invalid code."); break;
+				case 2: errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? ("期限の過ぎたコードです。") : ("The code expired."); break;
+				default: errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? ("無効なコードです。") : ("Invalid code."); break;
             }
 			errorWindow.Open();
         }

@@ -33,7 +33,7 @@ public class LineSendMessageButtonCustom : LineSendMessageButton {
 
 		// The button is hidden for non-Japanese players, so the English texts are only reached if
 		// the language changes later.
-		if (!MainManager.instance.GetLanguageIsJapanese())
+		if (!MainManager.instance.GetLanguageIsJapanese(false))
 		{
 			gameObject.SetActive(false);
 		}
@@ -45,7 +45,7 @@ public class LineSendMessageButtonCustom : LineSendMessageButton {
 		{ return; }
 
 		// Set every frame so the label follows a language change without reopening the scene.
-		buttonLabel.text = MainManager.instance.GetLanguageIsJapanese() ? "トーク" : "Talk";
+		buttonLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "トーク" : "Talk";
 	}
     void OnClick()
     {
@@ -54,14 +54,14 @@ public class LineSendMessageButtonCustom : LineSendMessageButton {
 
         if (!LineManager.IsExistApplication)
         {
-			errorLabel.text = MainManager.instance.GetLanguageIsJapanese() ? "インストールしてないよ！" : "Not installed!";
+			errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "インストールしてないよ！" : "Not installed!";
 			errorWindow.openFlag = true;
             return;
         }
 
 		// Stage shares send the first text alone; score shares splice scorestr between the two
 		// parts.
-		if (!MainManager.instance.GetLanguageIsJapanese()) 
+		if (!MainManager.instance.GetLanguageIsJapanese(false)) 
 		{
 			if (StageFlag) { text = textEn2; }
 			else { text = textEn2 + scorestr + textEn3; }

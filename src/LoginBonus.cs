@@ -190,7 +190,7 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 		SaveData.instance.data.totalLoginDay++;
 		totalDay 	= SaveData.instance.data.totalLoginDay;
 
-		if( MainManager.instance.GetLanguageIsJapanese() == true ) {
+		if( MainManager.instance.GetLanguageIsJapanese(false) == true ) {
 			continueLabel.text = continueText1Jp + continueDay + continueText2Jp;
 			totalLabel.text = totalText1Jp + totalDay + totalText2Jp;
 		
@@ -319,6 +319,6 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 		
 	private string GetDiamondText( int	itemNum )
 	{
-		return MainManager.instance.GetLanguageIsJapanese() ?  "Soulを" + itemNum + "個ゲットしました！" : "You got Soul x" + itemNum + "!";
+		return MainManager.instance.GetLanguageIsJapanese(false) ?  "Soulを" + itemNum + "個ゲットしました！" : "You got Soul x" + itemNum + "!";
 	}
 }

@@ -44,6 +44,15 @@ public class ORMAccessMst : MonoBehaviour
 		List<Mst_Stage> ret = dbManager.Query<Mst_Stage>(query, new object[] { });
 		return ret.Count;
 	}
+	/// <summary>
+	/// Counts the map's stages; the special stages are numbered from 1000.
+	/// </summary>
+	public int GetNormalStageCount()
+	{
+		string query = " SELECT * FROM mst_stage where stage < ?";
+		List<Mst_Stage> ret = dbManager.Query<Mst_Stage>(query, new object[] { 1000 });
+		return ret.Count;
+	}
 	public Mst_Stage GetStage (int stageid)
 	{
 		// Returns an empty Mst_Stage, not null, when the stage is missing.

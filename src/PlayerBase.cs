@@ -91,6 +91,8 @@ public class PlayerBase : MonoBehaviour
 
 	protected GameObject target;
 
+	// Named values of currentStatus; 2 (the attack cycle) has no name.
+	public enum STATUS { stay = 0, battle = 1, death = 3, deathLong = 4 }
 	public int currentStatus;
 	public BoxCollider collider;
 

@@ -239,7 +239,7 @@ public class ResultWindow : MonoBehaviour {
 
 		window.Open();
 
-		MainManager.instance.OpenInformationDialog(MainManager.InformationMode.Result);
+		MainManager.instance.OpenInformationDialog((int)MainManager.IncentiveParamsType.StageResultRate);
 
 		// Restores normal time so the per-frame count-up runs even if the stage paused or slowed
 		// time.

@@ -1,4 +1,4 @@
--- UserDatabase: the player's tables (Tbl_*) with the state of a new player and the five starting deck units
+-- UserDatabase: player tables (Tbl_*) holding a new player state and the five starting deck units
 CREATE TABLE Tbl_Data_Int (Id INTEGER PRIMARY KEY NOT NULL, Data INTEGER NOT NULL DEFAULT 0);
 CREATE TABLE Tbl_Data_Str (Id INTEGER PRIMARY KEY NOT NULL, Data TEXT);
 CREATE TABLE Tbl_Stage (Game_Mode INTEGER NOT NULL, Stage_Id INTEGER NOT NULL, Stage_Data INTEGER NOT NULL DEFAULT 0, PRIMARY KEY (Game_Mode, Stage_Id));

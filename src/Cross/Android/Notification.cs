@@ -13,7 +13,7 @@ namespace Cross.Android
 		}
 
 		/// <summary>
-		/// Schedules a notification at when, repeated every time ms.
+		/// Schedules a notification by when and time.
 		/// </summary>
 		public static void SetNotificationSchedule(int id, string ticker, string title, string text, long when, long time)
 		{

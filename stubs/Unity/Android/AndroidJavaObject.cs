@@ -33,6 +33,18 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
         public void Dispose() { }
+
+        // The device's open native dialog: button ("positive", "neutral", "negative") -> the object name, method and value it answers with.
+        public static Dictionary<string, (string Object, string Method, string Value)> Dialog;
+
+        // The user presses a button of the open dialog: the device sends its message to the named object.
+        public static void AnswerDialog(string button)
+        {
+            if (Dialog == null || !Dialog.TryGetValue(button, out var answer)) { Engine.Log("no dialog button " + button); return; }
+            Dialog = null;
+            GameObject target = GameObject.Find(answer.Object);
+            if (target != null) target.SendMessage(answer.Method, answer.Value, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -22,7 +22,7 @@ namespace Cross.Android.Ad
 		/// The icon.
 		/// </summary>
 		[SerializeField]
-		protected R.drawable icon;
+		protected Cross.Android.Resources.drawable icon;
 		
 		/// <summary>
 		/// The title.

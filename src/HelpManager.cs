@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Help pages of the stage map.
+/// </summary>
+public class HelpManager : MonoBehaviour
+{
+}

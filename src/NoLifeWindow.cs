@@ -1,0 +1,7 @@
+/// <summary>
+/// Window shown when no life is left.
+/// </summary>
+public class NoLifeWindow
+{
+	public static bool NoLifeFlag;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Image of the new unit on the result screen.
+/// </summary>
+public class ResourcesBytesLoader : MonoBehaviour
+{
+}
