@@ -54,6 +54,17 @@ public static class Host
 		return !Application.quitRequested;
 	}
 
+	/// <summary>Runs frames until the game's started requests are answered (at most 10 s of real time).</summary>
+	public static void Settle()
+	{
+		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+		while (ObveZa.MonoBehaviour.WWW.Json.JsonManager.Running > 0 && watch.ElapsedMilliseconds < 10000)
+		{
+			System.Threading.Thread.Sleep(2);
+			Engine.Frame();
+		}
+	}
+
 	static string Arg(string[] words, int index)
 	{
 		return words.Length > index ? words[index] : string.Empty;

@@ -11,6 +11,7 @@ public static class Program
 		Engine.SceneBuilder = Scenes.Build;
 		Application.LoadLevel("Title");
 		Engine.Run(1f);
+		Host.Settle();
 		Console.WriteLine("type help for the commands");
 		string line;
 		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
@@ -19,6 +20,7 @@ public static class Program
 			{
 				break;
 			}
+			Host.Settle();
 		}
 		Engine.Quit();
 	}

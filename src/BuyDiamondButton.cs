@@ -169,15 +169,13 @@ public class BuyDiamondButton : MonoBehaviour
 				}
 				SaveData.instance.AddPlayLockStage(SaveData.PlayUnlockType.Diamond);
 				
-				// Its "after" figure is read after AddPlayLockStage, so lock plus step is counted
-				// from the updated value.
 				BuyDiamondWindow.SendUserItemsData(
 					(int)itemList[i].category, 
 					0, 
 					0, 
 					addStage, 
+					SaveData.instance.data.playLockStage - addStage, 
 					SaveData.instance.data.playLockStage, 
-					SaveData.instance.data.playLockStage + addStage, 
 					itemList[i].itemPrice,
 					SaveData.instance.data.diamondPoint + itemList[i].itemPrice,
 					SaveData.instance.data.diamondPoint
@@ -215,12 +213,11 @@ public class BuyDiamondButton : MonoBehaviour
 		
 		if(MainManager.instance.GetLanguageIsJapanese(true))
 		{
-			// The Japanese text always states 100 whatever itemType is given.
-			return "Soul" + 100 + PriceJP2;
+			return "Soul" + itemList[(int)itemType].itemPrice + PriceJP2;
 		}
 		else
 		{
-			return "1.00 Soul";
+			return itemList[(int)itemType].itemPrice + " Soul";
 		}
 	}
 	

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ObveZa.MonoBehaviour.WWW.Json;
 
 /// <summary>
 /// Window that buys an item with soul points (diamondPoint); a purchase calls buySccessMethodList.
@@ -29,11 +30,42 @@ public class BuyDiamondWindow : MessageWindow
 	public bool directFlag;
 	public bool faceBookFlag;
 
+	public UILabel titleLabel;
+	public BuyConfirmation buyConfirmation;
+	public MessageWindow errorWindow;
+
 	/// <summary>
-	/// Buys the item at once.
+	/// Shows the item in the player's language; the buy button takes one tap until the next Open.
+	/// </summary>
+	public override void Open()
+	{
+		bool japanese = MainManager.instance.GetLanguageIsJapanese(false);
+		titleLabel.text = japanese ? titleJp : titleEn;
+		text = japanese ? textJp : textEn;
+		buyConfirmation.price.text = BuyDiamondButton.GetPriceButtonText((BuyDiamondButton.ItemType)itemNo);
+		buyConfirmation.SendMessage("Reset");
+		base.Open();
+	}
+
+	/// <summary>
+	/// Buys the item at once: takes itemPrise soul points when there are enough, then calls
+	/// buySccessMethodList and saves; with too few it says so and takes nothing.
 	/// </summary>
 	public void BuyStart()
 	{
+		Close();
+		if (SaveData.instance.data.diamondPoint < itemPrise)
+		{
+			errorWindow.text = MainManager.instance.GetLanguageIsJapanese(false) ? "Soulが足りません" : "Not enough Soul.";
+			errorWindow.Open();
+			return;
+		}
+		SaveData.instance.data.diamondPoint -= itemPrise;
+		for (int i = 0; i < buySccessMethodList.Count; i++)
+		{
+			buySccessMethodList[i].Call();
+		}
+		SaveData.instance.Save();
 	}
 
 	/// <summary>
@@ -41,5 +73,18 @@ public class BuyDiamondWindow : MessageWindow
 	/// </summary>
 	public static void SendUserItemsData(int category, int arg2, int arg3, int addNum, int itemBefore, int itemAfter, int price, int diamondBefore, int diamondAfter)
 	{
+		JsonOperation json = JsonManager.Create(URL.InsertUserItems,
+			"device_id", Global.deviceId,
+			"item_category", category.ToString(),
+			"item_id", arg2.ToString(),
+			"item_rank", arg3.ToString(),
+			"item_num", addNum.ToString(),
+			"item_before", itemBefore.ToString(),
+			"item_after", itemAfter.ToString(),
+			"coin_usage", price.ToString(),
+			"coin_before", diamondBefore.ToString(),
+			"coin_after", diamondAfter.ToString(),
+			"app_ver", "2");
+		json.Start();
 	}
 }

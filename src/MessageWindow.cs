@@ -1,12 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// A window shown by Open and hidden by Close; openFlag tells TouchMove a window is open.
+/// A window shown by Open and hidden by Close; openFlag tells TouchMove a window is open, and
+/// setting it opens or closes the window the same way (the shop and error windows set it).
 /// </summary>
 public class MessageWindow : MonoBehaviour
 {
-	public bool openFlag;
+	private bool mOpenFlag;
 	public UILabel label;
+
+	public bool openFlag
+	{
+		get { return mOpenFlag; }
+		set { mOpenFlag = value; gameObject.SetActive(value); }
+	}
 
 	/// <summary>
 	/// The message text.
@@ -18,13 +25,11 @@ public class MessageWindow : MonoBehaviour
 
 	public virtual void Open()
 	{
-		gameObject.SetActive(true);
 		openFlag = true;
 	}
 
 	public virtual void Close()
 	{
 		openFlag = false;
-		gameObject.SetActive(false);
 	}
 }

@@ -114,6 +114,9 @@ public class StageSelectManager : MonoBehaviour
         MainManager.instance.SetBGM(MainManager.BgmType.BgmMap);
         // キャラクター取得
         InitChara();
+        // The icons come first: StartDragCamera and InitNextStageMotion read them.
+        InitStageIcon();
+        InitLogo();
         StartDragCamera();
         InitLife();
         InitNextStageMotion();
@@ -151,8 +154,7 @@ public class StageSelectManager : MonoBehaviour
             string openTimeText = ((int)(SaveData.instance.data.playLockTimerExp / 60f / 60f) % 60).ToString("00") + ":"
             + ((int)(SaveData.instance.data.playLockTimerExp / 60f) % 60).ToString("00") + ":"
             + ((int)(SaveData.instance.data.playLockTimerExp) % 60).ToString("00");
-            // Nothing in this method turns the collider back on when the timer reaches zero. It
-            // only changes in the code that sets it.
+            // The collider comes back on when the ready window opens again.
             playButton.GetComponent<BoxCollider>().enabled = false;
             openTime.text = openTimeText;
         }
@@ -304,6 +306,7 @@ public class StageSelectManager : MonoBehaviour
         Destroy(prevWorldButton.GetComponent<BoxCollider>());
 
         WorldManager.SetWorldNumber(WorldManager.GetWorldNumber() + 1);
+        SceneManager2.instance.Load("StageSelect000");
     }
 
     void SetPrevWorld()
@@ -312,6 +315,7 @@ public class StageSelectManager : MonoBehaviour
         Destroy(prevWorldButton.GetComponent<BoxCollider>());
 
         WorldManager.SetWorldNumber(WorldManager.GetWorldNumber() - 1);
+        SceneManager2.instance.Load("StageSelect000");
     }
 
     void SetDifficultWorld()
@@ -341,6 +345,7 @@ public class StageSelectManager : MonoBehaviour
         int stageNum = WorldManager.GetStageNumber();
         // This is kept in a field so that Update knows which special-stage timer to show.
         this.difficult = difficult;
+        playButton.GetComponent<BoxCollider>().enabled = true;
 
         float playNummber;
         string playTimeText;

@@ -12,7 +12,19 @@ namespace Cross
 		/// </summary>
 		public class FacebookInviteRewardList
 		{
-			public List<object> list;
+			public List<FacebookInviteReward> list;
+		}
+
+		/// <summary>
+		/// One invite.
+		/// </summary>
+		public class FacebookInviteReward
+		{
+			public string facebookId;
+			public string invitedId;
+			public int type;
+			public string deviceId;
+			public string inviteDatetime;
 		}
 	}
 }

@@ -3,7 +3,7 @@ namespace Cross.Android
 	using UnityEngine;
 
 	/// <summary>
-	/// Base of the components that call a native Android object.
+	/// Base of the components that call a native Android object: T's Java class is cross.android[.sub].T.
 	/// </summary>
 	public class AndroidBase<T> : Singleton<T> where T : AndroidBase<T>
 	{
@@ -28,6 +28,17 @@ namespace Cross.Android
 		protected bool ExistAndroidJavaObject
 		{
 			get { return javaObject != null; }
+		}
+
+		/// <summary>
+		/// Makes the native object of the one instance.
+		/// </summary>
+		protected new bool Awake()
+		{
+			if (base.Awake())
+				return true;
+			javaObject = new AndroidJavaObject(typeof(T).Namespace.ToLowerInvariant() + "." + typeof(T).Name);
+			return false;
 		}
 
 		protected void Call(string methodName, params object[] args)

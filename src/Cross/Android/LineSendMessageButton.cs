@@ -14,6 +14,7 @@ namespace Cross.Android
 
 		protected void OnClick()
 		{
+			LineManager.SendMessage(text, gameObject.name, "LineResult");
 		}
 	}
 }

@@ -1,15 +1,20 @@
 namespace Cross.Android
 {
+	using UnityEngine;
+
 	/// <summary>
-	/// Local notifications.
+	/// Local notifications, scheduled and cancelled on the native side.
 	/// </summary>
 	public static class Notification
 	{
+		private static readonly AndroidJavaClass javaClass = new AndroidJavaClass("cross.android.Notification");
+
 		/// <summary>
 		/// Schedules a notification delay ms from now.
 		/// </summary>
 		public static void SetNotificationSchedule(int id, string ticker, string title, string text, long delay)
 		{
+			javaClass.CallStatic("setNotificationSchedule", id, ticker, title, text, delay);
 		}
 
 		/// <summary>
@@ -17,14 +22,17 @@ namespace Cross.Android
 		/// </summary>
 		public static void SetNotificationSchedule(int id, string ticker, string title, string text, long when, long time)
 		{
+			javaClass.CallStatic("setNotificationSchedule", id, ticker, title, text, when, time);
 		}
 
 		public static void CancelNotificationAll()
 		{
+			javaClass.CallStatic("cancelNotificationAll");
 		}
 
 		public static void CancelNotificationSchedule(int id)
 		{
+			javaClass.CallStatic("cancelNotificationSchedule", id);
 		}
 
 		/// <summary>

@@ -14,6 +14,7 @@ namespace Cross.Android
 
 		protected void OnClick()
 		{
+			TwitterManager.Tweet(text, gameObject.name, "TweetResult");
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         // Every call made: class name, method ("<init>" for construction) and arguments.
         public static readonly List<(string Class, string Method, object[] Args)> Calls = new List<(string, string, object[])>();
-        // Answers for Call<T>/CallStatic<T>, keyed "ClassName.method"; without one the result is default(T).
+        // Answers for Call<T>/CallStatic<T>, keyed "ClassName.method"; without one the device stand-in answers (Device.cs, DeviceApps.cs), else default(T).
         public static readonly Dictionary<string, Func<object[], object>> Handlers = new Dictionary<string, Func<object[], object>>();
 
         public string ClassName { get; }
@@ -24,7 +24,7 @@ namespace UnityEngine
             args = args ?? new object[0];
             Calls.Add((ClassName, method, args));
             Engine.Log("Android " + ClassName + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => a?.ToString() ?? "null")) + ")");
-            return Handlers.TryGetValue(ClassName + "." + method, out Func<object[], object> h) ? h(args) : null;
+            return Handlers.TryGetValue(ClassName + "." + method, out Func<object[], object> h) ? h(args) : Device.Answer(ClassName + "." + method) ?? DeviceApps.Answer(ClassName, method, args);
         }
         static T As<T>(object v) { return v is T t ? t : default(T); }
 

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The ranking: RankingManager with its row template in the scrolled panel, the board and period filters,
+/// the message window, the name input and the back button. Tabs: `send Ranking SwitchTab Local|Star|World|Today|Yesterday|All`.
+/// </summary>
+public static partial class Scenes
+{
+	public static void Ranking()
+	{
+		GameObject root = Engine.Create("Ranking");
+		RankingManager ranking = root.AddComponent<RankingManager>();
+		ranking.dragPanel = Engine.Add<UIPanel>("DragPanel", root.transform);
+		ranking.dragPanel.clipRange = new Vector4(0, 0, 480, 600);
+		ranking.indexOriginal = Engine.Add<RankingIndex>("RankingIndex", ranking.dragPanel.transform);
+		ranking.indexOriginal.transform.localPosition = new Vector3(0, 250, 0);
+
+		ranking.selfRankGameObject = Engine.Create("SelfRank", root.transform);
+		ranking.selfRankLabel = Engine.Add<UILabel>("SelfRankLabel", ranking.selfRankGameObject.transform);
+		ranking.messageWindow = Engine.Create("MessageWindow", root.transform);
+		ranking.messageText = Engine.Add<UILabel>("MessageText", ranking.messageWindow.transform);
+		ranking.uiInput = Engine.Add<UIInput>("NameInput", root.transform);
+		Engine.Wire(ranking);
+
+		Button(Engine.Create("NameSaveButton", root.transform), root, "SaveUserName", null);
+		Button(Engine.Create("BackButton", root.transform), root, "TouchBackButton", null);
+	}
+}
