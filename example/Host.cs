@@ -10,7 +10,7 @@ public static class Host
 {
 	public const string Help =
 		"scene NAME                 load a scene\n" +
-		"tap OBJECT                 OnClick to the object\n" +
+		"tap OBJECT                 OnClick to the object (and a release of mouse button 0)\n" +
 		"send OBJECT METHOD [ARG]   SendMessage to the object\n" +
 		"key escape                 the back key for one frame\n" +
 		"wait SECONDS               run frames\n" +
@@ -32,7 +32,7 @@ public static class Host
 			case "help": Console.WriteLine(Help); break;
 			case "quit": return false;
 			case "scene": Application.LoadLevel(Arg(words, 1)); Engine.Run(1f); break;
-			case "tap": Send(Arg(words, 1), "OnClick", null); Engine.Run(1f); break;
+			case "tap": Input.SetMouseButtonUp(0); Send(Arg(words, 1), "OnClick", null); Engine.Run(1f); break;   // a tap also releases mouse button 0, as in Unity
 			case "send": Send(Arg(words, 1), Arg(words, 2), words.Length > 3 ? words[3] : null); Engine.Run(1f); break;
 			case "key":
 				if (Arg(words, 1).ToLowerInvariant() != "escape") { Console.WriteLine("only: key escape"); break; }

@@ -36,9 +36,9 @@ public class Bullet : MonoBehaviour
                 // Speed is in local units per frame, so the fall rate depends on frame rate.
                 transform.localPosition = transform.localPosition + Vector3.down * speed;
 
-                // The ray starts 0.1 above the bullet and points down, so it hits things at or
-                // just below it within raydistance.
-                RaycastHit[] hit = Physics.RaycastAll(transform.position + Vector3.up * 0.1f, Vector3.down, raydistance);
+                // The ray starts 0.1 above the bullet and points down, so it hits players and walls at
+                // or just below it within raydistance (not the enemy that shot it).
+                RaycastHit[] hit = Physics.RaycastAll(transform.position + Vector3.up * 0.1f, Vector3.down, raydistance, 1 << LayerMask.NameToLayer("Player") | 1 << LayerMask.NameToLayer("Wall"));
                 if (hit != null)
                 {
                     // Every object the ray hits takes damage in the same frame, so a shot can

@@ -43,8 +43,8 @@ public class BuyDiamondWindow : MessageWindow
 		titleLabel.text = japanese ? titleJp : titleEn;
 		text = japanese ? textJp : textEn;
 		buyConfirmation.price.text = BuyDiamondButton.GetPriceButtonText((BuyDiamondButton.ItemType)itemNo);
-		buyConfirmation.SendMessage("Reset");
 		base.Open();
+		buyConfirmation.SendMessage("Reset");
 	}
 
 	/// <summary>

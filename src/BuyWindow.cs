@@ -31,8 +31,8 @@ public class BuyWindow : MessageWindow
 		bool japanese = MainManager.instance.GetLanguageIsJapanese(false);
 		titleLabel.text = japanese ? titleJp : titleEn;
 		text = japanese ? textJp : textEn;
-		buyConfirmation.SendMessage("Reset");
 		base.Open();
+		buyConfirmation.SendMessage("Reset");
 	}
 
 	/// <summary>

@@ -209,6 +209,19 @@ public class GameSystem : MonoBehaviour
 		{
 			bossGauge.gauge.fillAmount = (float)boss.hitPoint / boss.hitPointMax;
 		}
+		// A fallen unit lies still without its collider, so the enemies walk past it; revived, it fights again.
+		for (int i = 0; i < players.Count; i++)
+		{
+			if (players[i].deathFlag && players[i].currentStatus == 2)
+			{
+				players[i].currentStatus = (int)PlayerBase.STATUS.death;
+				players[i].collider.enabled = false;
+			}
+			else if (!players[i].deathFlag && players[i].currentStatus == (int)PlayerBase.STATUS.death)
+			{
+				players[i].currentStatus = 2;
+			}
+		}
 
 		if (stop)
 		{
@@ -308,18 +321,19 @@ public class GameSystem : MonoBehaviour
 	/// </summary>
 	void TouchPlayer(PlayerBase player)
 	{
-		if (stop || player.moveAnimationFlag || player.currentStatus == 1)
+		if (stop || player.deathFlag || player.moveAnimationFlag || player.currentStatus == 1)
 		{
 			return;
+		}
+		if (chosen != null && chosen.deathFlag)
+		{
+			chosen = null;
 		}
 		if (chosen == null)
 		{
 			if (player.currentStatus == 0)
 			{
-				if (!player.deathFlag)
-				{
-					player.currentStatus = 2;
-				}
+				player.currentStatus = 2;
 			}
 			else
 			{

@@ -2,18 +2,24 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Help pages of the stage map: a window that shows one page at a time.
+/// Help pages of the stage map: its window shows one page at a time.
 /// </summary>
-public class HelpManager : MessageWindow
+public class HelpManager : MonoBehaviour
 {
+	public MessageWindow window;
 	public List<GameObject> pages = new List<GameObject>();
 
 	private int page;
 
-	public override void Open()
+	void Open()
 	{
-		base.Open();
+		window.Open();
 		ShowPage(0);
+	}
+
+	void Close()
+	{
+		window.Close();
 	}
 
 	void NextPage()

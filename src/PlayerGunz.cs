@@ -140,9 +140,9 @@ public class PlayerGunz : PlayerBase
 				attackmoveEndflag = false;
 				attackmoveflag = false;
 				time += Time.deltaTime;
-				// The bullet moves 8 units a frame while moveY is still above the hero. Once the
-				// hero passes moveY the bullet is just hidden.
-				if(moveY > this.transform.localPosition.y)
+				// The bullet moves 8 units a frame until it reaches moveY; there it is hidden and the
+				// hero judges again, as after a hit.
+				if(moveY > bullet.transform.localPosition.y)
 				{
 						bullet.transform.localPosition += Vector3.up * 8;
 						if(Physics.Raycast(bullet.transform.position, Vector3.up, raydistance, layerMaskEnemy))
@@ -157,6 +157,7 @@ public class PlayerGunz : PlayerBase
 								if(hitArray != null)
 								{
 										attackflag = false;
+										attackmoveEndflag = true;
 										bullet.SetActive(false);
 										// spat is added to and never reset here, so the bonus from
 										// sptype 2/9 allies in the lane builds up over successive
@@ -220,6 +221,8 @@ public class PlayerGunz : PlayerBase
 				}
 				else
 				{
+						attackflag = false;
+						attackmoveEndflag = true;
 						bullet.SetActive(false);
 				}
 		}

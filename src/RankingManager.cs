@@ -481,9 +481,10 @@ public class RankingManager : MonoBehaviour {
 	
 	//戻る
 	private void	TouchBackButton(){
-		// Set by the caller before loading this scene to choose which screen Back returns to.
+		// Set by the caller before loading this scene to choose which screen Back returns to; used once.
 		if(stageSelectToRankingFlag)
 		{
+			stageSelectToRankingFlag = false;
 			SceneManager2.instance.Load("StageSelect000");
 		}
 		else

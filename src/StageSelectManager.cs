@@ -776,6 +776,7 @@ public class StageSelectManager : MonoBehaviour
     }
 
     //=========================================
+    ///<summary>On the way back after a first clear, with WorldManager's stage number set to the stage that opens.</summary>
     public static void SetNextStageMotion()
     {
         autoNextStageOpen = true;

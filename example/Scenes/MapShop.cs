@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The map's shops: the Soul items (BuyDiamondButton) in the shop window and the life buy button share the
-/// BuyDiamondWindow; the Soul packs (BuyButton) in the diamond shop window share the BuyWindow.
+/// The map's shops, each opened by its button: the Soul items (BuyDiamondButton) in the shop window and the
+/// ready window's life buy button share the BuyDiamondWindow; the Soul packs (BuyButton) in the diamond shop
+/// window share the BuyWindow.
 /// </summary>
 public static partial class Scenes
 {
@@ -10,7 +11,10 @@ public static partial class Scenes
 	{
 		BuyDiamondWindow soulWindow = map.lifePointBuyButton.buyDiamondWindow;
 		ShopWindow(soulWindow, soulWindow.buyConfirmation, soulWindow.errorWindow, map.transform, "BuyDiamondWindow");
-		map.lifePointBuyButton.itemType = BuyDiamondButton.ItemType.LifeUp;
+		ShopTap(Engine.Create("shopButton", map.transform), map.gameObject, "OpenShopWindow");
+		ShopTap(Engine.Create("shopCloseButton", map.shopWindow.transform), map.shopWindow.gameObject, "Close");
+		ShopTap(Engine.Create("diamondShopButton", map.transform), map.gameObject, "OpenDiamondShopWindow");
+		ShopTap(Engine.Create("diamondShopCloseButton", map.diamondShopWindow.transform), map.diamondShopWindow.gameObject, "Close");
 		string[] soulItems = { "SoulContinueTicket", "SoulLifeUp", "SoulLifeLimitPlus", "SoulStageUnlock" };
 		for (int i = 0; i < soulItems.Length; i++)
 		{

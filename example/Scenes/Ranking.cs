@@ -21,8 +21,16 @@ public static partial class Scenes
 		ranking.messageText = Engine.Add<UILabel>("MessageText", ranking.messageWindow.transform);
 		ranking.uiInput = Engine.Add<UIInput>("NameInput", root.transform);
 		Engine.Wire(ranking);
+		// An active filter marks a tab that is not chosen.
+		foreach (GameObject filter in new[] { ranking.localFilter, ranking.starFilter, ranking.worldFilter, ranking.todayFilter, ranking.yesterdayFilter, ranking.allFillter })
+		{
+			filter.AddComponent<UISprite>().spriteName = "filter";
+		}
 
 		Button(Engine.Create("NameSaveButton", root.transform), root, "SaveUserName", null);
-		Button(Engine.Create("BackButton", root.transform), root, "TouchBackButton", null);
+		GameObject back = Engine.Create("BackButton", root.transform);
+		Button(back, root, "TouchBackButton", null);
+		back.AddComponent<UISprite>().spriteName = "go_home";
+		MainManager.instance.AllSpriteTranslationInit();
 	}
 }

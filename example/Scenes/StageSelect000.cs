@@ -127,23 +127,25 @@ public static partial class Scenes
 		map.readyWindow.gameObject.SetActive(false);
 	}
 
-	/// <summary>The help button and the help pages, the first with the pointing finger.</summary>
+	/// <summary>The help button and the help window's pages, the first with the pointing finger.</summary>
 	static void MapHelp(StageSelectManager map, GameObject root)
 	{
 		map.helpManager = Engine.Add<HelpManager>("helpManager", root.transform);
+		map.helpManager.window.name = "helpWindow";
+		Transform window = map.helpManager.window.transform;
 		string[] texts = { "Tap an open stage, then Easy, Normal or Hard.", "Each play takes one life; lives come back over time.", "Clear a stage to open the next one." };
 		for (int i = 0; i < texts.Length; i++)
 		{
-			GameObject page = Engine.Create("helpPage" + (i + 1), map.helpManager.transform);
+			GameObject page = Engine.Create("helpPage" + (i + 1), window);
 			Engine.Add<UILabel>("helpText", page.transform).text = texts[i];
 			map.helpManager.pages.Add(page);
 		}
 		FingerAnimation finger = Engine.Add<FingerAnimation>("finger", map.helpManager.pages[0].transform);
 		finger.finger.spriteName = "finger_1";
-		MapButton("helpNextButton", map.helpManager.transform, map.helpManager.gameObject, "NextPage");
-		MapButton("helpPrevButton", map.helpManager.transform, map.helpManager.gameObject, "PrevPage");
-		MapButton("helpCloseButton", map.helpManager.transform, map.helpManager.gameObject, "Close");
-		map.helpManager.gameObject.SetActive(false);
+		MapButton("helpNextButton", window, map.helpManager.gameObject, "NextPage");
+		MapButton("helpPrevButton", window, map.helpManager.gameObject, "PrevPage");
+		MapButton("helpCloseButton", window, map.helpManager.gameObject, "Close");
+		map.helpManager.window.gameObject.SetActive(false);
 		MapButton("helpButton", root.transform, map.helpManager.gameObject, "Open");
 	}
 

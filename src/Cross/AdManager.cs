@@ -1,7 +1,6 @@
 namespace Cross
 {
 	using System;
-	using Cross.Android;
 	using Cross.Android.Ad;
 	using ObveZa.MonoBehaviour.WWW.Json;
 
@@ -36,7 +35,7 @@ namespace Cross
 			};
 			JsonOperation jsonOperation = JsonManager.Create(URL.Main + "/ad/loadAdTable", success, failure, null,
 				"device_id", Global.deviceId,
-				"country_code", UserData.CountryCode,
+				"country_code", Global.country,
 				"type", ((int)type).ToString());
 			jsonOperation.Start();
 		}

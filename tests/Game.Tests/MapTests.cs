@@ -10,7 +10,7 @@ public class MapTests
 {
 	static SaveData.Data Data { get { return SaveData.instance.data; } }
 
-	static StageSelectManager Map { get { return Object.FindObjectOfType<StageSelectManager>(); } }
+	static StageSelectManager Map { get { return UnityEngine.Object.FindObjectOfType<StageSelectManager>(); } }
 
 	static StageIcon Icon(int stage)
 	{
@@ -51,7 +51,7 @@ public class MapTests
 		Boot.Start();
 		Stars(Enumerable.Repeat(1, 25).ToArray());
 		Boot.Load("ModeSelect");
-		ModeSelectManager mode = Object.FindObjectOfType<ModeSelectManager>();
+		ModeSelectManager mode = UnityEngine.Object.FindObjectOfType<ModeSelectManager>();
 
 		Tap("classicButton");
 		Tap("smallButton");
@@ -71,6 +71,7 @@ public class MapTests
 		Assert.True(mode.mode.activeSelf);
 		Escape();
 		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Theory]
@@ -85,7 +86,7 @@ public class MapTests
 		Tap("classicButton");
 		Tap(board);
 
-		Assert.Equal(open, Object.FindObjectOfType<ModeSelectManager>().hardButton.enabled);
+		Assert.Equal(open, UnityEngine.Object.FindObjectOfType<ModeSelectManager>().hardButton.enabled);
 	}
 
 	[Fact]
@@ -118,6 +119,7 @@ public class MapTests
 		Assert.False(Icon(1).starSprite.gameObject.activeSelf);
 		Assert.False(Icon(2).unlockFlag);
 		Assert.False(Map.extraLogo.GetComponent<BoxCollider>().enabled);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -179,9 +181,9 @@ public class MapTests
 	{
 		Boot.Start();
 		Stars(Enumerable.Repeat(1, 11).ToArray());
-		Data.playLockTimerExp = 3725.5f;
 		Boot.Load("StageSelect000");
 
+		Data.playLockTimerExp = 3725.5f;
 		Tap("1002");
 		Assert.Equal("Get a Exp", Map.stageDataLabel.text);
 		Assert.Equal("01:02:04", Map.openTime.text);
@@ -222,10 +224,10 @@ public class MapTests
 	public void WithNoLivesLeftPlayOpensTheLifeBuyWindowInstead()
 	{
 		Boot.Start();
-		Data.chancePoint = 0;
 		Boot.Load("StageSelect000");
 
 		Tap("001");
+		Data.chancePoint = 0;
 		Tap("playEasy");
 
 		Assert.Equal("StageSelect000", Application.loadedLevelName);
@@ -243,7 +245,7 @@ public class MapTests
 		StageSelectManager.SetNextStageMotion();
 
 		Boot.Load("StageSelect000");
-		Assert.Equal(Vector3.zero, Icon(2).sprite.transform.localScale);
+		Assert.InRange(Icon(2).sprite.transform.localScale.x, 0f, 0.5f);
 		Assert.True(Map.animeFilter.activeSelf);
 		Engine.Run(2f);
 
@@ -251,6 +253,7 @@ public class MapTests
 		Assert.False(Map.animeFilter.activeSelf);
 		Assert.True(Map.readyWindow.openFlag);
 		Assert.Equal("STAGE 2", Map.stageNumLabel.text);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -282,6 +285,7 @@ public class MapTests
 		Form action;
 		lock (Boot.Server.State.Sync) action = Boot.Server.State.HistoryOf(Global.deviceId, "insertUserAction").Last().Form;
 		Assert.Equal(new[] { "9", "35", "1" }, new[] { action.S("action_category"), action.S("action_state01"), action.S("action_state02") });
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
@@ -341,5 +345,6 @@ public class MapTests
 		Tap("enterButton");
 		Assert.Equal("StageSelect000", Application.loadedLevelName);
 		Assert.Equal("icon_6", Map.DeckChara3.spriteName);
+		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -7,4 +7,14 @@ public class UIInput : MonoBehaviour
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 	public string defaultText { get; set; }
+
+	/// <summary>Typed characters, as NGUI's UICamera sends them: each is appended, '\b' takes the last one back (host: send OBJECT OnInput TEXT).</summary>
+	void OnInput(string input)
+	{
+		foreach (char c in input ?? "")
+		{
+			if (c == '\b') { if (mText.Length > 0) mText = mText.Substring(0, mText.Length - 1); }
+			else mText += c;
+		}
+	}
 }
