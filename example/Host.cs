@@ -11,7 +11,7 @@ public static class Host
 	public const string Help =
 		"scene NAME                 load a scene\n" +
 		"tap OBJECT                 OnClick to the object (and a release of mouse button 0)\n" +
-		"send OBJECT METHOD [ARG]   SendMessage to the object\n" +
+		"send OBJECT METHOD [ARG]   SendMessage to the object (send INPUT OnInput TEXT types into an input field)\n" +
 		"key escape                 the back key for one frame\n" +
 		"wait SECONDS               run frames\n" +
 		"show                       active labels and sprites, open windows\n" +

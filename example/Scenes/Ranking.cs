@@ -22,7 +22,7 @@ public static partial class Scenes
 		ranking.uiInput = Engine.Add<UIInput>("NameInput", root.transform);
 		Engine.Wire(ranking);
 		// An active filter marks a tab that is not chosen.
-		foreach (GameObject filter in new[] { ranking.localFilter, ranking.starFilter, ranking.worldFilter, ranking.todayFilter, ranking.yesterdayFilter, ranking.allFillter })
+		foreach (GameObject filter in new[] { ranking.starFilter, ranking.worldFilter, ranking.todayFilter, ranking.yesterdayFilter, ranking.allFillter })
 		{
 			filter.AddComponent<UISprite>().spriteName = "filter";
 		}

@@ -244,8 +244,9 @@ public class MapTests
 		WorldManager.SetStageNumber(2);
 		StageSelectManager.SetNextStageMotion();
 
-		Boot.Load("StageSelect000");
-		Assert.InRange(Icon(2).sprite.transform.localScale.x, 0f, 0.5f);
+		Application.LoadLevel("StageSelect000");
+		Engine.Frame();
+		Assert.InRange(Icon(2).sprite.transform.localScale.x, 0f, 0.1f);
 		Assert.True(Map.animeFilter.activeSelf);
 		Engine.Run(2f);
 
@@ -266,13 +267,16 @@ public class MapTests
 		Assert.True(SaveData.instance.playLockFlag);
 		Assert.False(Icon(36).GetComponent<TouchMessage>().onClickFlag);
 		Assert.True(Icon(36).lockTimeLabel.gameObject.activeSelf);
-		Assert.StartsWith("11:59:5", Icon(36).lockTimeLabel.text);
+		Assert.InRange(Data.playLockTimer, SaveData.playLockTime - 60f, SaveData.playLockTime);
 
 		Engine.Pause(true);
 		Boot.Restart();
 		Assert.InRange(Data.playLockTimer, SaveData.playLockTime - 60f, SaveData.playLockTime);
 		Boot.Load("StageSelect000");
 		Assert.False(Icon(36).GetComponent<TouchMessage>().onClickFlag);
+		Data.playLockTimer = 3725.5f;
+		Engine.Run(1f);
+		Assert.Equal("01:02:04", Icon(36).lockTimeLabel.text);
 
 		Data.playLockTimer = 0.5f;
 		Engine.Run(1f);

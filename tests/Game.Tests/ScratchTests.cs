@@ -10,6 +10,20 @@ public class ScratchTests
 	public ScratchTests(ITestOutputHelper output) { this.output = output; }
 
 	[Fact]
+	public void Dbg()
+	{
+		Boot.Start();
+		BattleTests.Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase first = GameSystem.instance.players[0];
+		BattleTests.Tap("player1");
+		output.WriteLine("st " + first.currentStatus + " stop " + GameSystem.instance.stop);
+		Engine.Run(0.5f);
+		BattleTests.Tap("player1");
+		output.WriteLine("st " + first.currentStatus + " range " + first.AttacRangeSprite.gameObject.activeSelf + " " + first.moveAnimationFlag);
+		foreach (var e in Engine.Exceptions) output.WriteLine(e.ToString());
+	}
+
+	[Fact]
 	public void Scratch()
 	{
 		Boot.Start();

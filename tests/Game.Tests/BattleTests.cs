@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	static SaveData.Data Data { get { return SaveData.instance.data; } }
+	static GameSystem Game { get { return GameSystem.instance; } }
+
+	/// <summary>The Stage scene as the map starts it: stage and difficulty set, then the count down run out.</summary>
+	public static void Stage(int stage, GameSystem.Difficult difficult)
+	{
+		UnityEngine.Random.InitState(5);
+		WorldManager.SetStageNumber(stage);
+		GameSystem.difficult = difficult;
+		Boot.Load("Stage");
+		Engine.Run(3.5f);
+	}
+
+	public static void Tap(string name)
+	{
+		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
+		Engine.Frame();
+	}
+
+	static void RunUntil(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds / Engine.FixedStep && !done(); i++)
+		{
+			Engine.Frame();
+		}
+		Assert.True(done());
+	}
+
+	static List<string> Popups()
+	{
+		return Game.damageLabels.Where(l => l.playflag).Select(l => l.damageLabel.text).ToList();
+	}
+
+	static EnemyBase Enemy(int hitPoint, int sp1, int sp2)
+	{
+		EnemyBase enemy = UnityEngine.Object.Instantiate(Game.enemyTemplate) as EnemyBase;
+		enemy.transform.parent = Game.enemyTemplate.transform.parent;
+		enemy.transform.localPosition = new Vector3(0, 100, 0);
+		enemy.hitPointMax = enemy.hitPoint = hitPoint;
+		enemy.sp1 = sp1;
+		enemy.sp2 = sp2;
+		enemy.gameObject.SetActive(true);
+		Engine.Frame();
+		return enemy;
+	}
+
+	[Fact]
+	public void StageOneOnEasyIsWonFromTheStageSceneAndTheResultIsSaved()
+	{
+		Boot.Start();
+		foreach (Tbl_User_Unit unit in SaveData.instance.oRMAccess.GetDeckUnit())
+		{
+			unit.unit_level = 10;
+			SaveData.instance.oRMAccess.UpdateDataUnit(unit);
+		}
+		int coin = Data.coin;
+		Stage(1, GameSystem.Difficult.Easy);
+		Assert.Equal(new[] { "PlayerBase", "PlayerGunz", "PlayerMagic", "PlayerGunz", "PlayerBonze" }, Game.players.Select(p => p.GetType().Name));
+		Assert.Equal(624, Game.players[0].hitPointMax);
+		Assert.Equal(16, Game.totalenemy);
+
+		for (int i = 1; i <= 5; i++)
+		{
+			Tap("player" + i);
+		}
+		Assert.All(Game.players, p => Assert.Equal(2, p.currentStatus));
+		RunUntil(() => Game.resultWindow.gameObject.activeSelf, 150f);
+
+		Assert.Equal(1, WorldManager.GetStageStars()[0]);
+		Assert.Equal(1, SaveData.instance.oRMAccess.GetStage(0, 1).Stage_Data);
+		Assert.Equal(1, Data.stageClearTotal);
+		Assert.Equal(1, Data.countEasy);
+		Tap("ResultWindow");
+		Engine.Run(3.5f);
+		Assert.True(Game.resultWindow.retryButton.gameObject.activeSelf);
+		Assert.Equal(coin + 100, Data.coin);
+		Assert.All(SaveData.instance.oRMAccess.GetDeckUnit(), u => Assert.Equal(30, u.exp));
+		Assert.True(Engine.Find("Star_1").activeSelf);
+
+		Tap("retryButton");
+		Engine.Run(1f);
+		Assert.Equal("StageSelect000", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheUnitsAnswerTapsToTheFieldChosenBackAndSwapped()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase first = Game.players[0], second = Game.players[1];
+
+		Tap("player1");
+		Engine.Run(1.5f);
+		Assert.Equal(2, first.currentStatus);
+		Assert.True(first.transform.localPosition.y > -277f);
+		Tap("player1");
+		Assert.True(first.AttacRangeSprite.gameObject.activeSelf);
+		Tap("player2");
+		Engine.Run(1f);
+		Assert.False(first.AttacRangeSprite.gameObject.activeSelf);
+		Assert.Equal(2, first.line);
+		Assert.Equal(1, second.line);
+		Assert.Equal(0f, first.transform.localPosition.x);
+		Assert.Equal(0f, first.status.transform.localPosition.x);
+
+		Tap("player1");
+		Tap("player1");
+		Assert.Equal(1, first.currentStatus);
+		Engine.Run(1f);
+		Assert.Equal(0, first.currentStatus);
+		Assert.Equal(-277f, first.transform.localPosition.y);
+	}
+
+	[Fact]
+	public void LosingOpensTheContinueWindowWhichRevivesPushesBackOrGivesUp()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		Engine.Run(1f);
+		EnemyBase enemy = Engine.All.Select(o => o.GetComponent<EnemyBase>()).First(e => e != null && e.gameObject.activeInHierarchy);
+		float y = enemy.transform.localPosition.y;
+		Data.continuePoint = 1;
+		foreach (PlayerBase player in Game.players)
+		{
+			player.Damage(10000, 1, 1, false, 0);
+		}
+		Assert.True(Game.continueWindow.openFlag);
+		Assert.True(Game.stop);
+
+		Tap("continueButton");
+		Engine.Run(0.1f);
+		Assert.False(Game.continueWindow.openFlag);
+		Assert.All(Game.players, p => Assert.Equal(p.hitPointMax, p.hitPoint));
+		Assert.InRange(enemy.transform.localPosition.y, y + 295, y + 300);
+		Assert.Equal(0, Data.continuePoint);
+		Assert.Equal(10, Game.defenceNumber);
+
+		// The defence count spent: no continue point left, so the Soul shop offers a ticket.
+		Game.defenceNumber = 1;
+		enemy.transform.localPosition = new Vector3(enemy.transform.localPosition.x, -470, 0);
+		Engine.Run(1f);
+		Assert.True(Game.continueWindow.openFlag);
+		Tap("continueButton");
+		Assert.True(Game.continueBuyButton.buyDiamondWindow.openFlag);
+
+		Tap("giveUpButton");
+		Assert.True(Game.resultWindow.gameObject.activeSelf);
+		Assert.Equal(0f, Game.resultWindow.getCoin);
+		Assert.Equal(1, Data.stageGameOverTotal);
+		Assert.Empty(WorldManager.GetStageStars());
+	}
+
+	[Fact]
+	public void DraggedItemsHealTheirSlotAndReviveTheirLineWhileStockLasts()
+	{
+		Boot.Start();
+		Data.recovery = 7;
+		Data.resurrection = 1;
+		Stage(1, GameSystem.Difficult.Easy);
+		Assert.Equal(StageSelectManager.recoveryMaxNum, Game.recoveryNum);
+		PlayerBase first = Game.players[0], third = Game.players[2];
+		first.hitPoint = 100;
+		third.Death();
+
+		Drop("recover", -192);
+		Assert.Equal(160, first.hitPoint);
+		Assert.Contains("60", Popups());
+		Assert.Equal(4, Game.recoveryNum);
+		Assert.Equal(6, Data.recovery);
+
+		Drop("resurrection", 0);
+		Assert.False(third.deathFlag);
+		Assert.Equal(100, third.hitPoint);
+		Assert.Equal(0, Game.resurrectionNum);
+
+		third.Death();
+		Drop("resurrection", 0);
+		Assert.True(third.deathFlag);
+		Assert.Equal(0, Data.resurrection);
+	}
+
+	/// <summary>Press, drag to the slot at x of the item's parent and y -250, release.</summary>
+	static void Drop(string item, float x)
+	{
+		GameObject icon = Engine.Find(item);
+		Vector3 start = icon.transform.localPosition;
+		icon.SendMessage("OnPress", true);
+		UICamera.lastTouchPosition = icon.transform.parent.TransformPoint(new Vector3(x, -250, 0));
+		icon.SendMessage("OnDrag", Vector2.zero);
+		icon.SendMessage("OnPress", false);
+		Assert.Equal(start, icon.transform.localPosition);
+	}
+
+	[Fact]
+	public void EnemyDamageIsCountedInTenthsCutByResistancesAndKnocksBack()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		EnemyBase enemy = Enemy(100, 0, 0);
+
+		enemy.Damage(27, 0, 1, 1, false, 1, false);
+		enemy.Damage(15, 20, 1, 1, false, 1, false);
+		Assert.Equal(96, enemy.hitPoint);
+		Engine.Run(0.2f);
+		Assert.Equal(120f, enemy.transform.localPosition.y, 1);
+
+		// 70 over 3 hits shows 1, 2 and 2 (7 = 1 + 2 + 2 at 7 / 3).
+		enemy.Damage(70, 0, 3, 1, false, 1, false);
+		Assert.Equal(new[] { "1", "2", "2" }, Popups().Skip(2));
+
+		EnemyBase armoured = Enemy(100, 1, 4);
+		armoured.Damage(200, 20, 1, 1, false, 1, false);
+		armoured.Damage(200, 20, 1, 1, false, 2, false);
+		Assert.Equal(100 - 9 - 20, armoured.hitPoint);
+
+		EnemyBase heavy = Enemy(100, 15, 0);
+		heavy.Damage(10, 50, 1, 1, false, 1, false);
+		heavy.bossFlag = true;
+		heavy.Damage(10, 50, 1, 1, false, 1, false);
+		Engine.Run(0.2f);
+		Assert.Equal(130f, heavy.transform.localPosition.y, 1);
+		heavy.Damage(10, 50, 1, 1, false, 1, true);
+		Engine.Run(0.2f);
+		Assert.Equal(160f, heavy.transform.localPosition.y, 1);
+	}
+
+	[Fact]
+	public void PlayerDamageIsSplitIntoPopupsAndNeverBelowOne()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase player = Game.players[0];
+		int hitPoint = player.hitPoint;
+
+		player.Damage(10, 3, 1, false, 0);
+		Assert.Equal(new[] { "1", "3", "3" }, Popups());
+		player.Damage(0, 1, 1, false, 0);
+		Assert.Equal(hitPoint - 11, player.hitPoint);
+		Assert.Equal("1", Popups().Last());
+	}
+}
