@@ -108,10 +108,19 @@ public class Setting : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Toggling SE also plays or stops the bgm source.
+	/// </summary>
 	void SEToggleMute(){
 		SaveData.instance.data.muteFlagSE= !SaveData.instance.data.muteFlagSE;
 		
 		SEMuteButtonSpriteUpdate();
+		
+		if(!SaveData.instance.data.muteFlagSE) {
+			MainManager.instance.bgm.Play();
+		} else {
+			MainManager.instance.bgm.Stop();
+		}
 	}
 
 	void SEMuteButtonSpriteUpdate(){

@@ -84,6 +84,7 @@ public class BattleTests
 		Assert.Equal(coin + 100, Data.coin);
 		Assert.All(SaveData.instance.oRMAccess.GetDeckUnit(), u => Assert.Equal(30, u.exp));
 		Assert.True(Engine.Find("Star_1").activeSelf);
+		Assert.Empty(Engine.Exceptions);
 
 		Tap("retryButton");
 		Engine.Run(1f);

@@ -50,6 +50,7 @@ public class ResultTests
 		Assert.False(Result.retryButton.gameObject.activeSelf);
 		BattleTests.Tap("closeButton");
 		Assert.True(Result.retryButton.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]

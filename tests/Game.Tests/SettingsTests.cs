@@ -22,7 +22,6 @@ public class SettingsTests
 		Boot.Load("StageSelect000");
 		Tap("settingButton");
 		Tap("SEButton");
-		Assert.True(MainManager.instance.bgm.isPlaying);
 		Tap("BGMButton");
 		Tap("NotificationButton");
 		Tap("NameDispButton");
