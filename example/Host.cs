@@ -32,7 +32,14 @@ public static class Host
 			case "help": Console.WriteLine(Help); break;
 			case "quit": return false;
 			case "scene": Application.LoadLevel(Arg(words, 1)); Engine.Run(1f); break;
-			case "tap": Input.SetMouseButtonUp(0); Send(Arg(words, 1), "OnClick", null); Engine.Run(1f); break;   // a tap also releases mouse button 0, as in Unity
+			case "tap":
+				// A button whose collider is off takes no taps; a tap also releases mouse button 0, as in Unity.
+				GameObject button = Target(Arg(words, 1));
+				if (button != null && button.GetComponent<BoxCollider>() != null && !button.GetComponent<BoxCollider>().enabled) { Console.WriteLine(button.name + " takes no taps now"); break; }
+				Input.SetMouseButtonUp(0);
+				Send(Arg(words, 1), "OnClick", null);
+				Engine.Run(1f);
+				break;
 			case "send": Send(Arg(words, 1), Arg(words, 2), words.Length > 3 ? words[3] : null); Engine.Run(1f); break;
 			case "key":
 				if (Arg(words, 1).ToLowerInvariant() != "escape") { Console.WriteLine("only: key escape"); break; }
@@ -70,9 +77,14 @@ public static class Host
 		return words.Length > index ? words[index] : string.Empty;
 	}
 
+	static GameObject Target(string name)
+	{
+		return Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name);
+	}
+
 	static void Send(string name, string method, string arg)
 	{
-		GameObject target = Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name);
+		GameObject target = Target(name);
 		if (target == null)
 		{
 			Console.WriteLine("no object " + name);

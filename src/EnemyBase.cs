@@ -424,7 +424,6 @@ public class EnemyBase : MonoBehaviour {
 		// The instance may be gone by the time the tween completes.
 		if(GameSystem.instance != null){
 			GameSystem.instance.totalenemy--;
-			GameSystem.instance.defenceNumber--;
 			
 			if(GameSystem.instance.totalenemy <= 0){
 				GameSystem.instance.GameClearAnimation();

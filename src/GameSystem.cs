@@ -64,6 +64,8 @@ public class GameSystem : MonoBehaviour
 	private PlayerBase chosen;
 	private bool continueFlag;
 	private bool endFlag;
+	/// <summary>A first clear opens the next stage with its motion on the way back to the map.</summary>
+	private bool nextStageMotion;
 
 	void Awake()
 	{
@@ -149,7 +151,8 @@ public class GameSystem : MonoBehaviour
 		lane.name = "lane" + line;
 		lane.SetActive(true);
 		PlayerBase player = lane.transform.FindChild(template.name).GetComponent<PlayerBase>();
-		player.name = "player" + line;
+		player.name = "unit" + line;
+		player.status.name = "player" + line;
 
 		player.imageId = mst.imageId;
 		player.rank = mst.rank;
@@ -188,7 +191,7 @@ public class GameSystem : MonoBehaviour
 		player.icon.spriteName = "icon_" + mst.imageId;
 		player.gauge.fillAmount = 1f;
 
-		TouchMessage touch = player.GetComponent<TouchMessage>();
+		TouchMessage touch = player.status.GetComponent<TouchMessage>();
 		touch.sendObjects[0].sendObject = gameObject;
 		touch.sendObjects[0].methodName = "TouchPlayer" + line;
 
@@ -209,7 +212,8 @@ public class GameSystem : MonoBehaviour
 		{
 			bossGauge.gauge.fillAmount = (float)boss.hitPoint / boss.hitPointMax;
 		}
-		// A fallen unit lies still without its collider, so the enemies walk past it; revived, it fights again.
+		// A fallen unit lies still without its collider, so the enemies walk past it; revived, it
+		// fights again.
 		for (int i = 0; i < players.Count; i++)
 		{
 			if (players[i].deathFlag && players[i].currentStatus == 2)
@@ -233,7 +237,8 @@ public class GameSystem : MonoBehaviour
 			SpawnGroup(waves[wave]);
 			wave++;
 		}
-		// The boss comes when every wave has come and only it is left to beat.
+		// The boss comes once, in the middle lane, when every wave has come and only it is left to
+		// beat; its gauge stays up after.
 		if (boss == null && !bossGauge.gameObject.activeSelf && (wave == waves.Length || waves[wave] <= 0) && totalenemy == 1)
 		{
 			boss = SpawnEnemy(stage.boss_id, 3, 0f);
@@ -250,7 +255,8 @@ public class GameSystem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A group's enemies come in random lanes from above y 186, one a second after the other.
+	/// A group's enemies come in random lanes from the template's height above the field, one a
+	/// second after the other.
 	/// </summary>
 	void SpawnGroup(int groupId)
 	{
@@ -309,11 +315,31 @@ public class GameSystem : MonoBehaviour
 		return enemy;
 	}
 
-	public void TouchPlayer1() { TouchPlayer(players[0]); }
-	public void TouchPlayer2() { TouchPlayer(players[1]); }
-	public void TouchPlayer3() { TouchPlayer(players[2]); }
-	public void TouchPlayer4() { TouchPlayer(players[3]); }
-	public void TouchPlayer5() { TouchPlayer(players[4]); }
+	/// <summary>The status icon of each lane sends its own.</summary>
+	public void TouchPlayer1()
+	{
+		TouchPlayer(players[0]);
+	}
+
+	public void TouchPlayer2()
+	{
+		TouchPlayer(players[1]);
+	}
+
+	public void TouchPlayer3()
+	{
+		TouchPlayer(players[2]);
+	}
+
+	public void TouchPlayer4()
+	{
+		TouchPlayer(players[3]);
+	}
+
+	public void TouchPlayer5()
+	{
+		TouchPlayer(players[4]);
+	}
 
 	/// <summary>
 	/// A resting unit goes to the field. A unit on the field is chosen and shows its range; touched
@@ -546,6 +572,9 @@ public class GameSystem : MonoBehaviour
 				stageStars.Add(0);
 			}
 			prevStars = stageStars[stageNum - 1];
+			// The stage past the play lock stays locked, so no motion opens it.
+			nextStageMotion = prevStars == 0 && stageNum < WorldManager.GetStageTotal()
+				&& (WorldManager.worldMode == WorldManager.Mode.Difficult || stageNum < SaveData.instance.data.playLockStage);
 			if (stars > prevStars)
 			{
 				stageStars[stageNum - 1] = stars;
@@ -626,6 +655,11 @@ public class GameSystem : MonoBehaviour
 	/// <summary>The result's retry button: back to the map to play again.</summary>
 	void BackToMap()
 	{
+		if (nextStageMotion)
+		{
+			WorldManager.SetStageNumber(WorldManager.GetStageNumber() + 1);
+			StageSelectManager.SetNextStageMotion();
+		}
 		SceneManager2.instance.Load("StageSelect000");
 	}
 }

@@ -7,10 +7,13 @@ using UnityEngine;
 /// shifted so that its lanes, x -120 + (line - 1) * 120 as MoveAnimation places them, fall on the item
 /// slots of Recover/Resurrection (x -192, -96, 0, 96, 192 of the root, drop below y -205). In field units:
 /// each unit's lane object sits at y 22 with the unit resting at -277 (status icon there too) and advancing
-/// to 130; enemies come from y 250, can be hit below 186 and breach below -480; the distance marker stands
-/// 24 range cells of 50.75 above the resting units, so a ray cell is the range sprite's cell.
-/// Objects the host reaches: player1..player5 (tap: to the field, choose, call back, swap), recover and
-/// resurrection (OnPress/OnDrag), continueButton, giveUpButton, ResultWindow (tap: skip), retryButton.
+/// to 130; enemies come from y 250, can be hit below 186 and breach below -480. The distance marker stands
+/// 24 ray cells of 100 above the resting units: one world unit is 500 field units, so an enemy's ray from
+/// 0.19 (95) above it meets a unit's head before the two overlap, and a knight's side rays 0.24 away fall
+/// on the next lanes. Sprites and colliders are 60 square.
+/// Objects the host reaches: player1..player5, the units' status icons (tap: to the field, choose, call back,
+/// swap; the units themselves are unit1..unit5), recover and resurrection (OnPress/OnDrag), continueButton,
+/// giveUpButton, ResultWindow (tap: count on), closeButton, retryButton.
 /// </summary>
 public static partial class Scenes
 {
@@ -75,13 +78,15 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A lane object with the unit of class T (its collider off while it rests), the "Bullet" sprite
-	/// PlayerBase.Init looks for and the status icon with the unit's face and gauge.
+	/// PlayerBase.Init looks for and the status icon, the unit's button, with its face and gauge.
 	/// </summary>
 	static T PlayerTemplate<T>(Transform field, GameObject distance) where T : PlayerBase
 	{
 		GameObject lane = Engine.Create(typeof(T).Name, field);
 		lane.transform.localPosition = new Vector3(0, 22, 0);
 		GameObject status = Engine.Create("status", lane.transform);
+		status.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1);
+		status.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject());
 		GameObject bullet = Engine.Add<UISprite>("Bullet", lane.transform).gameObject;
 		bullet.SetActive(false);
 
@@ -99,7 +104,6 @@ public static partial class Scenes
 		player.distance = distance;
 		player.icon = Engine.Add<UISprite>("icon", status.transform);
 		player.gauge = Engine.Add<UISprite>("gauge", status.transform);
-		body.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject());
 		Engine.Wire(player);
 		foreach (Component part in new Component[] { player.AttacRangeSprite, player.AttacRangeSpriteRight, player.AttacRangeSpriteLeft, player.effectSprite })
 		{
@@ -150,8 +154,12 @@ public static partial class Scenes
 		window.label.text = "Continue?";
 		game.continueWindow = window;
 		game.continueLabel = Engine.Add<UILabel>("continueLabel", window.transform);
-		Button(Engine.Create("continueButton", window.transform), game.gameObject, "ContinueButton", null);
-		Button(Engine.Create("giveUpButton", window.transform), game.gameObject, "GiveUp", null);
+		GameObject continueButton = Engine.Create("continueButton", window.transform);
+		Button(continueButton, game.gameObject, "ContinueButton", null);
+		Engine.Add<UILabel>("continueText", continueButton.transform).text = "Continue";
+		GameObject giveUpButton = Engine.Create("giveUpButton", window.transform);
+		Button(giveUpButton, game.gameObject, "GiveUp", null);
+		Engine.Add<UILabel>("giveUpText", giveUpButton.transform).text = "Give up";
 		game.continueBuyButton = Engine.Add<BuyDiamondButton>("continueBuyButton", window.transform);
 		game.continueBuyButton.itemType = BuyDiamondButton.ItemType.ContinueTicket;
 		game.continueBuyButton.buyDiamondWindow.gameObject.SetActive(false);
@@ -167,12 +175,14 @@ public static partial class Scenes
 	{
 		ResultWindow result = Engine.Create("ResultWindow", root).AddComponent<ResultWindow>();
 		Button(result.gameObject, result.gameObject, "Tap", null);
+		result.retryButton = Button(Engine.Create("retryButton", result.transform), game.gameObject, "BackToMap", null);
+		result.retryLogo = Engine.Add<UISprite>("retryLogo", result.retryButton.transform);
+		result.retryLogo.spriteName = "retry";
 		Engine.Wire(result);
 		result.getNewCharactoreWindow.label.text = "New job!";
 		result.getDiamondWindow.label.text = "Soul +1";
 		Button(Engine.Create("closeButton", result.getNewCharactoreWindow.transform), result.gameObject, "CloseWindow", null);
 		Button(Engine.Create("closeButton", result.getDiamondWindow.transform), result.gameObject, "CloseDiamondWindow", null);
-		Button(result.retryButton.gameObject, game.gameObject, "BackToMap", null);
 		foreach (Component part in new Component[] { result.window, result.retryButton, result.getNewCharactoreWindow, result.getDiamondWindow,
 			result.player1Max, result.player2Max, result.player3Max, result.player4Max, result.player5Max,
 			result.player1LevelUp.sprite, result.player2LevelUp.sprite, result.player3LevelUp.sprite, result.player4LevelUp.sprite, result.player5LevelUp.sprite })

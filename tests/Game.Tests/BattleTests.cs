@@ -10,7 +10,7 @@ public class BattleTests
 	static GameSystem Game { get { return GameSystem.instance; } }
 
 	/// <summary>The Stage scene as the map starts it: stage and difficulty set, then the count down run out.</summary>
-	public static void Stage(int stage, GameSystem.Difficult difficult)
+	internal static void Stage(int stage, GameSystem.Difficult difficult)
 	{
 		UnityEngine.Random.InitState(5);
 		WorldManager.SetStageNumber(stage);
@@ -19,7 +19,7 @@ public class BattleTests
 		Engine.Run(3.5f);
 	}
 
-	public static void Tap(string name)
+	internal static void Tap(string name)
 	{
 		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
 		Engine.Frame();
@@ -56,15 +56,12 @@ public class BattleTests
 	public void StageOneOnEasyIsWonFromTheStageSceneAndTheResultIsSaved()
 	{
 		Boot.Start();
-		foreach (Tbl_User_Unit unit in SaveData.instance.oRMAccess.GetDeckUnit())
-		{
-			unit.unit_level = 10;
-			SaveData.instance.oRMAccess.UpdateDataUnit(unit);
-		}
 		int coin = Data.coin;
+		SaveData.instance.oRMAccess.InsertArms(0, 1, SaveData.instance.oRMAccess.GetDeckUnit()[0].id);
+		Boot.Load("StageSelect000");
 		Stage(1, GameSystem.Difficult.Easy);
 		Assert.Equal(new[] { "PlayerBase", "PlayerGunz", "PlayerMagic", "PlayerGunz", "PlayerBonze" }, Game.players.Select(p => p.GetType().Name));
-		Assert.Equal(624, Game.players[0].hitPointMax);
+		Assert.Equal(60 + 10, Game.players[0].attack);
 		Assert.Equal(16, Game.totalenemy);
 
 		for (int i = 1; i <= 5; i++)
@@ -87,8 +84,10 @@ public class BattleTests
 		Assert.Empty(Engine.Exceptions);
 
 		Tap("retryButton");
-		Engine.Run(1f);
+		Engine.Run(3f);
 		Assert.Equal("StageSelect000", Application.loadedLevelName);
+		Assert.Equal(2, WorldManager.GetStageNumber());
+		Assert.True(Engine.All.First(o => o.GetComponent<StageSelectManager>() != null).GetComponent<StageSelectManager>().readyWindow.openFlag);
 	}
 
 	[Fact]
@@ -144,14 +143,22 @@ public class BattleTests
 		Assert.Equal(0, Data.continuePoint);
 		Assert.Equal(10, Game.defenceNumber);
 
-		// The defence count spent: no continue point left, so the Soul shop offers a ticket.
+		// The defence count spent with no continue point left: a ticket bought with Soul points continues.
 		Game.defenceNumber = 1;
 		enemy.transform.localPosition = new Vector3(enemy.transform.localPosition.x, -470, 0);
 		Engine.Run(1f);
 		Assert.True(Game.continueWindow.openFlag);
+		Data.diamondPoint = 5;
 		Tap("continueButton");
-		Assert.True(Game.continueBuyButton.buyDiamondWindow.openFlag);
+		Tap("BuyConfirmation");
+		Assert.False(Game.continueWindow.openFlag);
+		Assert.Equal(0, Data.diamondPoint);
+		Assert.Equal(0, Data.continuePoint);
 
+		foreach (PlayerBase player in Game.players)
+		{
+			player.Damage(10000, 1, 1, false, 0);
+		}
 		Tap("giveUpButton");
 		Assert.True(Game.resultWindow.gameObject.activeSelf);
 		Assert.Equal(0f, Game.resultWindow.getCoin);
