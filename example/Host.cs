@@ -12,6 +12,7 @@ public static class Host
 		"scene NAME                 load a scene\n" +
 		"tap OBJECT                 OnClick to the object (and a release of mouse button 0)\n" +
 		"send OBJECT METHOD [ARG]   SendMessage to the object (send INPUT OnInput TEXT types into an input field)\n" +
+		"drag OBJECT X Y            press, drag to X Y of the object's parent, release (the battle's items)\n" +
 		"key escape                 the back key for one frame\n" +
 		"wait SECONDS               run frames\n" +
 		"show                       active labels and sprites, open windows\n" +
@@ -38,6 +39,17 @@ public static class Host
 				if (button != null && button.GetComponent<BoxCollider>() != null && !button.GetComponent<BoxCollider>().enabled) { Console.WriteLine(button.name + " takes no taps now"); break; }
 				Input.SetMouseButtonUp(0);
 				Send(Arg(words, 1), "OnClick", null);
+				Engine.Run(1f);
+				break;
+			case "drag":
+				float x, y;
+				GameObject item = Target(Arg(words, 1));
+				if (item == null || !float.TryParse(Arg(words, 2), NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(Arg(words, 3), NumberStyles.Float, CultureInfo.InvariantCulture, out y)) { Console.WriteLine("drag OBJECT X Y"); break; }
+				// NGUI's press, drag and release, the touch at X Y of the object's parent (the camera maps screen to world 1:1).
+				UICamera.lastTouchPosition = item.transform.parent.TransformPoint(new Vector3(x, y, 0));
+				item.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				item.SendMessage("OnDrag", Vector2.zero, SendMessageOptions.DontRequireReceiver);
+				item.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				Engine.Run(1f);
 				break;
 			case "send": Send(Arg(words, 1), Arg(words, 2), words.Length > 3 ? words[3] : null); Engine.Run(1f); break;
