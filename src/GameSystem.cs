@@ -101,6 +101,13 @@ public class GameSystem : MonoBehaviour
 			totalenemy += group.enemy_1_num + group.enemy_2_num + group.enemy_3_num + group.enemy_4_num + group.enemy_5_num;
 		}
 
+		// The play counts of each difficulty.
+		switch (difficult)
+		{
+		case Difficult.Easy: SaveData.instance.data.countEasy++; break;
+		case Difficult.Normal: SaveData.instance.data.countNormal++; break;
+		case Difficult.Hard: SaveData.instance.data.countHard++; break;
+		}
 		continueBuyButton.buySccessMethodList.Add(new CallMethod(gameObject, "ContinueButton", string.Empty));
 		MainManager.instance.SetBGM(MainManager.BgmType.BgmGame);
 	}
@@ -477,7 +484,11 @@ public class GameSystem : MonoBehaviour
 		}
 		continueFlag = true;
 		stop = true;
-		chosen = null;
+		if (chosen != null)
+		{
+			chosen.HidenRange();
+			chosen = null;
+		}
 		continueLabel.text = "x" + SaveData.instance.data.continuePoint;
 		continueWindow.Open();
 		MainManager.instance.PlaySound(MainManager.SoundType.GameOver);
@@ -532,7 +543,7 @@ public class GameSystem : MonoBehaviour
 
 	/// <summary>
 	/// Once a fight: stars by difficulty (Easy 1, Normal 2, Hard 3) are saved when higher, with the
-	/// counters; a first three stars gives a Soul point. A special stage (1000 and up) starts its
+	/// clear count; a first three stars gives a Soul point. A special stage (1000 and up) starts its
 	/// cooldown or grants its new unit instead.
 	/// </summary>
 	public void GameClearAnimation()
@@ -584,12 +595,6 @@ public class GameSystem : MonoBehaviour
 			{
 				SaveData.instance.data.diamondPoint++;
 				resultWindow.getDiamondFlag = true;
-			}
-			switch (difficult)
-			{
-			case Difficult.Easy: SaveData.instance.data.countEasy++; break;
-			case Difficult.Normal: SaveData.instance.data.countNormal++; break;
-			case Difficult.Hard: SaveData.instance.data.countHard++; break;
 			}
 		}
 		else

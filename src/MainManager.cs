@@ -250,6 +250,13 @@ public class MainManager : MonoBehaviour
     }
 
     /**
+	 * シーン読込後に呼び出される: 保存された言語にスプライトを合わせる.
+	 */
+    private void OnLevelWasLoaded(int level) {
+        AllSpriteTranslationInit();
+    }
+
+    /**
 	 * アプリケーションが中断する時、開始する時
 	 * @param pause
 	 */

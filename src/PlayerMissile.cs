@@ -133,7 +133,7 @@ public class PlayerMissile : PlayerBase
 		{
 				attackmoveEndflag = false;
 				time += Time.deltaTime;
-				// Unlike Gunz, the bullet's own height is checked against moveY, so the missile
+				// As in Gunz, the bullet's own height is checked against moveY, so the missile
 				// flies until it reaches moveY.
 				if(moveY > bullet.transform.localPosition.y)
 				{

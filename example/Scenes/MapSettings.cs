@@ -11,8 +11,6 @@ public static partial class Scenes
 	{
 		MapSettingWindow(map.transform);
 		MapLoginBonus(map.loginBonusWindow);
-		// Nothing in the game puts a new scene's sprites in the saved languages; the map does it here.
-		MainManager.instance.AllSpriteTranslationInit();
 	}
 
 	static void MapSettingWindow(Transform root)

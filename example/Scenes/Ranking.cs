@@ -31,6 +31,5 @@ public static partial class Scenes
 		GameObject back = Engine.Create("BackButton", root.transform);
 		Button(back, root, "TouchBackButton", null);
 		back.AddComponent<UISprite>().spriteName = "go_home";
-		MainManager.instance.AllSpriteTranslationInit();
 	}
 }

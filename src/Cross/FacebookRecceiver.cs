@@ -12,19 +12,7 @@ namespace Cross
 		/// </summary>
 		public class FacebookInviteRewardList
 		{
-			public List<FacebookInviteReward> list;
-		}
-
-		/// <summary>
-		/// One invite.
-		/// </summary>
-		public class FacebookInviteReward
-		{
-			public string facebookId;
-			public string invitedId;
-			public int type;
-			public string deviceId;
-			public string inviteDatetime;
+			public List<object> list;
 		}
 	}
 }

@@ -1,15 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using ObveZa.MonoBehaviour.WWW.Json;
 using Server;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Starts the game for a test as a new user would: a fresh data folder, the engine reset, the game's static
@@ -60,21 +59,22 @@ public static class Boot
 		Settle();
 	}
 
-	/// <summary>Runs frames until every started JSON operation has been called back (at most 10 s of real time).</summary>
+	/// <summary>Runs frames until every started JSON operation has been called back.</summary>
 	public static void Settle()
 	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (JsonManager.Running > 0 && watch.ElapsedMilliseconds < 10000)
-		{
-			Thread.Sleep(2);
-			Engine.Frame();
-		}
+		Host.Settle();
+		Assert.Equal(0, JsonManager.Running);
 	}
 
 	// The start values: taken when the test assembly loads, before any test runs game code.
 	[ModuleInitializer]
 	internal static void Snapshot()
 	{
+		// The device and service settings at their defaults, whatever the shell running the tests has set.
+		foreach (string setting in new[] { "GAME_DEVICE_ID", "GAME_COUNTRY", "GAME_TWITTER", "GAME_LINE", "GAME_FACEBOOK_ID", "GAME_FACEBOOK_FRIENDS" })
+		{
+			Environment.SetEnvironmentVariable(setting, null);
+		}
 		Assembly unity = typeof(Engine).Assembly;
 		IEnumerable<Type> types = typeof(MainManager).Assembly.GetTypes().Concat(unity.GetTypes());
 		List<Type> loaded = new List<Type>();

@@ -344,6 +344,8 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, all);
         }
 
+        static readonly List<string> levels = new List<string>();
+
         internal static void LoadLevelNow(string name)
         {
             Log("LoadLevel " + name);
@@ -355,6 +357,9 @@ namespace UnityEngine
             bool known;
             using (Loading()) known = SceneBuilder != null && SceneBuilder(name);
             if (!known) Log("scene " + name + ": empty scene");
+            // Unity's message after a load, with the scene's build index (here: the order scenes were first loaded).
+            if (!levels.Contains(name)) levels.Add(name);
+            Broadcast("OnLevelWasLoaded", levels.IndexOf(name));
         }
 
         // ---------------- messages ----------------
