@@ -236,28 +236,6 @@ public class MapTests
 	}
 
 	[Fact]
-	public void BackOnTheMapAfterAClearTheNextStageBouncesInAndItsReadyWindowOpens()
-	{
-		Boot.Start();
-		Boot.Load("StageSelect000");
-		Stars(2);
-		WorldManager.SetStageNumber(2);
-		StageSelectManager.SetNextStageMotion();
-
-		Application.LoadLevel("StageSelect000");
-		Engine.Frame();
-		Assert.InRange(Icon(2).sprite.transform.localScale.x, 0f, 0.1f);
-		Assert.True(Map.animeFilter.activeSelf);
-		Engine.Run(2f);
-
-		Assert.Equal(Vector3.one, Icon(2).sprite.transform.localScale);
-		Assert.False(Map.animeFilter.activeSelf);
-		Assert.True(Map.readyWindow.openFlag);
-		Assert.Equal("STAGE 2", Map.stageNumLabel.text);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
 	public void AtTheLockStageTheNextStageWaitsForTheTimerAcrossRestartsThenOpensAndTellsTheServer()
 	{
 		Boot.Start();

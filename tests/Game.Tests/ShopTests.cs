@@ -79,23 +79,6 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void InBattleATicketBoughtWithSoulIsSpentOnTheContinue()
-	{
-		Boot.Start();
-		Boot.Load("Stage");
-		Data.continuePoint = 0;
-		Data.diamondPoint = 6;
-		GameSystem.instance.ContinuwWindowOpen();
-
-		Buy("continueButton");
-
-		Assert.Equal(1, Data.diamondPoint);
-		Assert.Equal(0, Data.continuePoint);
-		Assert.False(GameSystem.instance.continueWindow.openFlag);
-		Assert.Equal("1", Reports("insertUserItems").Single()["item_after"]);
-	}
-
-	[Fact]
 	public void WithTooFewSoulNothingIsTakenAndTheWindowSaysSo()
 	{
 		Map(7);

@@ -83,7 +83,7 @@ public class StartTests
 	{
 		Boot.Start();
 		List<string> calls = new List<string>();
-		JsonOperation operation = JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/no/such/path",
+		JsonOperation operation = JsonManager.Create(URL.Main + "/no/such/path",
 			jo => calls.Add("success"), jo => calls.Add("failure " + jo.error), jo => calls.Add("finally"), "device_id", Global.deviceId);
 
 		operation.Start();
