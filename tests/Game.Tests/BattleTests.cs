@@ -19,12 +19,6 @@ public class BattleTests
 		Engine.Run(3.5f);
 	}
 
-	internal static void Tap(string name)
-	{
-		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
-		Engine.Frame();
-	}
-
 	static void RunUntil(Func<bool> done, float seconds)
 	{
 		for (int i = 0; i < seconds / Engine.FixedStep && !done(); i++)
@@ -66,7 +60,7 @@ public class BattleTests
 
 		for (int i = 1; i <= 5; i++)
 		{
-			Tap("player" + i);
+			Boot.Tap("player" + i);
 		}
 		Assert.All(Game.players, p => Assert.Equal(2, p.currentStatus));
 		RunUntil(() => Game.resultWindow.gameObject.activeSelf, 150f);
@@ -75,7 +69,7 @@ public class BattleTests
 		Assert.Equal(1, SaveData.instance.oRMAccess.GetStage(0, 1).Stage_Data);
 		Assert.Equal(1, Data.stageClearTotal);
 		Assert.Equal(1, Data.countEasy);
-		Tap("ResultWindow");
+		Boot.Tap("ResultWindow");
 		Engine.Run(3.5f);
 		Assert.True(Game.resultWindow.retryButton.gameObject.activeSelf);
 		Assert.Equal(coin + 100, Data.coin);
@@ -83,7 +77,7 @@ public class BattleTests
 		Assert.True(Engine.Find("Star_1").activeSelf);
 		Assert.Empty(Engine.Exceptions);
 
-		Tap("retryButton");
+		Boot.Tap("retryButton");
 		Engine.Run(3f);
 		Assert.Equal("StageSelect000", Application.loadedLevelName);
 		Assert.Equal(2, WorldManager.GetStageNumber());
@@ -97,13 +91,13 @@ public class BattleTests
 		Stage(1, GameSystem.Difficult.Easy);
 		PlayerBase first = Game.players[0], second = Game.players[1];
 
-		Tap("player1");
+		Boot.Tap("player1");
 		Engine.Run(1.5f);
 		Assert.Equal(2, first.currentStatus);
 		Assert.True(first.transform.localPosition.y > -277f);
-		Tap("player1");
+		Boot.Tap("player1");
 		Assert.True(first.AttacRangeSprite.gameObject.activeSelf);
-		Tap("player2");
+		Boot.Tap("player2");
 		Engine.Run(1f);
 		Assert.False(first.AttacRangeSprite.gameObject.activeSelf);
 		Assert.Equal(2, first.line);
@@ -111,8 +105,8 @@ public class BattleTests
 		Assert.Equal(0f, first.transform.localPosition.x);
 		Assert.Equal(0f, first.status.transform.localPosition.x);
 
-		Tap("player1");
-		Tap("player1");
+		Boot.Tap("player1");
+		Boot.Tap("player1");
 		Assert.Equal(1, first.currentStatus);
 		Engine.Run(1f);
 		Assert.Equal(0, first.currentStatus);
@@ -135,7 +129,7 @@ public class BattleTests
 		Assert.True(Game.continueWindow.openFlag);
 		Assert.True(Game.stop);
 
-		Tap("continueButton");
+		Boot.Tap("continueButton");
 		Engine.Run(0.1f);
 		Assert.False(Game.continueWindow.openFlag);
 		Assert.All(Game.players, p => Assert.Equal(p.hitPointMax, p.hitPoint));
@@ -149,8 +143,8 @@ public class BattleTests
 		Engine.Run(1f);
 		Assert.True(Game.continueWindow.openFlag);
 		Data.diamondPoint = 5;
-		Tap("continueButton");
-		Tap("BuyConfirmation");
+		Boot.Tap("continueButton");
+		Boot.Tap("BuyConfirmation");
 		Assert.False(Game.continueWindow.openFlag);
 		Assert.Equal(0, Data.diamondPoint);
 		Assert.Equal(0, Data.continuePoint);
@@ -159,7 +153,7 @@ public class BattleTests
 		{
 			player.Damage(10000, 1, 1, false, 0);
 		}
-		Tap("giveUpButton");
+		Boot.Tap("giveUpButton");
 		Assert.True(Game.resultWindow.gameObject.activeSelf);
 		Assert.Equal(0f, Game.resultWindow.getCoin);
 		Assert.Equal(1, Data.stageGameOverTotal);

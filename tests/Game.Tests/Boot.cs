@@ -59,6 +59,13 @@ public static class Boot
 		Settle();
 	}
 
+	/// <summary>A tap on the active object of that name (NGUI's OnClick), then one frame.</summary>
+	public static void Tap(string name)
+	{
+		(Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name)).SendMessage("OnClick");
+		Engine.Frame();
+	}
+
 	/// <summary>Runs frames until every started JSON operation has been called back.</summary>
 	public static void Settle()
 	{

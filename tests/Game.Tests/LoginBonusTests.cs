@@ -40,7 +40,7 @@ public class LoginBonusTests
 			Assert.Equal("通算ログイン1日目 連続ログイン1日目", Bonus.totalLabel.text + " " + Bonus.continueLabel.text);
 			Assert.Equal(lives + 1, Data.chancePoint);
 			Assert.Equal(new[] { "today login_bonus_frame_2", "future" }, new[] { Cell(1), Cell(2) });
-			Tap("loginBonusCloseButton");
+			Boot.Tap("loginBonusCloseButton");
 			Assert.False(Bonus.loginBonusPanel.activeSelf || Bonus.messageWindow.openFlag);
 
 			MapOn(day1.AddDays(1).AddHours(5));
@@ -62,11 +62,5 @@ public class LoginBonusTests
 		{
 			ServerStub.Clock = clock;
 		}
-	}
-
-	static void Tap(string button)
-	{
-		Engine.Find(button).SendMessage("OnClick");
-		Engine.Frame();
 	}
 }

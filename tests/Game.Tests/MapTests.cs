@@ -30,7 +30,7 @@ public class MapTests
 	/// <summary>A tap on the active object of that name, then a second of frames.</summary>
 	static void Tap(string name)
 	{
-		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
+		Boot.Tap(name);
 		Engine.Run(1f);
 	}
 

@@ -29,9 +29,9 @@ public class ResultTests
 		GameSystem.instance.GameClearAnimation();
 		Assert.Equal(60f, Result.getExp);
 
-		BattleTests.Tap("ResultWindow");
+		Boot.Tap("ResultWindow");
 		Engine.Run(0.5f);
-		BattleTests.Tap("ResultWindow");
+		Boot.Tap("ResultWindow");
 		Assert.Equal("0", Result.getCoinLabel.text);
 		Assert.Equal((coin + 200).ToString(), Result.currentCoinLabel.text);
 		Engine.Run(1.5f);
@@ -48,7 +48,7 @@ public class ResultTests
 		// The first three stars gave a Soul point: its window comes before the retry button.
 		Assert.True(Result.getDiamondWindow.openFlag);
 		Assert.False(Result.retryButton.gameObject.activeSelf);
-		BattleTests.Tap("closeButton");
+		Boot.Tap("closeButton");
 		Assert.True(Result.retryButton.gameObject.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}

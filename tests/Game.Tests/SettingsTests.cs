@@ -9,24 +9,18 @@ public class SettingsTests
 
 	static Setting Setting { get { return Engine.Find("Setting").GetComponent<Setting>(); } }
 
-	static void Tap(string button)
-	{
-		Engine.Find(button).SendMessage("OnClick");
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void SoundNotificationsAndNameDisplayStayOffAfterARestart()
 	{
 		Boot.Start();
 		Boot.Load("StageSelect000");
-		Tap("settingButton");
-		Tap("SEButton");
-		Tap("BGMButton");
-		Tap("NotificationButton");
-		Tap("NameDispButton");
+		Boot.Tap("settingButton");
+		Boot.Tap("SEButton");
+		Boot.Tap("BGMButton");
+		Boot.Tap("NotificationButton");
+		Boot.Tap("NameDispButton");
 		Assert.False(MainManager.instance.bgm.isPlaying);
-		Tap("PrivacyPolicyButton");
+		Boot.Tap("PrivacyPolicyButton");
 		Assert.Equal("http://studio.example/policy.html", Application.openedUrls.Single());
 
 		Engine.Pause(true);
@@ -38,8 +32,8 @@ public class SettingsTests
 		Assert.False(Setting.BGMCheckSprite.gameObject.activeSelf || Setting.SECheckSprite.gameObject.activeSelf
 			|| Setting.NotificationCheckSprite.gameObject.activeSelf || Setting.nameDispCheckSprite.gameObject.activeSelf);
 
-		Tap("settingButton");
-		Tap("BGMButton");
+		Boot.Tap("settingButton");
+		Boot.Tap("BGMButton");
 		Assert.True(MainManager.instance.bgm.isPlaying && Setting.BGMCheckSprite.gameObject.activeSelf);
 	}
 
@@ -52,15 +46,15 @@ public class SettingsTests
 		UISprite button = Engine.Find("settingButton").GetComponent<UISprite>();
 		Assert.Equal(new[] { "tx_setting_jp", "menu_jp" }, new[] { logo.spriteName, button.spriteName });
 
-		Tap("settingButton");
-		Tap("LanguageEnButton");
+		Boot.Tap("settingButton");
+		Boot.Tap("LanguageEnButton");
 		Assert.Equal(new[] { "tx_setting", "menu_jp" }, new[] { logo.spriteName, button.spriteName });
 		Assert.Equal("Change", Setting.nameInputButtonLabel.text);
 		Assert.True(Setting.LanguageEnCheckSprite.gameObject.activeSelf && !Setting.LanguageJpCheckSprite.gameObject.activeSelf);
 
-		Tap("ButtonLanguageEnButton");
+		Boot.Tap("ButtonLanguageEnButton");
 		Assert.Equal(new[] { "tx_setting", "menu" }, new[] { logo.spriteName, button.spriteName });
-		Tap("LanguageJpButton");
+		Boot.Tap("LanguageJpButton");
 		Assert.Equal(new[] { "tx_setting_jp", "menu" }, new[] { logo.spriteName, button.spriteName });
 	}
 
@@ -72,10 +66,10 @@ public class SettingsTests
 		NameInputWindow names = Engine.Find("NameInputWindow").GetComponent<NameInputWindow>();
 		Assert.True(names.window.openFlag);
 
-		Tap("NameOkButton");
+		Boot.Tap("NameOkButton");
 		Assert.True(names.window.openFlag);
 		names.inputName.SendMessage("OnInput", "Tama");
-		Tap("NameOkButton");
+		Boot.Tap("NameOkButton");
 		Boot.Settle();
 
 		Assert.False(names.window.openFlag);
@@ -91,12 +85,12 @@ public class SettingsTests
 		Boot.Start();
 		Data.userName = "Tama";
 		Boot.Load("StageSelect000");
-		Tap("settingButton");
-		Tap("NameInputButton");
+		Boot.Tap("settingButton");
+		Boot.Tap("NameInputButton");
 		NameInputWindow names = Setting.nameInputWindow;
 		Assert.Equal("Tama", names.inputName.text);
 		names.inputName.SendMessage("OnInput", "\b\b\b\bKuro");
-		Tap("NameOkButton");
+		Boot.Tap("NameOkButton");
 		Boot.Settle();
 		Assert.Equal("Kuro", Data.userName);
 		lock (Boot.Server.State.Sync) Assert.Equal("Kuro", Boot.Server.State.Players[Global.deviceId].Name);
@@ -106,7 +100,7 @@ public class SettingsTests
 		NameInputWindow cat = Engine.Find("CatNameInputWindow").GetComponent<NameInputWindow>();
 		cat.OpenCatName("", 3);
 		cat.inputName.SendMessage("OnInput", "Mike");
-		Tap("CatNameOkButton");
+		Boot.Tap("CatNameOkButton");
 		Assert.Equal("Mike", SaveData.instance.oRMAccess.GetDataItem(ORMAccess.CategoryType.Cat).Single(i => i.item_id == 3).name);
 		Assert.Equal("Kuro", Data.userName);
 	}

@@ -12,8 +12,7 @@ public class ShareTests
 	/// <summary>A tap on the active object of that name, then frames until the server's answers are in.</summary>
 	static void Tap(string name)
 	{
-		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
-		Engine.Frame();
+		Boot.Tap(name);
 		Boot.Settle();
 	}
 

@@ -26,7 +26,7 @@ public class TakeoverTests
 		SaveData.instance.oRMAccess.InsertArms(3);
 		Data.coin = 777;
 		Boot.Load("StageSelect000");
-		Tap("settingButton");
+		Boot.Tap("settingButton");
 
 		Engine.Find("DeviceLoadChangeCodeButton").SendMessage("OnClick");
 		Engine.Find("DeviceLoadChangeCodeButton").SendMessage("OnClick");
@@ -34,19 +34,13 @@ public class TakeoverTests
 		return Change.changeCodeLabel.text;
 	}
 
-	static void Tap(string button)
-	{
-		Engine.Find(button).SendMessage("OnClick");
-		Engine.Frame();
-	}
-
 	/// <summary>A second device opens the change window, types the codes and taps the change button twice.</summary>
 	static void Redeem(string userCode, string changeCode)
 	{
 		if (!Change.changeWindow.openFlag)
 		{
-			Tap("settingButton");
-			Tap("OpenChangeWindowButton");
+			Boot.Tap("settingButton");
+			Boot.Tap("OpenChangeWindowButton");
 		}
 		Change.uiInputInvitationCode.text = userCode;
 		Change.uiInputChangeCode.text = changeCode;
