@@ -19,8 +19,6 @@ public static partial class Scenes
 {
 	static partial void StageShop(GameSystem game);
 
-	static partial void StageShare(GameSystem game);
-
 	public static void Stage()
 	{
 		GameObject root = Engine.Create("UI Root");
@@ -73,7 +71,6 @@ public static partial class Scenes
 		game.bossGauge.gameObject.SetActive(false);
 
 		StageShop(game);
-		StageShare(game);
 	}
 
 	/// <summary>

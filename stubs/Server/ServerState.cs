@@ -5,12 +5,11 @@ using System.Collections.Generic;
 
 namespace Server
 {
-	/// <summary>One received request (also the entries of the per-device history).</summary>
+	/// <summary>One received request (the entries of the per-device history).</summary>
 	public class Request
 	{
 		public string Path;      // normalised, e.g. "/history/insertUserAction"
 		public string Name;      // last path segment, e.g. "insertUserAction"
-		public DateTime Time;
 		public Form Form;
 	}
 
@@ -18,7 +17,7 @@ namespace Server
 	public class Player
 	{
 		public int UserId;
-		public string RegisteredId, DeviceId, AppVer = "", Country = "", Name = "", Achieve = "", Items = "";
+		public string RegisteredId, DeviceId, Country = "", Name = "", Achieve = "", Items = "";
 		public string[] States = Enumerable.Repeat("0", 10).ToArray();   // user_state01..10
 		public int DeleteFlg;                                            // 1: taken over, until the device posts delete_flg
 		public DateTime Updated;                                         // the last status post (ranking periods)
@@ -40,16 +39,14 @@ namespace Server
 	{
 		public readonly object Sync = new object();
 		public const string DateFormat = "yyyy-MM-dd HH:mm:ss";
-		public int ChangeCodeDays = 7, RankingSize = 100;
+		private const int ChangeCodeDays = 7, RankingSize = 100;
 
 		public Dictionary<string, Player> Players = new Dictionary<string, Player>();        // by device id
 		public Dictionary<string, List<Request>> History = new Dictionary<string, List<Request>>(); // by device id
-		public List<Request> Requests = new List<Request>();                                  // every request, in order
 		public Dictionary<string, LoginDays> Logins = new Dictionary<string, LoginDays>();    // by device id
 		public Dictionary<string, int> Shares = new Dictionary<string, int>();                // "service|device|type|day"
 		public Dictionary<string, ChangeCode> ChangeCodes = new Dictionary<string, ChangeCode>(); // by code
 		public Dictionary<string, List<Invite>> Invites = new Dictionary<string, List<Invite>>(); // by inviter's facebook id
-		public Dictionary<string, Form> FacebookUsers = new Dictionary<string, Form>();        // by facebook id
 		public List<Ad> Ads = Tables.Ads();
 		public List<Incentive> Incentives = Tables.Incentives();
 		public List<AdStatus> AdTable = Tables.AdTable();
@@ -79,8 +76,7 @@ namespace Server
 		{
 			path = path.TrimEnd('/');
 			if (path.StartsWith(Paths.Base, StringComparison.OrdinalIgnoreCase)) path = path.Substring(Paths.Base.Length);
-			var req = new Request { Path = path, Name = path.Substring(path.LastIndexOf('/') + 1), Time = Now, Form = form };
-			Requests.Add(req);
+			var req = new Request { Path = path, Name = path.Substring(path.LastIndexOf('/') + 1), Form = form };
 			string device = form.S("device_id");
 			List<Request> history;
 			if (device != "") (History.TryGetValue(device, out history) ? history : History[device] = new List<Request>()).Add(req);
@@ -100,7 +96,6 @@ namespace Server
 			case "/device/executedevicechange": return ExecuteDeviceChange(form);
 			case "/twitter/tweet": return Share("twitter", form);
 			case "/line/sendmessage": return Share("line", form);
-			case "/facebook/insertfacebook": case "/facebook/updatefacebookuser": return FacebookUser(req);
 			case "/facebook/invite": return FacebookInvite(form);
 			case "/facebook/loadunreflectedinvitelist": return LoadUnreflected(form);
 			case "/facebook/reflectinvitereward": return Reflect(form);
@@ -108,6 +103,7 @@ namespace Server
 			case "/history/insertuserlogin": case "/history/insertuseraction": case "/history/insertuserpurchase":
 			case "/history/insertuseritems": case "/battle/insertuserscore": case "/battle/inserteventuserscore":
 			case "/user/updatecatstatus": case "/user/requestpresentitem":
+			case "/facebook/insertfacebook": case "/facebook/updatefacebookuser":
 				return Recorded(req);
 			case "/user/requestpresentlist": case "/user/requestpresenthistory": case "/battle/loadcurrentevent":
 			case "/battle/loadeventrewards": case "/battle/loadeventuserrank":
@@ -143,7 +139,6 @@ namespace Server
 			if (f.Has("delete_flg")) {
 				p.DeleteFlg = f.I("delete_flg");          // the device acknowledges the takeover
 			} else if (p.DeleteFlg == 0) {              // a taken-over device's old status is not kept
-				if (f.Has("app_ver")) p.AppVer = f.S("app_ver");
 				if (f.Has("country_code")) p.Country = f.S("country_code");
 				if (f.Has("user_name")) p.Name = f.S("user_name");
 				if (f.Has("user_achieve")) p.Achieve = f.S("user_achieve");
@@ -193,7 +188,7 @@ namespace Server
 			return new { count = p.Arms.Count, status = true, eof = true };
 		}
 
-		/// <summary>History and other write-only paths: stored (History, Requests); count = this device's posts to it.</summary>
+		/// <summary>History and other write-only paths: stored (History); count = this device's posts to it.</summary>
 		private object Recorded(Request req)
 		{
 			return new { count = HistoryOf(req.Form.S("device_id")).Count(r => r.Path == req.Path), status = true, eof = true };
@@ -318,15 +313,6 @@ namespace Server
 			int n; Shares.TryGetValue(key, out n);
 			Shares[key] = ++n;
 			return new { count = n, status = true, eof = true };
-		}
-
-		private object FacebookUser(Request req)
-		{
-			string id = req.Form.S("facebook_id");
-			Form stored;
-			if (!FacebookUsers.TryGetValue(id, out stored)) FacebookUsers[id] = stored = new Form();
-			foreach (var kv in req.Form) stored[kv.Key] = kv.Value;
-			return new { count = FacebookUsers.Count, status = true, eof = true };
 		}
 
 		private List<Invite> InvitesOf(string facebookId)

@@ -3,8 +3,8 @@
 // sent and what it stored. Only the path counts (the game swaps scheme, host and port for GAME_SERVER);
 // the "/defense2web/rest" prefix is optional. Bodies are application/x-www-form-urlencoded.
 //
-// Paths (under /defense2web/rest) of the services that src/ does not name yet, chosen here; the game side
-// uses the same (POST keys -> reply):
+// Paths (under /defense2web/rest) of the services that src/Cross names (TwitterService, LineService,
+// FacebookService, AdManager) (POST keys -> reply):
 //   /twitter/tweet                       device_id, type                   -> {count}  shares today (device, type)
 //   /line/sendMessage                    device_id, type                   -> {count}  same, for LINE
 //   /facebook/invite                     device_id, facebook_id, type, invited_id -> {count, total}
@@ -24,13 +24,10 @@ using Newtonsoft.Json;
 
 namespace Server
 {
-	/// <summary>The base path, and the paths chosen here for the services src/ does not name yet (routing: ServerState.Handle).</summary>
+	/// <summary>The base path of the game's URLs (optional here; routing: ServerState.Handle).</summary>
 	public static class Paths
 	{
 		public const string Base = "/defense2web/rest";
-		public const string Tweet = "/twitter/tweet", LineSendMessage = "/line/sendMessage",
-			FacebookInvite = "/facebook/invite", FacebookLoadUnreflectedInviteList = "/facebook/loadUnreflectedInviteList",
-			FacebookReflectInviteReward = "/facebook/reflectInviteReward", LoadAdTable = "/ad/loadAdTable";
 	}
 
 	/// <summary>The posted form: key to value; missing keys read as "" or the default.</summary>
@@ -52,9 +49,6 @@ namespace Server
 
 		/// <summary>http://127.0.0.1:PORT (what GAME_SERVER is set to).</summary>
 		public string BaseUrl { get; private set; }
-		/// <summary>BaseUrl + /defense2web/rest.</summary>
-		public string ServiceUrl { get { return BaseUrl + Paths.Base; } }
-		public int Port { get; private set; }
 		/// <summary>Everything stored; lock State.Sync while reading it from another thread.</summary>
 		public ServerState State { get; private set; }
 		/// <summary>Print one line per request.</summary>
@@ -69,7 +63,7 @@ namespace Server
 				var probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start(); port = ((IPEndPoint)probe.LocalEndpoint).Port; probe.Stop();
 			}
-			var s = new ServerStub { Port = port, BaseUrl = "http://127.0.0.1:" + port, State = new ServerState(), listener = new HttpListener() };
+			var s = new ServerStub { BaseUrl = "http://127.0.0.1:" + port, State = new ServerState(), listener = new HttpListener() };
 			s.listener.Prefixes.Add(s.BaseUrl + "/");
 			s.listener.Start();
 			Task.Run(s.Loop);

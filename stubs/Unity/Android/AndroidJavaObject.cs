@@ -4,12 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         // Every call made: class name, method ("<init>" for construction) and arguments.
         public static readonly List<(string Class, string Method, object[] Args)> Calls = new List<(string, string, object[])>();
-        // Answers for Call<T>/CallStatic<T>, keyed "ClassName.method"; without one the device stand-in answers (Device.cs, DeviceApps.cs), else default(T).
-        public static readonly Dictionary<string, Func<object[], object>> Handlers = new Dictionary<string, Func<object[], object>>();
 
         public string ClassName { get; }
 
@@ -19,20 +17,19 @@ namespace UnityEngine
             Record("<init>", args);
         }
 
+        // The device stand-in answers CallStatic<T> (Device.cs, DeviceApps.cs), else default(T).
         object Record(string method, object[] args)
         {
             args = args ?? new object[0];
             Calls.Add((ClassName, method, args));
             Engine.Log("Android " + ClassName + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => a?.ToString() ?? "null")) + ")");
-            return Handlers.TryGetValue(ClassName + "." + method, out Func<object[], object> h) ? h(args) : Device.Answer(ClassName + "." + method) ?? DeviceApps.Answer(ClassName, method, args);
+            return Device.Answer(ClassName + "." + method) ?? DeviceApps.Answer(ClassName, method, args);
         }
         static T As<T>(object v) { return v is T t ? t : default(T); }
 
         public void Call(string methodName, params object[] args) { Record(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Record(methodName, args)); }
-        public void Dispose() { }
 
         // The device's open native dialog: button ("positive", "neutral", "negative") -> the object name, method and value it answers with.
         public static Dictionary<string, (string Object, string Method, string Value)> Dialog;

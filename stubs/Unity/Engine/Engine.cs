@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -13,9 +12,8 @@ namespace UnityEngine
         public static float FixedStep = 1f / 30f;
         public static Action<string> Log = Console.WriteLine;
         public static Func<string, bool> SceneBuilder;
-        // Exceptions thrown by game code called from the engine; logged and kept here (or rethrown if ThrowExceptions).
+        // Exceptions thrown by game code called from the engine; logged and kept here.
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static bool ThrowExceptions;
 
         static string dataPath;
         public static string DataPath
@@ -110,10 +108,10 @@ namespace UnityEngine
             coroutines.Clear();
             pendingLevel = null;
             inFrame = inEndOfFrame = false;
-            Time.time = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
             Time.timeScale = 1f;
-            Time.deltaTime = Time.unscaledDeltaTime = FixedStep;
+            Time.deltaTime = FixedStep;
             Input.Clear();
             PlayerPrefs.Drop();
             Application.loadedLevelName = "";
@@ -132,10 +130,8 @@ namespace UnityEngine
             inFrame = true;
             try
             {
-                Time.unscaledDeltaTime = FixedStep;
                 Time.deltaTime = FixedStep * Time.timeScale;
                 Time.time += Time.deltaTime;
-                Time.unscaledTime += FixedStep;
                 Time.realtimeSinceStartup += FixedStep;
 
                 Component[] snapshot = components.ToArray();
@@ -193,7 +189,6 @@ namespace UnityEngine
             Broadcast("OnApplicationPause", paused);
             if (paused) PlayerPrefs.Save();
         }
-        public static void Focus(bool focus) { Broadcast("OnApplicationFocus", focus); }
         public static void Quit()
         {
             Broadcast("OnApplicationQuit", null);
@@ -385,33 +380,28 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(c.GetType(), message, 0);
             if (m == null) return;
-            object result = Invoke(c, m, null);
-            if (result is IEnumerator e && c is MonoBehaviour mb && !c.destroyed) StartCoroutine(mb, e, message);
+            Invoke(c, m, null);
         }
 
-        static object Invoke(object target, MethodInfo m, object[] args)
+        static void Invoke(object target, MethodInfo m, object[] args)
         {
-            try { return m.Invoke(target, args); }
-            catch (TargetInvocationException ex) { Report(ex.InnerException ?? ex, m.DeclaringType.Name + "." + m.Name); return null; }
+            try { m.Invoke(target, args); }
+            catch (TargetInvocationException ex) { Report(ex.InnerException ?? ex, m.DeclaringType.Name + "." + m.Name); }
         }
 
         static void Report(Exception e, string where)
         {
             Exceptions.Add(e);
             Log("Exception in " + where + ": " + e);
-            if (ThrowExceptions) ExceptionDispatchInfo.Capture(e).Throw();
         }
 
-        // SendMessage/BroadcastMessage: every component (also disabled ones) of active objects with a method of that name.
-        internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options, bool broadcast)
+        // SendMessage: every component (also disabled ones) of an active object with a method of that name.
+        internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
         {
-            var targets = new List<GameObject>();
-            if (broadcast) Collect(go, targets); else targets.Add(go);
             bool received = false;
-            foreach (GameObject g in targets)
+            if (!go.destroyed && go.activeInHierarchy)
             {
-                if (g.destroyed || !g.activeInHierarchy) continue;
-                foreach (Component c in g.components.ToArray())
+                foreach (Component c in go.components.ToArray())
                 {
                     if (c.destroyed) continue;
                     MethodInfo m = null;
@@ -447,59 +437,28 @@ namespace UnityEngine
 
         // ---------------- coroutines ----------------
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine == null) return null;
+            if (routine == null) return;
             if (Object.Dead(owner) || !owner.go.activeInHierarchy)
             {
                 Log("Coroutine couldn't be started because the game object '" + owner?.name + "' is inactive!");
-                return null;
+                return;
             }
-            var co = new Coroutine { owner = owner, methodName = methodName };
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Step(co);
-            return co;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
-        {
-            foreach (Coroutine co in coroutines) if (ReferenceEquals(co.owner, owner) && which(co)) co.done = true;
         }
 
         static void Step(Coroutine co)
         {
-            while (!co.done)
-            {
-                if (co.stack.Count == 0) { co.done = true; return; }
-                IEnumerator top = co.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { co.done = true; Report(e, co.owner.GetType().Name + " coroutine"); return; }
-                if (co.done) return;
-                if (!more) { co.stack.Pop(); continue; }
-                object y = top.Current;
-                co.readyFrame = Time.frameCount + 1;
-                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-                if (y is Coroutine other)
-                {
-                    if (other.done) continue;
-                    co.wait = Coroutine.Wait.Other;
-                    co.other = other;
-                }
-                else if (y is WaitForEndOfFrame)
-                {
-                    co.wait = Coroutine.Wait.EndOfFrame;
-                    co.readyFrame = inEndOfFrame ? Time.frameCount + 1 : Time.frameCount;
-                }
-                else if (y is WaitForSeconds w)
-                {
-                    co.wait = Coroutine.Wait.Seconds;
-                    co.resumeTime = Time.time + w.seconds;
-                }
-                else co.wait = Coroutine.Wait.NextFrame;
-                return;
-            }
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e) { co.done = true; Report(e, co.owner.GetType().Name + " coroutine"); return; }
+            if (co.done) return;
+            if (!more) { co.done = true; return; }
+            co.endOfFrame = co.routine.Current is WaitForEndOfFrame;
+            co.readyFrame = co.endOfFrame && !inEndOfFrame ? Time.frameCount : Time.frameCount + 1;
         }
 
         static void RunCoroutines(bool endOfFrame)
@@ -508,13 +467,7 @@ namespace UnityEngine
             {
                 if (co.done) continue;
                 if (Object.Dead(co.owner) || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
-                if (Time.frameCount < co.readyFrame) continue;
-                bool ready = endOfFrame
-                    ? co.wait == Coroutine.Wait.EndOfFrame
-                    : co.wait == Coroutine.Wait.NextFrame
-                      || (co.wait == Coroutine.Wait.Seconds && Time.time >= co.resumeTime - 1e-5f)
-                      || (co.wait == Coroutine.Wait.Other && co.other.done);
-                if (ready) Step(co);
+                if (Time.frameCount >= co.readyFrame && co.endOfFrame == endOfFrame) Step(co);
             }
             coroutines.RemoveAll(c => c.done);
         }

@@ -35,7 +35,6 @@ namespace UnityEngine
             if (Dead(obj)) return;
             Engine.pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -49,16 +48,8 @@ namespace UnityEngine
             return null;
         }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.ToArray(type, Engine.LiveObjects(type, false)); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object o = Instantiate(original);
-            Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
-        }
 
         // Clones a GameObject tree (or the tree of a component, returning the matching component).
         public static Object Instantiate(Object original)
@@ -93,7 +84,6 @@ namespace UnityEngine
             map[src] = go;
             map[src.transform] = go.transform;
             go.layer = src.layer;
-            go.tag = src.tag;
             go.activeSelfFlag = src.activeSelfFlag;
             Transform t = go.transform, st = src.transform;
             t.localPosition = st.localPosition;

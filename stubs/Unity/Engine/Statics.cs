@@ -9,13 +9,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = Engine.FixedStep;
-        public static float unscaledDeltaTime { get; internal set; } = Engine.FixedStep;
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get { return Engine.FixedStep; } }
     }
 
     public static class Application
@@ -42,7 +39,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store store;
@@ -62,69 +58,43 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return S.ints.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { DeleteKey(key); S.ints[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return S.floats.TryGetValue(key, out float v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { DeleteKey(key); S.floats[key] = value; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return S.strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetString(string key, string value) { DeleteKey(key); S.strings[key] = value ?? ""; }
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
-        public static void DeleteAll() { store = new Store(); }
+        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.strings.ContainsKey(key); }
+        public static void DeleteKey(string key) { S.ints.Remove(key); S.strings.Remove(key); }
         public static void Save()
         {
             File.WriteAllText(FilePath, JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true }));
         }
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Ended = 3, Canceled = 4 }
 
     public struct Touch
     {
-        public Touch(Vector2 position, TouchPhase phase) : this(position, phase, 0) { }
-        public Touch(Vector2 position, TouchPhase phase, int fingerId)
-        {
-            this.position = position; this.phase = phase; this.fingerId = fingerId;
-            deltaPosition = Vector2.zero; tapCount = 1;
-        }
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public int tapCount { get; set; }
+        public Vector2 position { get; }
+        public TouchPhase phase { get; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319,
-        Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Escape = 27 }
 
-    // Set by the host for one frame (cleared at the end of the frame).
+    // Set by the host for one frame (cleared at the end of the frame). No touch screen: the host taps with messages.
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static readonly HashSet<int> mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
-        static Touch[] touchList = new Touch[0];
+        static readonly HashSet<int> mouseUp = new HashSet<int>();
 
         public static void SetKeyDown(KeyCode key) { down.Add(key); }
         public static void SetKeyUp(KeyCode key) { up.Add(key); }
-        public static void SetMouseButtonDown(int button) { mouseDown.Add(button); }
         public static void SetMouseButtonUp(int button) { mouseUp.Add(button); }
-        public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
-        internal static void Clear() { down.Clear(); up.Clear(); mouseDown.Clear(); mouseUp.Clear(); touchList = new Touch[0]; }
+        internal static void Clear() { down.Clear(); up.Clear(); mouseUp.Clear(); }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
-        public static Vector3 mousePosition { get; set; }
-        public static int touchCount { get { return touchList.Length; } }
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-        public static Touch GetTouch(int index) { return touchList[index]; }
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new IndexOutOfRangeException(); }
     }
 
     public static class Random
@@ -132,23 +102,16 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     public static class Screen
     {
-        public static int width { get; set; } = 640;
-        public static int height { get; set; } = 960;
+        public static int width { get { return 640; } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message?.ToString() ?? "Null"); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Engine.Log("Warning: " + message); }
-        public static void LogError(object message) { Engine.Log("Error: " + message); }
-        public static void LogException(Exception e) { Engine.Log("Exception: " + e); }
     }
 
     public static class Resources
@@ -177,44 +140,19 @@ namespace UnityEngine
         public static bool Button(string text, params GUILayoutOption[] options) { Add("[" + text + "]"); return false; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { row = ""; }
         public static void EndHorizontal() { if (row != null) Lines.Add(row); row = null; }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
     }
 
-    public struct LayerMask
+    // The game's layers (8 and up); -1 for other names.
+    public static class LayerMask
     {
-        static readonly string[] names = new string[32];
-        static LayerMask()
-        {
-            names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water";
-            names[5] = "UI"; names[8] = "Player"; names[9] = "Enemy"; names[10] = "Wall";
-        }
-        public int value { get; set; }
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-            return m;
-        }
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+        static readonly string[] names = { "Player", "Enemy", "Wall" };
+        public static int NameToLayer(string layerName) { int i = Array.IndexOf(names, layerName); return i < 0 ? -1 : 8 + i; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider?.transform; } }
     }
 
     // Rays in the x-y plane (z ignored) against enabled BoxColliders of active objects, in world space.
@@ -222,28 +160,19 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
         {
             RaycastHit hit;
             return Raycast(origin, direction, out hit, maxDistance, layerMask);
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             RaycastHit[] hits = RaycastAll(origin, direction, maxDistance, layerMask);
             hitInfo = hits.Length > 0 ? hits[0] : default(RaycastHit);
             return hits.Length > 0;
         }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction) { return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return RaycastAll(origin, direction, maxDistance, DefaultRaycastLayers); }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask); }
 
         // A collider whose box contains the origin is not hit (as in Unity).
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
@@ -261,7 +190,7 @@ namespace UnityEngine
                 if (!Slab(origin.x, d.x, c.x - hx, c.x + hx, ref tmin, ref tmax)) continue;
                 if (!Slab(origin.y, d.y, c.y - hy, c.y + hy, ref tmin, ref tmax)) continue;
                 if (tmin > tmax || tmin < 0f || tmin > maxDistance) continue;
-                hits.Add(new RaycastHit { collider = box, distance = tmin, point = new Vector3(origin.x + d.x * tmin, origin.y + d.y * tmin, origin.z) });
+                hits.Add(new RaycastHit { collider = box, distance = tmin });
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits.ToArray();

@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 		easeInElastic, easeOutElastic, easeInOutElastic, punch
 	}
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	enum Kind { Move, Scale, Rotate }
 
@@ -109,8 +109,8 @@ public class iTween : MonoBehaviour
 			}
 			return;
 		}
-		if (loop == LoopType.loop) Apply(p % 1f);
-		else { float q = p % 2f; Apply(q <= 1f ? q : 2f - q); }
+		float q = p % 2f;
+		Apply(q <= 1f ? q : 2f - q);
 	}
 
 	/// <summary>Takes the current value as the start; missing axes keep it, By adds the amounts.</summary>
@@ -152,43 +152,19 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>Eased progress 0..1 for progress p in 0..1; spring, elastic and punch run linear here.</summary>
+	/// <summary>Eased progress 0..1 for progress p in 0..1; only the ease types the game uses, the others run linear here.</summary>
 	static float Ease(EaseType type, float p)
 	{
 		double t = p;
 		switch (type)
 		{
-			case EaseType.easeInQuad: return In(t, 2);
-			case EaseType.easeOutQuad: return Out(t, 2);
-			case EaseType.easeInOutQuad: return InOut(t, 2);
-			case EaseType.easeInCubic: return In(t, 3);
-			case EaseType.easeOutCubic: return Out(t, 3);
-			case EaseType.easeInOutCubic: return InOut(t, 3);
-			case EaseType.easeInQuart: return In(t, 4);
-			case EaseType.easeOutQuart: return Out(t, 4);
-			case EaseType.easeInOutQuart: return InOut(t, 4);
-			case EaseType.easeInQuint: return In(t, 5);
-			case EaseType.easeOutQuint: return Out(t, 5);
-			case EaseType.easeInOutQuint: return InOut(t, 5);
-			case EaseType.easeInSine: return (float)(1 - Math.Cos(t * Math.PI / 2));
-			case EaseType.easeOutSine: return (float)Math.Sin(t * Math.PI / 2);
-			case EaseType.easeInOutSine: return (float)((1 - Math.Cos(t * Math.PI)) / 2);
-			case EaseType.easeInExpo: return t <= 0 ? 0f : (float)Math.Pow(2, 10 * t - 10);
+			case EaseType.easeInOutCubic: return (float)(t < 0.5 ? 4 * t * t * t : 1 - Math.Pow(2 - 2 * t, 3) / 2);
 			case EaseType.easeOutExpo: return t >= 1 ? 1f : (float)(1 - Math.Pow(2, -10 * t));
 			case EaseType.easeInOutExpo:
 				if (t <= 0) return 0f;
 				if (t >= 1) return 1f;
 				return (float)(t < 0.5 ? Math.Pow(2, 20 * t - 10) / 2 : (2 - Math.Pow(2, 10 - 20 * t)) / 2);
-			case EaseType.easeInCirc: return (float)(1 - Math.Sqrt(1 - t * t));
-			case EaseType.easeOutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
-			case EaseType.easeInOutCirc:
-				return (float)(t < 0.5 ? (1 - Math.Sqrt(1 - 4 * t * t)) / 2 : (Math.Sqrt(1 - Math.Pow(2 - 2 * t, 2)) + 1) / 2);
-			case EaseType.easeInBounce: return 1f - Bounce(1 - t);
-			case EaseType.bounce:
 			case EaseType.easeOutBounce: return Bounce(t);
-			case EaseType.easeInOutBounce: return t < 0.5 ? (1f - Bounce(1 - 2 * t)) / 2 : (1f + Bounce(2 * t - 1)) / 2;
-			case EaseType.easeInBack: return (float)(2.70158 * t * t * t - 1.70158 * t * t);
-			case EaseType.easeOutBack: return (float)(1 + 2.70158 * Math.Pow(t - 1, 3) + 1.70158 * Math.Pow(t - 1, 2));
 			case EaseType.easeInOutBack:
 				{
 					const double c = 1.70158 * 1.525;
@@ -198,10 +174,6 @@ public class iTween : MonoBehaviour
 			default: return p;
 		}
 	}
-
-	static float In(double t, int n) { return (float)Math.Pow(t, n); }
-	static float Out(double t, int n) { return (float)(1 - Math.Pow(1 - t, n)); }
-	static float InOut(double t, int n) { return (float)(t < 0.5 ? Math.Pow(2, n - 1) * Math.Pow(t, n) : 1 - Math.Pow(2 - 2 * t, n) / 2); }
 
 	static float Bounce(double t)
 	{
