@@ -38,6 +38,7 @@ public static class Boot
 		if (Engine.DataPath.StartsWith(Folder)) Directory.Delete(Engine.DataPath, true);
 		Engine.DataPath = Path.Combine(Folder, Guid.NewGuid().ToString("N"));
 		Restore();
+		UnityEngine.Random.InitState(0);
 		Environment.SetEnvironmentVariable("GAME_SERVER", Server.BaseUrl);
 		Engine.SceneBuilder = Scenes.Build;
 		Load("Title");
