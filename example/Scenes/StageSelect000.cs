@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The stage map: StageSelectManager with its deck, ten stage icon templates (copied by the manager
 /// for each row of ten stages), the bonus icons 1000 to 1006, the world and mode switches, the help
-/// pages and the ready window. The other windows come through the hooks.
+/// manager's pointing finger and the ready window. The other windows come through the hooks.
 /// </summary>
 public static partial class Scenes
 {
@@ -127,26 +127,11 @@ public static partial class Scenes
 		map.readyWindow.gameObject.SetActive(false);
 	}
 
-	/// <summary>The help button and the help window's pages, the first with the pointing finger.</summary>
+	/// <summary>The help manager, with the tutorial's pointing finger.</summary>
 	static void MapHelp(StageSelectManager map, GameObject root)
 	{
 		map.helpManager = Engine.Add<HelpManager>("helpManager", root.transform);
-		map.helpManager.window.name = "helpWindow";
-		Transform window = map.helpManager.window.transform;
-		string[] texts = { "Tap an open stage, then Easy, Normal or Hard.", "Each play takes one life; lives come back over time.", "Clear a stage to open the next one." };
-		for (int i = 0; i < texts.Length; i++)
-		{
-			GameObject page = Engine.Create("helpPage" + (i + 1), window);
-			Engine.Add<UILabel>("helpText", page.transform).text = texts[i];
-			map.helpManager.pages.Add(page);
-		}
-		FingerAnimation finger = Engine.Add<FingerAnimation>("finger", map.helpManager.pages[0].transform);
-		finger.finger.spriteName = "finger_1";
-		MapButton("helpNextButton", window, map.helpManager.gameObject, "NextPage");
-		MapButton("helpPrevButton", window, map.helpManager.gameObject, "PrevPage");
-		MapButton("helpCloseButton", window, map.helpManager.gameObject, "Close");
-		map.helpManager.window.gameObject.SetActive(false);
-		MapButton("helpButton", root.transform, map.helpManager.gameObject, "Open");
+		Engine.Add<FingerAnimation>("finger", map.helpManager.transform).finger.spriteName = "finger_1";
 	}
 
 	static DifficultButton MapDifficult(string name, Transform parent, GameObject target, string method)
