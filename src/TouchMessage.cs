@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// On a tap, sends each entry's methodName to its sendObject, while onClickFlag is on.
+/// On a tap, sends each entry's methodName (with its stringParam, as CountDown does) to its sendObject,
+/// while onClickFlag is on.
 /// </summary>
 public class TouchMessage : MonoBehaviour
 {
@@ -24,7 +25,7 @@ public class TouchMessage : MonoBehaviour
 		{
 			if (sendObjects[i].sendObject != null)
 			{
-				sendObjects[i].sendObject.SendMessage(sendObjects[i].methodName, SendMessageOptions.DontRequireReceiver);
+				sendObjects[i].sendObject.SendMessage(sendObjects[i].methodName, sendObjects[i].stringParam, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

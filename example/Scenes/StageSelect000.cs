@@ -56,6 +56,10 @@ public static partial class Scenes
 		touchMove.scale = stageMap;
 		touchMove.background = map.background.gameObject;
 
+		// The ranking button marks the way back to the map, then loads the ranking behind the fade.
+		LoadManager fade = Engine.Add<LoadManager>("LoadManager");
+		MapButton("rankingButton", root.transform, root, "SetRankingToStage").GetComponent<TouchMessage>().sendObjects.Add(
+			new TouchMessage.SendObject { sendObject = fade.scene.gameObject, methodName = "Load", stringParam = "Ranking" });
 		map.nextWorldButton = MapButton("nextWorldButton", root.transform, root, "SetNextWorld");
 		map.prevWorldButton = MapButton("prevWorldButton", root.transform, root, "SetPrevWorld");
 		map.normalLogo = MapButton("normalLogo", root.transform, root, "SetDifficultWorld").AddComponent<UISprite>();

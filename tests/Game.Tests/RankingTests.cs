@@ -110,8 +110,9 @@ public class RankingTests
 	{
 		Boot.Start();
 		Boot.Load("StageSelect000");
-		Engine.Find("StageSelectManager").SendMessage("SetRankingToStage");
-		Boot.Load("Ranking");
+		Boot.Tap("rankingButton");
+		Engine.Run(1f);
+		Assert.Equal("Ranking", Application.loadedLevelName);
 
 		Ranking.uiInput.text = "Tama";
 		Engine.Find("NameSaveButton").SendMessage("OnClick");

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook Unity SDK's FB class: the signed-in user id from GAME_FACEBOOK_ID (default empty);
-// an app request picks the friends listed in GAME_FACEBOOK_FRIENDS (comma list, default none: the user cancels).
+// an app request of a signed-in user picks the friends listed in GAME_FACEBOOK_FRIENDS (comma list, default none:
+// the user cancels); without a user id it is cancelled.
 using System;
 using System.Linq;
 
@@ -15,7 +16,7 @@ public static class FB
 	/// <summary>Answers at once with the SDK's result text: {"request":id,"to":[ids]} or {"cancelled":true}.</summary>
 	public static void AppRequest(string message, string title = "", Action<FBResult> callback = null)
 	{
-		string[] to = (Environment.GetEnvironmentVariable("GAME_FACEBOOK_FRIENDS") ?? "").Split(',')
+		string[] to = (UserId.Length == 0 ? "" : Environment.GetEnvironmentVariable("GAME_FACEBOOK_FRIENDS") ?? "").Split(',')
 			.Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
 		string text = to.Length == 0 ? "{\"cancelled\":true}"
 			: "{\"request\":\"" + (++requests) + "\",\"to\":[" + string.Join(",", to.Select(s => "\"" + s + "\"")) + "]}";
