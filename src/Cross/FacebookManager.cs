@@ -26,7 +26,7 @@ namespace Cross
 		/// </summary>
 		public static void AppRequest(Action<FBResult> callback)
 		{
-			FB.AppRequest("Come and play Cat Life with me!", "Invitation", callback);
+			FB.AppRequest("Come and play with me!", "Invitation", callback);
 		}
 
 		/// <summary>

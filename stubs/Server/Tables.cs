@@ -60,7 +60,7 @@ namespace Server
 		{
 			return new List<Incentive> {
 				new Incentive { id = 1, dispType = 3, intervalType = LatestVersionCode, textCode = 0, title = "Update",
-					message = "A new version is available.", textOk = "Update", textNg = "Later", url = "market://details?id=example.catlife" },
+					message = "A new version is available.", textOk = "Update", textNg = "Later", url = "market://details?id=example.game" },
 				new Incentive { id = 2, dispType = 0, intervalType = -1, intervalVolume = 0, isOneTimeOnly = -1, incentiveType = 21,
 					incentiveVolume = 1, title = "Information", message = "Thank you for playing! Here is 1 Soul.",
 					textOk = "OK", textNg = "Close", url = "http://studio.example/info" },
