@@ -11,10 +11,10 @@ public static partial class Scenes
 	{
 		BuyDiamondWindow soulWindow = map.lifePointBuyButton.buyDiamondWindow;
 		ShopWindow(soulWindow, soulWindow.buyConfirmation, soulWindow.errorWindow, map.transform, "BuyDiamondWindow");
-		ShopTap(Engine.Create("shopButton", map.transform), map.gameObject, "OpenShopWindow");
-		ShopTap(Engine.Create("shopCloseButton", map.shopWindow.transform), map.shopWindow.gameObject, "Close");
-		ShopTap(Engine.Create("diamondShopButton", map.transform), map.gameObject, "OpenDiamondShopWindow");
-		ShopTap(Engine.Create("diamondShopCloseButton", map.diamondShopWindow.transform), map.diamondShopWindow.gameObject, "Close");
+		MapButton("shopButton", map.transform, map.gameObject, "OpenShopWindow");
+		MapButton("shopCloseButton", map.shopWindow.transform, map.shopWindow.gameObject, "Close");
+		MapButton("diamondShopButton", map.transform, map.gameObject, "OpenDiamondShopWindow");
+		MapButton("diamondShopCloseButton", map.diamondShopWindow.transform, map.diamondShopWindow.gameObject, "Close");
 		string[] soulItems = { "SoulContinueTicket", "SoulLifeUp", "SoulLifeLimitPlus", "SoulStageUnlock" };
 		for (int i = 0; i < soulItems.Length; i++)
 		{
@@ -50,17 +50,12 @@ public static partial class Scenes
 		confirmation.name = "BuyConfirmation";
 		confirmation.obj = window.gameObject;
 		confirmation.actionName = "BuyStart";
-		ShopTap(confirmation.gameObject, confirmation.gameObject, "Buy");
-		ShopTap(Engine.Create(name + "Cancel", window.transform), window.gameObject, "Close");
+		confirmation.gameObject.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = confirmation.gameObject, methodName = "Buy" });
+		MapButton(name + "Cancel", window.transform, window.gameObject, "Close");
 		error.name = name + "Error";
 		error.transform.parent = parent;
-		ShopTap(Engine.Create(name + "ErrorClose", error.transform), error.gameObject, "Close");
+		MapButton(name + "ErrorClose", error.transform, error.gameObject, "Close");
 		window.gameObject.SetActive(false);
 		error.gameObject.SetActive(false);
-	}
-
-	static void ShopTap(GameObject button, GameObject target, string method)
-	{
-		button.AddComponent<TouchMessage>().sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
 	}
 }
