@@ -10,12 +10,12 @@ public static class Host
 {
 	public const string Help =
 		"scene NAME                 load a scene\n" +
-		"tap OBJECT                 OnClick to the object (and a release of mouse button 0)\n" +
-		"send OBJECT METHOD [ARG]   SendMessage to the object (send INPUT OnInput TEXT types into an input field)\n" +
+		"tap OBJECT                 OnClick to the active object (and a release of mouse button 0); tap TEXT presses an OnGUI button\n" +
+		"send INPUT OnInput TEXT    types TEXT into the input field\n" +
 		"drag OBJECT X Y            press, drag to X Y of the object's parent, release (the battle's items)\n" +
 		"key escape                 the back key for one frame\n" +
 		"wait SECONDS               run frames\n" +
-		"show                       active labels and sprites, open windows\n" +
+		"show [OBJECT]              active labels and sprites, open windows; or the object's position and rotation\n" +
 		"pause | resume             OnApplicationPause\n" +
 		"dialog positive|neutral|negative   answer the device's dialog\n" +
 		"quit                       OnApplicationQuit and leave";
@@ -36,6 +36,7 @@ public static class Host
 			case "tap":
 				// A button whose collider is off takes no taps; a tap also releases mouse button 0, as in Unity.
 				GameObject button = Target(Arg(words, 1));
+				if (button == null && GUILayout.Press(Arg(words, 1))) { Engine.Run(1f); break; }
 				if (button != null && button.GetComponent<BoxCollider>() != null && !button.GetComponent<BoxCollider>().enabled) { Console.WriteLine(button.name + " takes no taps now"); break; }
 				Input.SetMouseButtonUp(0);
 				Send(Arg(words, 1), "OnClick", null);
@@ -52,7 +53,13 @@ public static class Host
 				item.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				Engine.Run(1f);
 				break;
-			case "send": Send(Arg(words, 1), Arg(words, 2), words.Length > 3 ? words[3] : null); Engine.Run(1f); break;
+			case "send":
+				// Only typing: an input field's OnInput, as the player's keyboard sends it.
+				GameObject input = Target(Arg(words, 1));
+				if (Arg(words, 2) != "OnInput" || input == null || input.GetComponent<UIInput>() == null) { Console.WriteLine("only: send INPUT OnInput TEXT"); break; }
+				Send(Arg(words, 1), "OnInput", words.Length > 3 ? words[3] : "");
+				Engine.Run(1f);
+				break;
 			case "key":
 				if (Arg(words, 1).ToLowerInvariant() != "escape") { Console.WriteLine("only: key escape"); break; }
 				Input.SetKeyDown(KeyCode.Escape);
@@ -64,7 +71,7 @@ public static class Host
 				if (!float.TryParse(Arg(words, 1), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("wait SECONDS"); break; }
 				Engine.Run(seconds);
 				break;
-			case "show": Show(); break;
+			case "show": if (words.Length > 1) ShowObject(words[1]); else Show(); break;
 			case "pause": Engine.Pause(true); Engine.Frame(); break;
 			case "resume": Engine.Pause(false); Engine.Run(1f); break;
 			case "dialog": AndroidJavaObject.AnswerDialog(Arg(words, 1).ToLowerInvariant()); Engine.Run(1f); break;
@@ -91,7 +98,7 @@ public static class Host
 
 	static GameObject Target(string name)
 	{
-		return Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name);
+		return Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 	}
 
 	static void Send(string name, string method, string arg)
@@ -110,6 +117,19 @@ public static class Host
 		{
 			target.SendMessage(method, arg);
 		}
+	}
+
+	/// <summary>Prints the object's world position and rotation (Euler angles).</summary>
+	static void ShowObject(string name)
+	{
+		GameObject o = Target(name);
+		if (o == null)
+		{
+			Console.WriteLine("no object " + name);
+			return;
+		}
+		Vector3 p = o.transform.position, r = o.transform.eulerAngles;
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0} position ({1:0.###}, {2:0.###}, {3:0.###}) rotation ({4:0.#}, {5:0.#}, {6:0.#})", name, p.x, p.y, p.z, r.x, r.y, r.z));
 	}
 
 	/// <summary>Prints the scene, the active labels with text, the active sprites and the open windows.</summary>

@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The mode select: three screens (mode, board scale, difficulty) of ModeSelectManager; the Hard
+/// The mode select: three screens (mode, board scale, difficulty) of ModeSelectManager, the first with
+/// the way to the stage map behind the fade; the Hard
 /// button has its lock and the two lock texts.
 /// </summary>
 public static partial class Scenes
@@ -14,6 +15,8 @@ public static partial class Scenes
 
 		manager.mode = Engine.Create("mode", root.transform);
 		ModeButton("classicButton", manager.mode.transform, root, "PlayClassic", "Classic");
+		LoadManager fade = Engine.Add<LoadManager>("LoadManager");
+		MapButton("stageButton", manager.mode.transform, fade.scene.gameObject, "Load", "StageSelect000").AddComponent<UILabel>().text = "Stage";
 
 		manager.scale = Engine.Create("scale", root.transform);
 		ModeButton("smallButton", manager.scale.transform, root, "PlaySmall", "Small");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The ranking: RankingManager with its row template in the scrolled panel, the board and period filters,
-/// the message window, the name input and the back button. Tabs: `send Ranking SwitchTab Local|Star|World|Today|Yesterday|All`.
+/// the message window, the name input, the tab buttons and the back button.
 /// </summary>
 public static partial class Scenes
 {
@@ -27,6 +27,10 @@ public static partial class Scenes
 			filter.AddComponent<UISprite>().spriteName = "filter";
 		}
 
+		foreach (string tab in new[] { "Local", "Star", "World", "Today", "Yesterday", "All" })
+		{
+			MapButton(tab + "Tab", root.transform, root, "SwitchTab", tab);
+		}
 		Button(Engine.Create("NameSaveButton", root.transform), root, "SaveUserName", null);
 		GameObject back = Engine.Create("BackButton", root.transform);
 		Button(back, root, "TouchBackButton", null);

@@ -60,6 +60,7 @@ public static partial class Scenes
 		LoadManager fade = Engine.Add<LoadManager>("LoadManager");
 		MapButton("rankingButton", root.transform, root, "SetRankingToStage").GetComponent<TouchMessage>().sendObjects.Add(
 			new TouchMessage.SendObject { sendObject = fade.scene.gameObject, methodName = "Load", stringParam = "Ranking" });
+		MapButton("formationButton", root.transform, fade.scene.gameObject, "Load", "Formation");
 		map.nextWorldButton = MapButton("nextWorldButton", root.transform, root, "SetNextWorld");
 		map.prevWorldButton = MapButton("prevWorldButton", root.transform, root, "SetPrevWorld");
 		map.normalLogo = MapButton("normalLogo", root.transform, root, "SetDifficultWorld").AddComponent<UISprite>();
@@ -168,6 +169,14 @@ public static partial class Scenes
 		button.AddComponent<BoxCollider>();
 		TouchMessage touch = button.AddComponent<TouchMessage>();
 		touch.sendObjects.Add(new TouchMessage.SendObject { sendObject = target, methodName = method });
+		return button;
+	}
+
+	/// <summary>A button whose message carries a string, as TouchMessage sends its stringParam.</summary>
+	static GameObject MapButton(string name, Transform parent, GameObject target, string method, string param)
+	{
+		GameObject button = MapButton(name, parent, target, method);
+		button.GetComponent<TouchMessage>().sendObjects[0].stringParam = param;
 		return button;
 	}
 }

@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The title: the two databases (kept across scenes by DBManagerBasic/ORMAccess), SaveData and MainManager
-/// under the kept user database object, Utility, and the fade with its scene manager.
-/// Nothing in the game leaves the title by itself: the host's `scene NAME` goes on.
+/// under the kept user database object, Utility, the fade with its scene manager, and TitleManager's
+/// start and more buttons.
 /// </summary>
 public static partial class Scenes
 {
@@ -35,7 +35,13 @@ public static partial class Scenes
 		TitleMainManager(main);
 
 		Engine.Add<Utility>("Utility");
-		Engine.Add<LoadManager>("LoadManager");
+		LoadManager fade = Engine.Add<LoadManager>("LoadManager");
+
+		// Start loads the mode select behind the fade; More opens the ad list's address.
+		GameObject title = Engine.Create("TitleManager");
+		title.AddComponent<TitleManager>();
+		MapButton("startButton", title.transform, fade.scene.gameObject, "Load", "ModeSelect");
+		MapButton("moreButton", title.transform, title, "OpenMore");
 	}
 
 	/// <summary>MainManager's sounds, its information dialog (OK and Cancel buttons) and the Tapjoy message.</summary>

@@ -63,7 +63,7 @@ public static class Boot
 	/// <summary>A tap on the active object of that name (NGUI's OnClick), then one frame.</summary>
 	public static void Tap(string name)
 	{
-		(Engine.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Engine.Find(name)).SendMessage("OnClick");
+		Engine.All.First(o => o.name == name && o.activeInHierarchy).SendMessage("OnClick");
 		Engine.Frame();
 	}
 

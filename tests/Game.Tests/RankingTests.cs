@@ -56,9 +56,9 @@ public class RankingTests
 			Assert.Equal(rank, Ranking.selfRankLabel.text);
 			Assert.False(Ranking.messageWindow.activeSelf);
 
-			Ranking.SendMessage("SwitchTab", "Yesterday");
+			Boot.Tap("YesterdayTab");
 			Boot.Settle();
-			Ranking.SendMessage("SwitchTab", "World");
+			Boot.Tap("WorldTab");
 			Boot.Settle();
 			Assert.Equal(new[] { "1th Old 40pt JP jp" }, Rows());
 			Assert.Equal(outOfRange, Ranking.selfRankLabel.text);
@@ -80,7 +80,7 @@ public class RankingTests
 		foreach (int score in new[] { 1200, 0, 3400 }) SaveData.instance.ScoreSave(score);
 		Boot.Load("Ranking");
 
-		Ranking.SendMessage("SwitchTab", "Local");
+		Boot.Tap("LocalTab");
 		Boot.Settle();
 
 		Assert.Equal(new[] { "1th Me 3400pt JP jp", "2th Me 1200pt JP jp" }, Rows());

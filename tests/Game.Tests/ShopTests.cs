@@ -115,6 +115,8 @@ public class ShopTests
 		Map(1);
 
 		Buy("diamondShopButton", "SoulPack1");
+		// nor can the host's send credit the pack past the store
+		Host.Execute("send SoulPack1 BuySuccessDiamond1");
 
 		Assert.Equal(1, Data.diamondPoint);
 		Assert.Equal("購入できませんでした", ErrorText("BuyWindowError"));

@@ -33,6 +33,22 @@ public class StartTests
 	}
 
 	[Fact]
+	public void FromTheTitleTapsOpenTheMoreAddressAndReachTheModeSelectTheMapAndTheFormation()
+	{
+		Boot.Start();
+
+		Boot.Tap("moreButton");
+		Assert.Equal(TitleManager.moreUrl, Application.openedUrls.Single());
+		foreach (string[] step in new[] { new[] { "startButton", "ModeSelect" }, new[] { "stageButton", "StageSelect000" }, new[] { "formationButton", "Formation" } })
+		{
+			Boot.Tap(step[0]);
+			Engine.Run(1f);
+			Assert.Equal(step[1], Application.loadedLevelName);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TheDatabasesSaveDataAndMainManagerOutliveSceneLoadsAndTheTitleAgain()
 	{
 		Boot.Start();

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -137,7 +138,10 @@ namespace UnityEngine
             previous = all;
         }
         public static void Label(string text, params GUILayoutOption[] options) { Add(text); }
-        public static bool Button(string text, params GUILayoutOption[] options) { Add("[" + text + "]"); return false; }
+        static string pressed;
+        // The host's press of a button laid out in the last frame: that button answers true once.
+        public static bool Press(string text) { if (!Lines.Any(l => l.Contains("[" + text + "]"))) return false; pressed = text; return true; }
+        public static bool Button(string text, params GUILayoutOption[] options) { Add("[" + text + "]"); if (text != pressed) return false; pressed = null; return true; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { row = ""; }
         public static void EndHorizontal() { if (row != null) Lines.Add(row); row = null; }
     }
