@@ -142,6 +142,8 @@ public class StageSelectManager : MonoBehaviour
 
     void Update()
     {
+        // The lives and the refill timer stay current.
+        InitLife();
         // Only the special stages (1 = EXP, 2 = gold) have a cooldown. While it is positive, the
         // play button's collider stays off and its logo is hidden.
         if (difficult == 1
@@ -225,6 +227,16 @@ public class StageSelectManager : MonoBehaviour
     //ライフ残量表示用
     void InitLife()
     {
+        restLifeText.text = SaveData.instance.data.chancePoint.ToString();
+        // At the cap MainManager holds the timer: nothing to wait for.
+        if (SaveData.instance.data.chancePoint >= 5 + SaveData.instance.data.addChance)
+        {
+            timerLabel.text = string.Empty;
+            return;
+        }
+        float lifeTimer = SaveData.instance.data.addChanceTimer;
+        timerLabel.text = ((int)(lifeTimer / 60f) % 60).ToString("00") + ":"
+        + ((int)(lifeTimer) % 60).ToString("00");
     }
 
     //=================================================================

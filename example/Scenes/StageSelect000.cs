@@ -50,6 +50,8 @@ public static partial class Scenes
 			bonus.sprite.spriteName = "bonus";
 			Engine.Wire(bonus);
 			bonus.newsprite.spriteName = "new";
+			// Hidden; Init shows it while the stage is new.
+			bonus.newsprite.gameObject.SetActive(false);
 		}
 		TouchMove touchMove = root.AddComponent<TouchMove>();
 		touchMove.move = map.dragCamera.gameObject;
@@ -73,6 +75,10 @@ public static partial class Scenes
 		DeckSlots(root.transform, deck, ranks);
 		map.DeckChara1 = deck[0]; map.DeckChara2 = deck[1]; map.DeckChara3 = deck[2]; map.DeckChara4 = deck[3]; map.DeckChara5 = deck[4];
 		map.DeckChara1Rank = ranks[0]; map.DeckChara2Rank = ranks[1]; map.DeckChara3Rank = ranks[2]; map.DeckChara4Rank = ranks[3]; map.DeckChara5Rank = ranks[4];
+
+		// The lives and the time to the next one.
+		map.restLifeText = Engine.Add<UILabel>("restLifeText", root.transform);
+		map.timerLabel = Engine.Add<UILabel>("timerLabel", root.transform);
 
 		MapHelp(map, root);
 		MapReadyWindow(map, root);

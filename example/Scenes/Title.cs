@@ -38,7 +38,7 @@ public static partial class Scenes
 		Engine.Add<LoadManager>("LoadManager");
 	}
 
-	/// <summary>MainManager's sounds, its information dialog (OK and Cancel buttons) and the Tapjoy message.</summary>
+	/// <summary>MainManager's sounds, its information dialog (OK and Cancel buttons), the Tapjoy message (OK button) and its receiver.</summary>
 	static void TitleMainManager(MainManager main)
 	{
 		foreach (string name in Enum.GetNames(typeof(MainManager.BgmType)))
@@ -67,7 +67,9 @@ public static partial class Scenes
 		main.tapJoyMessageObject = Engine.Create("tapJoyMessageObject", main.transform);
 		main.tapJoyMessageWindow = Engine.Add<MessageWindow>("tapJoyMessageWindow", main.tapJoyMessageObject.transform);
 		main.tapJoyMessageWindowTitle = Engine.Add<UILabel>("tapJoyMessageWindowTitle", main.tapJoyMessageObject.transform);
+		Button(Engine.Create("tapJoyMessageButton", main.tapJoyMessageWindow.transform), main.gameObject, "FinishTapJoyMessage", main.tapJoyMessageWindow.gameObject);
 		main.tapJoyMessageObject.SetActive(false);
+		Engine.Add<TapJoyReceiver>("TapJoyReceiver", main.transform);
 		Engine.Wire(main);
 	}
 

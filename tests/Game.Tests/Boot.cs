@@ -79,7 +79,7 @@ public static class Boot
 	internal static void Snapshot()
 	{
 		// The device and service settings at their defaults, whatever the shell running the tests has set.
-		foreach (string setting in new[] { "GAME_DEVICE_ID", "GAME_COUNTRY", "GAME_TWITTER", "GAME_LINE", "GAME_FACEBOOK_ID", "GAME_FACEBOOK_FRIENDS" })
+		foreach (string setting in new[] { "GAME_DEVICE_ID", "GAME_COUNTRY", "GAME_TWITTER", "GAME_LINE", "GAME_FACEBOOK_ID", "GAME_FACEBOOK_FRIENDS", "GAME_TAPJOY_POINTS" })
 		{
 			Environment.SetEnvironmentVariable(setting, null);
 		}

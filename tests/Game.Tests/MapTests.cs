@@ -134,6 +134,67 @@ public class MapTests
 	}
 
 	[Fact]
+	public void APlayedBonusStageHasNoNewMark()
+	{
+		Boot.Start();
+		Stars(Enumerable.Repeat(1, 11).ToArray());
+		PlayerPrefs.SetInt("Stage_1001Clear", 1);
+		Boot.Load("StageSelect000");
+
+		Assert.False(Engine.Find("1001").GetComponent<BonusStageIcon>().newsprite.gameObject.activeSelf);
+		Assert.True(Engine.Find("1002").GetComponent<BonusStageIcon>().newsprite.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheMapShowsTheLivesAndTheTimeToTheNextWhichComesEveryFiveMinutesUnderTheCap()
+	{
+		Boot.Start();
+		Boot.Load("StageSelect000");
+		Data.chancePoint = 2;
+		Data.addChanceTimer = 61.5f;
+
+		Engine.Run(1f);
+		Assert.Equal("2", Map.restLifeText.text);
+		Assert.Equal("01:00", Map.timerLabel.text);
+		Engine.Run(61f);
+		Assert.Equal("3", Map.restLifeText.text);
+		Assert.Equal("04:59", Map.timerLabel.text);
+		Data.chancePoint = 5 + Data.addChance;
+		Engine.Frame();
+		Assert.Equal(string.Empty, Map.timerLabel.text);
+	}
+
+	[Fact]
+	public void OnResumeTheEarnedTapjoyPointsBecomeSoulOnceWithTheirMessage()
+	{
+		Environment.SetEnvironmentVariable("GAME_TAPJOY_POINTS", "3");
+		try
+		{
+			Boot.Start();
+			Boot.Load("StageSelect000");
+			int soul = Data.diamondPoint;
+
+			Engine.Pause(true);
+			Engine.Pause(false);
+			Assert.True(MainManager.instance.tapJoyMessageWindow.openFlag);
+			Assert.Equal("x3", MainManager.instance.tapJoyMessageWindow.label.text);
+			Assert.Equal(soul + 3, SavedInt(SaveData.tbl_data_int_index.diamondPoint));
+			Assert.Equal(3, SavedInt(SaveData.tbl_data_int_index.tapJoyPoints));
+			Tap("tapJoyMessageButton");
+			Assert.False(MainManager.instance.tapJoyMessageObject.activeSelf);
+
+			Engine.Pause(true);
+			Engine.Pause(false);
+			Assert.False(MainManager.instance.tapJoyMessageObject.activeSelf);
+			Assert.Equal(soul + 3, Data.diamondPoint);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_TAPJOY_POINTS", null);
+		}
+	}
+
+	[Fact]
 	public void TheReadyWindowShowsTheStageItsEnemiesTheCappedItemsAndTheDifficultiesItsStarsOpen()
 	{
 		Boot.Start();
