@@ -30,7 +30,8 @@ public class Bullet : MonoBehaviour
     {
         if (playflag)
         {
-            // Stops moving at a local y of -240 but stays active and in play there.
+            // Moves down to a local y of -240; a shot that gets there without a hit ends (inactive,
+            // flag off), freeing its slot of the pool.
             if (transform.localPosition.y > -240)
             {
                 // Speed is in local units per frame, so the fall rate depends on frame rate.
@@ -67,6 +68,11 @@ public class Bullet : MonoBehaviour
 
 
 
+            }
+            else
+            {
+                gameObject.SetActive(false);
+                playflag = false;
             }
         }
     }

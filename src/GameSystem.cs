@@ -513,7 +513,8 @@ public class GameSystem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every player is revived and the enemies pushed back; the defence count starts again.
+	/// Every player is revived and the enemies pushed back; the defence count starts again. With no
+	/// enemy left to fight (the last one's breach spent the defence) the stage is cleared.
 	/// </summary>
 	public void Continue()
 	{
@@ -529,6 +530,10 @@ public class GameSystem : MonoBehaviour
 		defenceNumber = stage.gameover_count;
 		continueFlag = false;
 		stop = false;
+		if (totalenemy <= 0)
+		{
+			GameClearAnimation();
+		}
 	}
 
 	/// <summary>The continue window's give-up button: the result opens with nothing won.</summary>

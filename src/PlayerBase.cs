@@ -826,6 +826,7 @@ public class PlayerBase : MonoBehaviour
 	{
 		this.sprite.color = Color.white;
 		this.deathFlag = false;
+		this.sprite.enabled = true;
 
 		// Revives with half HP, truncated.
 		this.hitPoint = (int)(this.hitPointMax * 0.5f);

@@ -161,6 +161,22 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AContinueAfterTheLastEnemysBreachEndsAsAClear()
+	{
+		Boot.Start();
+		Data.continuePoint = 2;
+		Stage(5, GameSystem.Difficult.Easy);
+		for (int i = 0; i < 2; i++)
+		{
+			RunUntil(() => Game.continueWindow.openFlag, 300f);
+			Boot.Tap("continueButton");
+		}
+		Assert.Equal(0, Game.totalenemy);
+		RunUntil(() => Game.resultWindow.gameObject.activeSelf, 10f);
+		Assert.Equal(1, Data.stageClearTotal);
+	}
+
+	[Fact]
 	public void DraggedItemsHealTheirSlotAndReviveTheirLineWhileStockLasts()
 	{
 		Boot.Start();
