@@ -57,7 +57,7 @@ public static class Host
 				// Only typing: an input field's OnInput, as the player's keyboard sends it.
 				GameObject input = Target(Arg(words, 1));
 				if (Arg(words, 2) != "OnInput" || input == null || input.GetComponent<UIInput>() == null) { Console.WriteLine("only: send INPUT OnInput TEXT"); break; }
-				Send(Arg(words, 1), "OnInput", words.Length > 3 ? words[3] : "");
+				input.SendMessage("OnInput", words.Length > 3 ? words[3] : "");
 				Engine.Run(1f);
 				break;
 			case "key":
