@@ -43,6 +43,7 @@ public class StartTests
 		{
 			Boot.Tap(step[0]);
 			Engine.Run(1f);
+			Boot.Settle();
 			Assert.Equal(step[1], Application.loadedLevelName);
 		}
 		Assert.Empty(Engine.Exceptions);
