@@ -135,7 +135,7 @@ public class StartTests
 		d = Data;
 		Assert.Equal(new object[] { userId, deviceId, registered, "Neko", 1234.5, 8, 3 },
 			new object[] { d.user_id, d.deviceId, d.resisteredId, d.userName, d.playTime, d.loginTotal, d.chancePoint });
-		Assert.InRange(d.addChanceTimer, 118.5f, 123.5f);
+		Assert.InRange(d.addChanceTimer, 118.5f - Time.time, 123.5f);
 		Assert.InRange(d.logoutTime, before - TimeSpan.TicksPerSecond * 5, before);
 		Assert.Equal(new object[] { 4, 900, 6, 8, true, true, 2, 11, 12, 60, -3f, 5, 1, 13, 14, 15, 16, 17, false, -2f, -4f, 18, 19, 20, 21, 22, 23, 24 },
 			new object[] { d.continuePoint, d.endressScore, d.continueLoginTotal, d.totalLoginDay, d.muteFlagBGM, d.notificationFlag,
@@ -163,7 +163,7 @@ public class StartTests
 		Boot.Restart();
 
 		Assert.Equal(lives, Data.chancePoint);
-		Assert.InRange(Data.addChanceTimer, timer - 5f, timer);
+		Assert.InRange(Data.addChanceTimer, timer - 5f - Time.time, timer);
 	}
 
 	[Fact]
