@@ -87,13 +87,11 @@ public class DeviceChangeCode : MonoBehaviour
 		Service.DeviceLoadChangeCode(DeviceLoadChangeCodeSuccess, DeviceLoadChangeCodeFailure, null, Global.deviceId);
 	}
 
-	/// <summary>
-	/// load is not cleared on this path, so later calls to DeviceLoadChangeCode return early.
-	/// </summary>
 	private void SaveUserStatusFailure(JsonOperation jo)
 	{
 		MainManager.instance.SaveUserStatusFailure(jo);
 		Debug.Log("セーブ失敗");
+		load = false;
 	}
 
 

@@ -109,4 +109,24 @@ public class TakeoverTests
 		Assert.Equal(string.Empty, Data.userName);
 		Assert.Empty(SaveData.instance.data.stageStars);
 	}
+
+	[Fact]
+	public void AfterASaveThatFailsOnceTheNextTapStillGetsACode()
+	{
+		Boot.Start();
+		Boot.Load("StageSelect000");
+		Boot.Tap("settingButton");
+		ServerStub stopped = ServerStub.Start(0);
+		stopped.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER", stopped.BaseUrl);
+		Boot.Tap("DeviceLoadChangeCodeButton");
+		Boot.Settle();
+		Assert.False(Change.codeWindow.openFlag);
+
+		Environment.SetEnvironmentVariable("GAME_SERVER", Boot.Server.BaseUrl);
+		Boot.Tap("DeviceLoadChangeCodeButton");
+		Boot.Settle();
+		Assert.True(Change.codeWindow.openFlag);
+		lock (Boot.Server.State.Sync) Assert.Single(Boot.Server.State.HistoryOf(Global.deviceId, "loadChangeCode"));
+	}
 }
