@@ -432,7 +432,7 @@ public class ORMAccess : MonoBehaviour {
 	public void UpdateDataUnit (Tbl_User_Unit unitdata)
 	{
 		JsonOperation json;
-		json = JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/defense/updateUserUnit",
+		json = JsonManager.Create("https://203.0.113.10:8080/defense2web/rest/defense/updateUserUnit",
 		                          new string[] {"device_id", Global.deviceId,
 			"sid",unitdata.id.ToString(),
 			"unit_id",unitdata.unit_id.ToString(),
@@ -464,7 +464,7 @@ public class ORMAccess : MonoBehaviour {
 	public void UpdateArms(Tbl_User_Arms arms)
 	{
 		JsonOperation json;
-		json = JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/defense/updateUserArms",
+		json = JsonManager.Create("https://203.0.113.10:8080/defense2web/rest/defense/updateUserArms",
 		                          new string[] {"device_id", Global.deviceId,
 			"sid",arms.id.ToString(),
 			"arms_id",arms.arms_id.ToString(),
@@ -486,7 +486,7 @@ public class ORMAccess : MonoBehaviour {
 		List<Tbl_User_Arms> arms=dbManager.Query<Tbl_User_Arms>(query, new object[] { });
 
 		JsonOperation json;
-		json = JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/defense/updateUserArms",
+		json = JsonManager.Create("https://203.0.113.10:8080/defense2web/rest/defense/updateUserArms",
 		                          new string[] {"device_id", Global.deviceId,
 			"sid",arms[0].id.ToString(),
 			"arms_id", armsId.ToString(),
@@ -506,7 +506,7 @@ public class ORMAccess : MonoBehaviour {
 		List<Tbl_User_Unit> unit=dbManager.Query<Tbl_User_Unit>(query, new object[] { });
 
 		JsonOperation json;
-		json = JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/defense/updateUserUnit",
+		json = JsonManager.Create("https://203.0.113.10:8080/defense2web/rest/defense/updateUserUnit",
 		                          new string[] {"device_id", Global.deviceId,
 			"sid",unit[0].id.ToString(),
 			"unit_id", unitId.ToString(),
@@ -564,9 +564,10 @@ public class ORMAccess : MonoBehaviour {
     {
         try
         {
-            FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
-            fs.Write(bytes, 0, bytes.Length);
-            fs.Close();
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                fs.Write(bytes, 0, bytes.Length);
+            }
 			PlayerPrefs.SetInt("DBDataVer",DBver);
         }
         catch (System.Exception e)

@@ -24,11 +24,10 @@ public class ORMAccessMst : MonoBehaviour
 		}else{
 			Destroy(gameObject);
 		}
-		// This runs even in a duplicate being destroyed. The version is saved before the copy, so
-		// a failed write is not retried.
+		// This runs even in a duplicate being destroyed. The version is saved only after the copy, so
+		// a failed write is retried.
 		if(PlayerPrefs.GetInt("DBVer",1)<ORMAccessMst.DBver)
 		{
-			PlayerPrefs.SetInt("DBVer",ORMAccessMst.DBver);
 			string FilePath=Application.persistentDataPath+"/"+database.name+FileUnit;
 			FileCopy(FilePath,database.bytes);
 		}
@@ -191,15 +190,17 @@ public class ORMAccessMst : MonoBehaviour
 		}
 	}
     /// <summary>
-    /// Overwrites the file. Failures are only logged.
+    /// Overwrites the file, then saves the version. Failures are only logged.
     /// </summary>
     public void FileCopy(string path, byte[] bytes)
     {
         try
         {
-            FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write);
-            fs.Write(bytes, 0, bytes.Length);
-            fs.Close();
+            using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                fs.Write(bytes, 0, bytes.Length);
+            }
+			PlayerPrefs.SetInt("DBVer",ORMAccessMst.DBver);
         }
         catch (System.Exception e)
         {

@@ -299,7 +299,7 @@ public class SaveData : MonoBehaviour {
 		instance.Save();
 
 
-		ObveZa.MonoBehaviour.WWW.Json.JsonOperation json = ObveZa.MonoBehaviour.WWW.Json.JsonManager.Create("http://203.0.113.10:8080/defense2web/rest/history/insertUserAction",
+		ObveZa.MonoBehaviour.WWW.Json.JsonOperation json = ObveZa.MonoBehaviour.WWW.Json.JsonManager.Create("https://203.0.113.10:8080/defense2web/rest/history/insertUserAction",
 		                                                                                                            "device_id",
 		                                                                                                            Global.deviceId,
 		                                                                                                            "action_category",
@@ -383,8 +383,8 @@ public class SaveData : MonoBehaviour {
 				case tbl_data_str_index.deviceId:			data.deviceId				= tbl_data_str[i].Data;		break;
 				case tbl_data_str_index.userName:			data.userName				= tbl_data_str[i].Data;		break;
 				// Parse throws on an empty or malformed string, which aborts the rest of Load.
-				case tbl_data_str_index.playTime:			data.playTime				= double.Parse(tbl_data_str[i].Data); 		break;
-				case tbl_data_str_index.addChanceTimer:		data.addChanceTimer			= float.Parse(tbl_data_str[i].Data);	break;
+				case tbl_data_str_index.playTime:			data.playTime				= double.Parse(tbl_data_str[i].Data, System.Globalization.CultureInfo.InvariantCulture); 		break;
+				case tbl_data_str_index.addChanceTimer:		data.addChanceTimer			= float.Parse(tbl_data_str[i].Data, System.Globalization.CultureInfo.InvariantCulture);	break;
 				case tbl_data_str_index.logoutTime:			data.logoutTime				= long.Parse(tbl_data_str[i].Data);	break;
 				case tbl_data_str_index.resisteredId:		data.resisteredId			= tbl_data_str[i].Data;	break;
 			}
@@ -469,8 +469,8 @@ public class SaveData : MonoBehaviour {
 			{
 				case tbl_data_str_index.deviceId:		oRMAccess.UpdateDataStr((int)i, instance.data.deviceId);	break;
 				case tbl_data_str_index.userName:		oRMAccess.UpdateDataStr((int)i, instance.data.userName);	break;
-				case tbl_data_str_index.playTime:		oRMAccess.UpdateDataStr((int)i, instance.data.playTime.ToString());	break;
-				case tbl_data_str_index.addChanceTimer:	oRMAccess.UpdateDataStr((int)i, instance.data.addChanceTimer.ToString());	break;
+				case tbl_data_str_index.playTime:		oRMAccess.UpdateDataStr((int)i, instance.data.playTime.ToString(System.Globalization.CultureInfo.InvariantCulture));	break;
+				case tbl_data_str_index.addChanceTimer:	oRMAccess.UpdateDataStr((int)i, instance.data.addChanceTimer.ToString(System.Globalization.CultureInfo.InvariantCulture));	break;
 				// The current local time in ticks is written, not data.logoutTime, so each save
 				// records the moment of saving.
 				case tbl_data_str_index.logoutTime:		oRMAccess.UpdateDataStr((int)i, System.DateTime.Now.Ticks.ToString());		break;

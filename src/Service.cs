@@ -6,7 +6,7 @@ public static class Service
 {
 	public static JsonOperation UpdateUserStatus(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, string appVer, string deviceId, string country, string userName, int stage, double playTime, int endressScore, int star, int countEasy, int countNormal, int countHard, int countUnit, int countCoin, int countExp, string userAchieve, string userItems)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/user/updateUserStatus", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/user/updateUserStatus", success, failure, @finally, new string[]
 		{
 			"app_ver",
 			appVer,
@@ -47,7 +47,7 @@ public static class Service
 
 	public static JsonOperation UpdateUserStatusDeleteFlg(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, string deviceId)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/user/updateUserStatus", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/user/updateUserStatus", success, failure, @finally, new string[]
 		{
 			"device_id",
 			deviceId,
@@ -60,7 +60,7 @@ public static class Service
 
 	public static JsonOperation LoadUserStatusJewel12(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, string deviceId)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/defense/loadUserdata", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/defense/loadUserdata", success, failure, @finally, new string[]
 		{
 			"device_id",
 			deviceId
@@ -71,7 +71,7 @@ public static class Service
 
 	public static JsonOperation InsertFacebook(string facebookId, string requestId, int int01, int int02, int int03, int int04, int int05, string string01, string string02, string string03, string string04, string string05)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/facebook/insertFacebook", new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/facebook/insertFacebook", new string[]
 		{
 			"facebook_id",
 			facebookId,
@@ -109,7 +109,7 @@ public static class Service
 
 	public static JsonOperation UpdateFacebookUser(string facebookId, string requestId, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/facebook/updateFacebookUser", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/facebook/updateFacebookUser", success, failure, @finally, new string[]
 		{
 			"facebook_id",
 			facebookId,
@@ -122,7 +122,7 @@ public static class Service
 
 	public static JsonOperation DeviceLoadChangeCode(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, string deviceId)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/device/loadChangeCode", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/device/loadChangeCode", success, failure, @finally, new string[]
 		{
 			"device_id",
 			deviceId
@@ -133,7 +133,7 @@ public static class Service
 
 	public static JsonOperation DeviceExecuteDeviceChange(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, string deviceId, string invitationCode, string changeCode)
 	{
-		JsonOperation jsonOperation = JsonManager.Create(@"http://203.0.113.10:8080/defense2web/rest/device/executeDeviceChange", success, failure, @finally, new string[]
+		JsonOperation jsonOperation = JsonManager.Create(@"https://203.0.113.10:8080/defense2web/rest/device/executeDeviceChange", success, failure, @finally, new string[]
 		{
 			"device_id",
 			deviceId,

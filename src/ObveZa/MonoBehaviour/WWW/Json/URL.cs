@@ -8,7 +8,7 @@ namespace ObveZa.MonoBehaviour.WWW.Json
 		/// <summary>
 		/// Main string.
 		/// </summary>
-		public const string Main = "http://203.0.113.10:8080/defense2web/rest";
+		public const string Main = "https://203.0.113.10:8080/defense2web/rest";
 		
 		//========================================
 		//init
