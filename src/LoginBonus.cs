@@ -132,8 +132,11 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 		if(jo != null)
 		{
 			loginBonusFlag	= jo.GetJson<LoginBonusFlag>();
-			bonusFlg 		= loginBonusFlag.bonus_flg;
-			continueFlag = loginBonusFlag.is_renzoku;
+			if(loginBonusFlag != null)
+			{
+				bonusFlg 		= loginBonusFlag.bonus_flg;
+				continueFlag = loginBonusFlag.is_renzoku;
+			}
 		}
 		if(bonusFlg == 1)
 		{
@@ -290,10 +293,12 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 			case Items.Diamond1:
 				itemNum = 1;
 				SaveData.instance.data.diamondPoint += itemNum;
+				name = GetDiamondText(itemNum);
 				break;
 			case Items.Diamond2:
 				itemNum = 2;
 				SaveData.instance.data.diamondPoint += itemNum;
+				name = GetDiamondText(itemNum);
 				break;
 			case Items.Recover:
 				itemNum = 5;

@@ -895,6 +895,8 @@ public class MainManager : MonoBehaviour
 
         informationDialogPositiveObject.transform.localPosition = positivePos;
         informationDialogNegativeObject.transform.localPosition = negativePos;
+        informationDialogPositiveObject.SetActive(true);
+        informationDialogNegativeObject.SetActive(true);
 
 		if (string.IsNullOrEmpty(info.textOk) || info.textCode == 2) {
 			informationDialogPositiveObject.SetActive(false);

@@ -174,33 +174,33 @@ public class RankingManager : MonoBehaviour {
 			newobj.transform.localPosition = indexOriginal.transform.localPosition;
 			newobj.transform.localScale = indexOriginal.transform.localScale;
 			
-			// indexList is indexed by i below, so a skipped zero-point entry before a scored one
-			// shifts the row list out of step with i.
+			// Rows are counted apart from i, so a skipped zero-point entry leaves no gap.
+			int row = indexList.Count;
 			indexList.Add(newobj.GetComponent<RankingIndex>());
 			
 			if(rankList.rankList[i] != null)
 			{
 				//名前
-				indexList[i].playerName.text = rankList.rankList[i].userName;
+				indexList[row].playerName.text = rankList.rankList[i].userName;
 				//順位
-				indexList[i].rank.text = (i + 1) + "th";
+				indexList[row].rank.text = (row + 1) + "th";
 				//日付
-				indexList[i].date.text = rankList.rankList[i].insertTime;
+				indexList[row].date.text = rankList.rankList[i].insertTime;
 				//得点
-				indexList[i].point.text = startNum + rankList.rankList[i].point + afterStarNum;
+				indexList[row].point.text = startNum + rankList.rankList[i].point + afterStarNum;
 				//国名
-				indexList[i].country.text = rankList.rankList[i].countryCode;
+				indexList[row].country.text = rankList.rankList[i].countryCode;
 				//国旗スプライト
-				indexList[i].countrySprite.spriteName = rankList.rankList[i].countryCode.ToLower();
+				indexList[row].countrySprite.spriteName = rankList.rankList[i].countryCode.ToLower();
 			}
 			
 			//////////
 			
-			vecTemp = indexList[i].transform.localPosition;
+			vecTemp = indexList[row].transform.localPosition;
 			// Rows stack downward from the template, indexHeight apart: row 3 sits 270 below the
 			// template.
-			vecTemp.y = indexOriginal.transform.localPosition.y - (i * indexHeight);
-			indexList[i].transform.localPosition = vecTemp;
+			vecTemp.y = indexOriginal.transform.localPosition.y - (row * indexHeight);
+			indexList[row].transform.localPosition = vecTemp;
 		}
 	
 		indexOriginal.gameObject.SetActive(false);
@@ -232,17 +232,19 @@ public class RankingManager : MonoBehaviour {
 				break;
 				
 				case "Star":
-					if(starRankingFlag)
+					if(starRankingFlag && !localFlag)
 						return;
 					else
 					starRankingFlag = true;
+					localFlag = false;
 				break;
 				
 				case "World":
-					if(!starRankingFlag)
+					if(!starRankingFlag && !localFlag)
 						return;
 					else
 					starRankingFlag = false;
+					localFlag = false;
 				break;
 				
 				case "Yesterday":
@@ -385,9 +387,12 @@ public class RankingManager : MonoBehaviour {
 	
 	//ランキングのロードが終わり、リストを更新	
 	private void LoadWebDataSuccess(ObveZa.MonoBehaviour.WWW.Json.JsonOperation operation){
-		// A null parse leaves the old list and the loading window in place.
+		// A null parse is shown as a failure, which the next tap closes; the old list stays.
 		if(operation.GetJson<RankList>() == null)
+		{
+			LoadWebDataFailure(operation);
 			return;
+		}
 		
 		rankList = operation.GetJson<RankList>();
 		

@@ -109,14 +109,14 @@ public class Setting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Toggling SE also plays or stops the bgm source.
+	/// Toggling SE leaves the bgm source as its own mute flag has it.
 	/// </summary>
 	void SEToggleMute(){
 		SaveData.instance.data.muteFlagSE= !SaveData.instance.data.muteFlagSE;
 		
 		SEMuteButtonSpriteUpdate();
 		
-		if(!SaveData.instance.data.muteFlagSE) {
+		if(!SaveData.instance.data.muteFlagBGM) {
 			MainManager.instance.bgm.Play();
 		} else {
 			MainManager.instance.bgm.Stop();

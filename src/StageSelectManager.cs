@@ -740,7 +740,8 @@ public class StageSelectManager : MonoBehaviour
         int stageNum = WorldManager.GetStageNumber();
 
         //タップしたボタンからモーション再生
-        StageIcon icon = stageIconsAll[stageNum - 1];//-1
+        // stageIconsAll holds this world's icons only: world 1's stage 105 is its fifth.
+        StageIcon icon = stageIconsAll[stageNum - 1 - 100 * WorldManager.GetWorldNumber()];//-1
         if (icon.sprite.gameObject.activeSelf == false)
         {
             icon.sprite.gameObject.SetActive(true);
@@ -771,7 +772,7 @@ public class StageSelectManager : MonoBehaviour
     void PlayStageParticle()
     {
         int stageNum = WorldManager.GetStageNumber();
-        StageIcon icon = stageIconsAll[stageNum - 1];//-1
+        StageIcon icon = stageIconsAll[stageNum - 1 - 100 * WorldManager.GetWorldNumber()];//-1
         stageParticle.transform.localPosition = icon.transform.localPosition;
         SetNextStageReadyWindow();
     }

@@ -12,9 +12,9 @@ public class TweetButtonCustom : global::Cross.Android.TweetButton
 	private global::System.String textJp2 = "ポイント獲得！！\n君もチャレンジしよう！！\nhttp://links.example/UK/S/betjeeda\n\n#";
 	
 	[SerializeField]
-	private global::System.String textEn2 = "スコア";
+	private global::System.String textEn2 = "Score ";
 	
-	private global::System.String textEn3 = "ポイント獲得！！\n君もチャレンジしよう！！\nhttp://links.example/UK/S/betjeeda\n\n#";
+	private global::System.String textEn3 = " points!!\nTake the challenge too!!\nhttp://links.example/UK/S/betjeeda\n\n#";
 	
 	[SerializeField]
 	private global::System.Int32 limit;
@@ -57,7 +57,7 @@ public class TweetButtonCustom : global::Cross.Android.TweetButton
 		{
 			if (this.StageFlag)
 			{
-				this.text = this.textEn2;
+				this.text = this.textEn;
 			}
 			else
 			{

@@ -390,4 +390,69 @@ public class MapTests
 		Assert.Equal("icon_6", Map.DeckChara3.spriteName);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void AfterAFirstClearInTheSecondWorldItsNextStageOpensWithItsMotion()
+	{
+		Boot.Start();
+		// 110 map stages: the second world holds 101 to 110.
+		const string columns = "wave1, wave2, wave3, wave4, wave5, getmony_easy, getexp_easy, getmony_normal, getexp_normal, getmony_hard, getexp_hard, "
+			+ "wave2_time, wave3_time, wave4_time, wave5_time, gameover_count, boss_id, name";
+		SaveData.instance.oRMAccessMst.dbManager.Execute("INSERT INTO mst_stage SELECT stage + ?, " + columns + " FROM mst_stage WHERE stage <= ?", 40, 40);
+		SaveData.instance.oRMAccessMst.dbManager.Execute("INSERT INTO mst_stage SELECT stage + ?, " + columns + " FROM mst_stage WHERE stage <= ?", 80, 30);
+		Stars(Enumerable.Repeat(3, 104).ToArray());
+		Boot.Load("StageSelect000");
+		Assert.Equal("bg_world_2", Map.background.spriteName);
+
+		// as the result's button does after the first clear of stage 104
+		WorldManager.SetStageNumber(105);
+		StageSelectManager.SetNextStageMotion();
+		Boot.Load("StageSelect000");
+		Engine.Run(2f);
+		Assert.True(Map.readyWindow.openFlag);
+		Assert.Equal("STAGE 105", Map.stageNumLabel.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APlayButtonOffForACooldownComesOnForTheNewJobSpecial()
+	{
+		Boot.Start();
+		Stars(Enumerable.Repeat(1, 11).ToArray());
+		Boot.Load("StageSelect000");
+
+		Data.playLockTimerExp = 100f;
+		Tap("1002");
+		Assert.False(Map.playButton.GetComponent<BoxCollider>().enabled);
+		Tap("1000");
+		Assert.True(Map.playButton.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void AnInformationDialogWithOneButtonLeavesBothToTheNextDialog()
+	{
+		lock (Boot.Server.State.Sync)
+		{
+			foreach (Incentive row in Boot.Server.State.Incentives.Where(r => r.dispType == 0)) row.textNg = "";
+			Boot.Server.State.Incentives.Add(new Incentive { id = 3, dispType = 2, intervalType = -1, title = "Rate", message = "Rate the game?",
+				textOk = "Rate", textNg = "Later", url = "market://details?id=example.game" });
+		}
+		try
+		{
+			Boot.Start();
+			Assert.True(MainManager.instance.informationDialog.openFlag);
+			Assert.False(MainManager.instance.informationDialogNegativeObject.activeSelf);
+			Tap("informationDialogPositive");
+
+			BattleTests.Stage(1, GameSystem.Difficult.Easy);
+			GameSystem.instance.GameClearAnimation();
+			Boot.Settle();
+			Assert.Equal("Rate the game?", MainManager.instance.informationDialog.label.text);
+			Assert.True(MainManager.instance.informationDialogPositiveObject.activeSelf && MainManager.instance.informationDialogNegativeObject.activeSelf);
+		}
+		finally
+		{
+			lock (Boot.Server.State.Sync) Boot.Server.State.Incentives = Tables.Incentives();
+		}
+	}
 }

@@ -1,5 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Server;
 using UnityEngine;
 using Xunit;
@@ -128,5 +132,77 @@ public class RankingTests
 		Engine.Find("BackButton").SendMessage("OnClick");
 		Engine.Frames(30);
 		Assert.Equal("ModeSelect", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void FromTheLocalBoardTheStarAndWorldTabsLoadTheirBoardsWithTheirPeriodsAgain()
+	{
+		Players();
+		SaveData.instance.ScoreSave(1200);
+		Boot.Load("Ranking");
+
+		Boot.Tap("LocalTab");
+		Boot.Settle();
+		Assert.Equal(new[] { "1th Me 1200pt JP jp" }, Rows());
+		Boot.Tap("StarTab");
+		Boot.Settle();
+		Assert.Equal(new[] { "1th Rival 9pt US us", "2th Me 5pt JP jp" }, Rows());
+
+		Boot.Tap("LocalTab");
+		Boot.Settle();
+		Boot.Tap("WorldTab");
+		Boot.Settle();
+		Boot.Tap("YesterdayTab");
+		Boot.Settle();
+		Assert.Equal(new[] { "1th Old 40pt JP jp" }, Rows());
+	}
+
+	[Fact]
+	public void AReplyWithNoListIsAnErrorThatATapClosesAndZeroPointEntriesAreLeftOutOfTheRows()
+	{
+		Boot.Start();
+		// a server that answers every request with this body
+		string body = "null";
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add(address + "/");
+		listener.Start();
+		Task.Run(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext context = listener.GetContext();
+					context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(body));
+					context.Response.Close();
+				}
+			}
+			catch (Exception) { }
+		});
+		try
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER", address);
+			Boot.Load("Ranking");
+
+			Assert.Equal("Network error", Ranking.messageText.text);
+			Input.SetMouseButtonUp(0);
+			Engine.Frame();
+			Assert.False(Ranking.messageWindow.activeSelf);
+
+			body = "{\"rankList\":[{\"rankNo\":1,\"point\":0,\"userName\":\"Zero\",\"countryCode\":\"FR\"},"
+				+ "{\"rankNo\":2,\"point\":3,\"userName\":\"Rival\",\"countryCode\":\"US\"}],\"selfRank\":0}";
+			Boot.Tap("WorldTab");
+			Boot.Settle();
+			Assert.Equal(new[] { "1th Rival 3pt US us" }, Rows());
+			Assert.False(Ranking.messageWindow.activeSelf);
+		}
+		finally
+		{
+			listener.Close();
+		}
 	}
 }

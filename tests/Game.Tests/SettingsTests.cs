@@ -104,4 +104,18 @@ public class SettingsTests
 		Assert.Equal("Mike", SaveData.instance.oRMAccess.GetDataItem(ORMAccess.CategoryType.Cat).Single(i => i.item_id == 3).name);
 		Assert.Equal("Kuro", Data.userName);
 	}
+
+	[Fact]
+	public void TheSoundEffectsButtonLeavesTheMusicAsTheMusicButtonSetIt()
+	{
+		Boot.Start();
+		Boot.Load("StageSelect000");
+		Boot.Tap("settingButton");
+
+		Boot.Tap("SEButton");
+		Assert.True(Data.muteFlagSE && MainManager.instance.bgm.isPlaying);
+		Boot.Tap("BGMButton");
+		Boot.Tap("SEButton");
+		Assert.False(Data.muteFlagSE || MainManager.instance.bgm.isPlaying);
+	}
 }

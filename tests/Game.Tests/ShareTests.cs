@@ -84,4 +84,22 @@ public class ShareTests
 			Environment.SetEnvironmentVariable("GAME_FACEBOOK_FRIENDS", null);
 		}
 	}
+
+	[Fact]
+	public void AnEnglishPlayersTweetIsTheEnglishMessage()
+	{
+		Environment.SetEnvironmentVariable("GAME_COUNTRY", "US");
+		try
+		{
+			Boot.Start();
+			Boot.Load("StageSelect000");
+			Tap("TweetButton");
+
+			Assert.Equal("Come and play!!\nhttp://share.example/game", AndroidJavaObject.Calls.Single(c => c.Method == "tweet").Args[0]);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_COUNTRY", null);
+		}
+	}
 }

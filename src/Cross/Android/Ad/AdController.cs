@@ -138,9 +138,8 @@ namespace Cross.Android.Ad
 			Action<int, AdTable.Status> action = (int ad, AdTable.Status status) => {
 				this.Status = status;
 				this.Open(ad, this.Status);
-				// Runs only when Judge returns ad 0, and sets inactive only an object that is
-				// already inactive, so it changes no state.
-				if (ad == 0 && this && !this.gameObject.activeSelf)
+				// With no ad (Judge returns 0) an active controller's object is hidden.
+				if (ad == 0 && this && this.gameObject.activeSelf)
 					this.gameObject.SetActive(false);
 			};
 
