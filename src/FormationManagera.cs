@@ -156,8 +156,7 @@ public class FormationManagera : MonoBehaviour
 		}
 		else
 		{
-			// Both language branches give the Japanese text.
-			errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "編成されていない\nユニットがあります" : "編成されていない\nユニットがあります";
+			errorLabel.text = MainManager.instance.GetLanguageIsJapanese(false) ? "編成されていない\nユニットがあります" : "A deck slot\nis empty";
 			messageWindow.Open();
 		}
 	}

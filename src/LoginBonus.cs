@@ -98,7 +98,7 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 		loginBonusLogoFade		= false;
 		
 		JsonManager.Create(
-			"http://203.0.113.10:8080/defense2web/rest/user/checkUtil",
+			"https://203.0.113.10:8080/defense2web/rest/user/checkUtil",
 			(operation) => {
 				LoginBonusFlagSuccess(operation);
 			},

@@ -680,7 +680,7 @@ public class MainManager : MonoBehaviour
 
     /** 広告フラグ初期化.*/
     private void InitAdvertisement() {
-        JsonOperation jo = JsonManager.Create("http://203.0.113.1:8080/defense2web/rest/user/loadAdStatus",
+        JsonOperation jo = JsonManager.Create("https://203.0.113.1:8080/defense2web/rest/user/loadAdStatus",
 												LoadAdvertisementFlagSuccess,
 												LoadAdvertisementFlagFailure,
 												null,
@@ -751,7 +751,7 @@ public class MainManager : MonoBehaviour
         SaveData.instance.data.logoutTime = DateTime.Now.Ticks;
 		SaveData.instance.Save();
 
-        JsonOperation jo = JsonManager.Create("http://203.0.113.1:8080/defense2web/rest/history/insertUserLogin",
+        JsonOperation jo = JsonManager.Create("https://203.0.113.1:8080/defense2web/rest/history/insertUserLogin",
 												SaveUserLoginSuccess,
 												SaveUserLoginFailure,
 												null,
@@ -791,7 +791,7 @@ public class MainManager : MonoBehaviour
 		incentiveMessageEndFlags[dispType] = true;
         incentiveDispType = dispType;
 
-        JsonOperation jo = JsonManager.Create("http://203.0.113.1:8080/defense2web/rest/user/loadIncentiveFlgResource",
+        JsonOperation jo = JsonManager.Create("https://203.0.113.1:8080/defense2web/rest/user/loadIncentiveFlgResource",
 												LoadIncentiveFlagSuccess,
 												LoadIncentiveFlagFailure,
 												null,

@@ -203,11 +203,11 @@ public class ResultWindow : MonoBehaviour {
 				}
 				
 				//UNIT情報更新
-				player1.exp = (int)player1Exp;
-				player2.exp = (int)player2Exp;
-				player3.exp = (int)player3Exp;
-				player4.exp = (int)player4Exp;
-				player5.exp = (int)player5Exp;
+				player1.exp = Mathf.RoundToInt(player1Exp);
+				player2.exp = Mathf.RoundToInt(player2Exp);
+				player3.exp = Mathf.RoundToInt(player3Exp);
+				player4.exp = Mathf.RoundToInt(player4Exp);
+				player5.exp = Mathf.RoundToInt(player5Exp);
 				SaveData.instance.oRMAccess.UpdateDataUnit(player1);
 				SaveData.instance.oRMAccess.UpdateDataUnit(player2);
 				SaveData.instance.oRMAccess.UpdateDataUnit(player3);
