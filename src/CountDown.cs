@@ -36,6 +36,7 @@ public class CountDown : MonoBehaviour
 			gameObject.SetActive(true);
 		}
 		numberCurrent=numberStart;
+		countDownFlag=true;
 		// A sprite named "num_" plus the number must exist in the atlas for every value from
 		// numberStart down to 0.
 		numberSprite.spriteName="num_"+numberCurrent;

@@ -19,8 +19,7 @@ public class EffectAnimation : MonoBehaviour {
 		if(playflag) {
 			time += Time.deltaTime;
 			if(magicFlag){
-				// Magic effects step through four frames at 0.1 s each, then hide between 0.4 and
-				// 0.5 s; a frame longer than 0.1 s at that point skips the hide branch.
+				// Magic effects step through four frames at 0.1 s each, then hide from 0.4 s on.
 				if(time < 0.1f){
 					sprite.spriteName = "ef_magic_"+imageId+"_1";
 				}else if(time < 0.2f){
@@ -29,7 +28,7 @@ public class EffectAnimation : MonoBehaviour {
 					sprite.spriteName = "ef_magic_"+imageId+"_3";
 				}else if(time < 0.4f){
 					sprite.spriteName = "ef_magic_"+imageId+"_4";
-				}else if(time < 0.5f){
+				}else{
 					gameObject.SetActive(false);
 					playflag = false;
 					time = 0;
@@ -48,7 +47,7 @@ public class EffectAnimation : MonoBehaviour {
 			time += Time.deltaTime;
 			if(time > 0.3f){
 				gameObject.SetActive(false);
-
+				time = 0;
 			}
 		}
 	}

@@ -95,7 +95,7 @@ public class EnemyBase : MonoBehaviour {
 			if(movelengeflag){
 				int x = speedDown >= 1 ? (int)(speed*.8f): speed;
 				transform.localPosition += Vector3.down * (Time.deltaTime * x);
-				if(transform.localPosition.y >= -70f){
+				if(transform.localPosition.y <= -70f){
 					movelengeflag = false;
 				}else{
 					return;
@@ -154,13 +154,13 @@ public class EnemyBase : MonoBehaviour {
 		}
 
 		if(sp1 == 11 || sp2 == 11 || sp3 == 11){
-			if((float)hitPoint/(float)hitPointMax <= 3){
+			if((float)hitPoint/(float)hitPointMax <= .3f){
 				condition = 2;
 			}
 		}
 
 		if(sp1 == 10 || sp2 == 10 || sp3 == 10){
-			if((float)hitPoint/(float)hitPointMax <= 3){
+			if((float)hitPoint/(float)hitPointMax <= .3f){
 				condition = 2;
 			}
 		}
@@ -228,7 +228,7 @@ public class EnemyBase : MonoBehaviour {
 				|| range == 2 && Physics.Raycast(transform.position + Vector3.up * 0.19f,Vector3.down,out hit,raydistance * 6f,layerMaskPlayer | layerMaskWall)){
 				
 				// Base critical chance is 15 out of the 101 values 0 to 100; sp 10 doubles it to
-				// 30.
+				// 30 at low health.
 				int p = 15;
 				int x = attack;
 				if(wound >= 1){
@@ -236,20 +236,20 @@ public class EnemyBase : MonoBehaviour {
 				}
 
 				if(sp1 == 11 || sp2 == 11 || sp3 == 11){
-					if((float)hitPoint/(float)hitPointMax <= 3){
+					if((float)hitPoint/(float)hitPointMax <= .3f){
 						x = (int)(x*1.2f);
 					}
 				}
 
 				if(sp1 == 10 || sp2 == 10 || sp3 == 10){
-					if((float)hitPoint/(float)hitPointMax <= 3){
+					if((float)hitPoint/(float)hitPointMax <= .3f){
 						p = p + 15;
 					}
 				}
 
 				int clitical = 0;
 
-				if(UnityEngine.Random.Range(0,100+1) <= p){
+				if(UnityEngine.Random.Range(0,100+1) < p){
 					// A critical deals 125%: attack 40 becomes 50.
 					x = (int)(x*1.25f);
 					clitical = 50;

@@ -379,7 +379,7 @@ public class MainManager : MonoBehaviour
 
     /** 指定のプレイヤーサウンド再生.*/
     public void PlayBattlePlayerSound(int num) {
-        if (!CheckSoundExist(num)) return;
+        if (num >= instance.playersoundList.Count || num < 0 || instance.playersoundList[num] == null) return; // 無効値
 
         // If don't mute, sound play
         if (!SaveData.instance.data.muteFlagSE) {
@@ -389,7 +389,7 @@ public class MainManager : MonoBehaviour
 
     /** 指定のエネミーサウンド再生.*/
     public void PlayBattleEnnemySound(int num) {
-        if (!CheckSoundExist(num)) return;
+        if (num >= instance.enemysoundList.Count || num < 0 || instance.enemysoundList[num] == null) return; // 無効値
 
         // If don't mute, sound play
         if (!SaveData.instance.data.muteFlagSE) {

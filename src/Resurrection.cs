@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Draggable revival item. Dropping it on a slot revives every hero whose line matches that slot.
+/// Draggable revival item. Dropping it on a slot revives every dead hero whose line matches that slot.
 /// </summary>
 public class Resurrection : MonoBehaviour
 {
@@ -34,17 +34,14 @@ public class Resurrection : MonoBehaviour
 								// than list indices.
 								if(transform.localPosition.x <= -144)
 								{
-										// A unit is used for each hero found on the line. If two
-										// heroes share a line, one drop uses two units, and the
-										// count can go below zero.
+										// A unit is used for each dead hero found on the line. If
+										// two share a line, one drop uses two units, and the count
+										// can go below zero.
 										for(int a = 0; a < GameSystem.instance.players.Count; a++)
 										{
-												if(GameSystem.instance.players[a].line == 1)
+												if(GameSystem.instance.players[a].line == 1 && GameSystem.instance.players[a].deathFlag)
 												{
 														GameSystem.instance.players[a].Resurrection();
-														// Resurrection is called whether the hero is dead or
-														// not, so a drop on a line of living heroes still
-														// uses stock.
 														SaveData.instance.data.resurrection -= 1;
 														GameSystem.instance.resurrectionNum -= 1;
 												}
@@ -54,7 +51,7 @@ public class Resurrection : MonoBehaviour
 								{
 										for(int a = 0; a < GameSystem.instance.players.Count; a++)
 										{
-												if(GameSystem.instance.players[a].line == 2)
+												if(GameSystem.instance.players[a].line == 2 && GameSystem.instance.players[a].deathFlag)
 												{
 														GameSystem.instance.players[a].Resurrection();
 														SaveData.instance.data.resurrection -= 1;
@@ -66,7 +63,7 @@ public class Resurrection : MonoBehaviour
 								{
 										for(int a = 0; a < GameSystem.instance.players.Count; a++)
 										{
-												if(GameSystem.instance.players[a].line == 3)
+												if(GameSystem.instance.players[a].line == 3 && GameSystem.instance.players[a].deathFlag)
 												{
 														GameSystem.instance.players[a].Resurrection();
 														SaveData.instance.data.resurrection -= 1;
@@ -78,7 +75,7 @@ public class Resurrection : MonoBehaviour
 								{
 										for(int a = 0; a < GameSystem.instance.players.Count; a++)
 										{
-												if(GameSystem.instance.players[a].line == 4)
+												if(GameSystem.instance.players[a].line == 4 && GameSystem.instance.players[a].deathFlag)
 												{
 														GameSystem.instance.players[a].Resurrection();
 														SaveData.instance.data.resurrection -= 1;
@@ -90,7 +87,7 @@ public class Resurrection : MonoBehaviour
 								{
 										for(int a = 0; a < GameSystem.instance.players.Count; a++)
 										{
-												if(GameSystem.instance.players[a].line == 5)
+												if(GameSystem.instance.players[a].line == 5 && GameSystem.instance.players[a].deathFlag)
 												{
 														GameSystem.instance.players[a].Resurrection();
 														SaveData.instance.data.resurrection -= 1;

@@ -264,4 +264,89 @@ public class BattleTests
 		Assert.Equal(hitPoint - 11, player.hitPoint);
 		Assert.Equal("1", Popups().Last());
 	}
+
+	[Fact]
+	public void ACountDownStoppedThenShownAgainCountsDownAndStartsTheFight()
+	{
+		Boot.Start();
+		WorldManager.SetStageNumber(1);
+		GameSystem.difficult = GameSystem.Difficult.Easy;
+		Boot.Load("Stage");
+		CountDown countDown = Engine.Find("countDown").GetComponent<CountDown>();
+		Engine.Run(1f);
+		countDown.SendMessage("CountDownStop");
+		countDown.gameObject.SetActive(false);
+		countDown.gameObject.SetActive(true);
+		Engine.Run(3.5f);
+		Assert.False(Game.stop);
+		Assert.False(countDown.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AnEnemyOfSkills10And11RagesOnlyAtLowHealthAndImage10StopsToShootBelowTheLine()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase player = Game.players[1];
+		Boot.Tap("player2");
+		Engine.Run(1.5f);
+		EnemyBase enemy = Enemy(100000, 10, 11);
+		Assert.Equal(Color.white, enemy.GetComponent<UISprite>().color);
+		enemy.imageId = 10;
+		enemy.attack = 40;
+		enemy.atCount = 1;
+		enemy.speed = 100;
+		enemy.bossFlag = true;
+		int hitPoint = player.hitPoint;
+		RunUntil(() => player.hitPoint < hitPoint, 3f);
+		Assert.Contains(hitPoint - player.hitPoint, new[] { 40, 50 });
+		// Ranged after its melee hit below y -70, it stops at once to shoot.
+		float y = enemy.transform.localPosition.y;
+		Assert.True(y < -70f);
+		Engine.Run(0.5f);
+		Assert.InRange(enemy.transform.localPosition.y, y - 5f, y);
+
+		// 25% left: the enraged colour; a kill takes no defence.
+		int defence = Game.defenceNumber, total = Game.totalenemy;
+		EnemyBase weak = Enemy(1000, 10, 0);
+		weak.Damage(7500, 0, 1, 1, true, 1, false);
+		Engine.Frame();
+		Assert.Equal(new Color(1f, 64f / 255, 64f / 255), weak.GetComponent<UISprite>().color);
+		// Its magic hit effect hides even when a long frame jumps past its last step.
+		EffectAnimation effect = Game.effects.First(e => e.playflag && e.sprite.spriteName == "ef_magic_1_1");
+		Engine.Run(0.3f);
+		Time.timeScale = 6f;
+		Engine.Frame();
+		Time.timeScale = 1f;
+		Engine.Frame();
+		Assert.False(effect.gameObject.activeSelf);
+		weak.Damage(10000, 0, 1, 1, false, 1, false);
+		Engine.Run(1.5f);
+		Assert.Equal(defence, Game.defenceNumber);
+		Assert.Equal(total - 1, Game.totalenemy);
+	}
+
+	[Fact]
+	public void ARevivalDroppedOnALineOfLivingHeroesKeepsItsStock()
+	{
+		Boot.Start();
+		Data.resurrection = 1;
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase third = Game.players[2];
+		third.hitPoint = 100;
+
+		Drop("resurrection", 0);
+		Assert.Equal(100, third.hitPoint);
+		Assert.Equal(1, Game.resurrectionNum);
+		Assert.Equal(1, Data.resurrection);
+	}
+
+	[Fact]
+	public void BattleSoundsBeyondTheirOwnListsAreSkipped()
+	{
+		Boot.Start();
+		MainManager.instance.PlayBattlePlayerSound(0);
+		MainManager.instance.PlayBattleEnnemySound(0);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
