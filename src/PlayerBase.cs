@@ -393,8 +393,7 @@ public class PlayerBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Idle loop of frames 1-2-3-2 in 0.3 s steps; at 1.5 s or later the frame is left unchanged,
-	/// so time resets only once it falls between 1.2 and 1.5.
+	/// Idle loop of frames 1-2-3-2 in 0.3 s steps; past 1.2 s time resets and the loop starts again.
 	/// </summary>
 	protected void DefaltAnimation ()
 	{
@@ -414,7 +413,7 @@ public class PlayerBase : MonoBehaviour
 		{
 			sprite.spriteName = "player_" + imageId + "_2";
 		}
-		else if(time <= 1.5f)
+		else
 		{
 			time = 0f;
 		}
@@ -470,12 +469,11 @@ public class PlayerBase : MonoBehaviour
 	//突撃攻撃移動
 	protected void AttackMove()
 	{
-		if(moveY > this.transform.localPosition.y)
+		// Past the stop point, or with the target dead or out of range, the lunge ends and scanning
+		// resumes.
+		if(moveY > this.transform.localPosition.y && Physics.Raycast(this.transform.position, Vector3.up, raydistanceAttack, layerMaskEnemy))
 		{
-			if(Physics.Raycast(this.transform.position, Vector3.up, raydistanceAttack, layerMaskEnemy))
-			{
-				AttackMotionMoveEnd();
-			}
+			AttackMotionMoveEnd();
 		}
 		else
 		{
@@ -517,9 +515,10 @@ public class PlayerBase : MonoBehaviour
 			//攻撃処理
 			RaycastHit[] hit = Physics.RaycastAll(this.transform.position + Vector3.down * 0.06f, Vector3.up, raydistanceAttack, layerMaskEnemy);
 
-			// Base critical chance is 5 percent, reset before each hit so lane bonuses are added
-			// fresh.
+			// Base critical chance is 5 percent and the attack bonus 0, reset before each hit so lane
+			// bonuses are added fresh.
 			this.spcritical = 5;
+			this.spat = 0;
 			
 			if(hit != null)
 			{
@@ -531,8 +530,6 @@ public class PlayerBase : MonoBehaviour
 					{
 						if(GameSystem.instance.spPlayers[i].line == line)
 						{
-							// spat is never reset, so each attack adds the lane bonuses again and
-							// attack power grows with every hit while buffers are present.
 							this.spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 						}
 					}
@@ -593,7 +590,7 @@ public class PlayerBase : MonoBehaviour
 		// Lunge stop point is 20 units below the target.
 		moveY = target.transform.localPosition.y - 20f;
 
-		target = this.target;
+		this.target = target;
 	}
 
 	//突撃攻撃判定 後
@@ -706,6 +703,8 @@ public class PlayerBase : MonoBehaviour
 	public void Damage(int damage, int attackcount, int damageimageId, bool magicflag, int knockback)
 	{
 		int attack = damage;
+		// The defence bonus is counted afresh for each hit from the lane's buffers.
+		this.spdf = 0;
 		
 		//攻撃力計算 -->
 		for (int i = 0; i < GameSystem.instance.spPlayers.Count; i++) 
@@ -715,8 +714,6 @@ public class PlayerBase : MonoBehaviour
 			{
 				if(GameSystem.instance.spPlayers[i].line == line)
 				{
-					// spdf, like spat, is never reset, so the defence bonus keeps building with
-					// every hit taken.
 					this.spdf += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 				}
 			}
@@ -748,7 +745,7 @@ public class PlayerBase : MonoBehaviour
 		int attackBaseCopy = 0;
 		
 		// Splits the popup into as many parts as possible up to attackcount; for example 10 damage
-		// over 3 hits shows 1 then 3 and 3, the first part being the remainder.
+		// over 3 hits shows 4 then 3 and 3, the first part taking the remainder.
 		for (int i = attackcount; i > 0; i--) 
 		{
 			if(attack / i > 0)
@@ -765,7 +762,7 @@ public class PlayerBase : MonoBehaviour
 			if(i == 0 && attackCopy > 0)
 				
 			{
-				GameSystem.instance.DamageAnimation(gameObject, attackCopy.ToString());
+				GameSystem.instance.DamageAnimation(gameObject, (attack / attackBaseCopy + attackCopy).ToString());
 			}
 			else
 			{

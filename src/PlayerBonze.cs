@@ -89,7 +89,7 @@ public class PlayerBonze : PlayerBase
 			recoverTime = 0;
 			
 			//回復計算 -->
-			if(line - 1 > 0)
+			if(line - 1 >= 0)
 			{
 				for (int i = 0; i < GameSystem.instance.players.Count; i++) 
 				{
@@ -189,6 +189,7 @@ public class PlayerBonze : PlayerBase
 			//攻撃処理
 			RaycastHit[] hit = Physics.RaycastAll(this.transform.position, Vector3.up, raydistanceAttack, layerMaskEnemy);
 			this.spcritical = 5;
+			this.spat = 0;
 			if(hit != null)
 			{
 				

@@ -151,17 +151,17 @@ public class PlayerGunz : PlayerBase
 								attackTime = 0;
 								effectSprite.gameObject.SetActive(false);
 								RaycastHit[] hitArray = Physics.RaycastAll(bullet.transform.position, Vector3.up, raydistance, layerMaskEnemy);
-								// Base crit chance is 5. Allies of sptype 7 in the same lane in
-								// status 2 add their sp to it.
+								// Base crit chance is 5 and the attack bonus 0, counted afresh for
+								// each hit. Allies of sptype 7 in the same lane in status 2 add their
+								// sp to the crit chance.
 								spcritical = 5;
+								spat = 0;
 								if(hitArray != null)
 								{
 										attackflag = false;
 										attackmoveEndflag = true;
 										bullet.SetActive(false);
-										// spat is added to and never reset here, so the bonus from
-										// sptype 2/9 allies in the lane builds up over successive
-										// hits.
+										// sptype 2/9 allies in the lane add their bonus to spat.
 										for(int f = 0; f < GameSystem.instance.spPlayers.Count; f++)
 										{
 												if(GameSystem.instance.spPlayers[f].sptype == 2 && GameSystem.instance.spPlayers[f].currentStatus == 2

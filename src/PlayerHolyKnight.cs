@@ -134,14 +134,11 @@ public class PlayerHolyKnight : PlayerBase
 						RaycastHit[] hitArray2 = Physics.RaycastAll(this.transform.position + Vector3.right * 0.24f, Vector3.up, raydistanceAttack * 0.5f, layerMaskEnemy);
 						RaycastHit[] hitArray3 = Physics.RaycastAll(this.transform.position + Vector3.left * 0.24f, Vector3.up, raydistanceAttack * 0.5f, layerMaskEnemy);
 						spcritical = 5;
+						spat = 0;
 						// Each ray is resolved on its own. An enemy touched by more than one ray
 						// takes the damage once per ray.
 						if(hitArray1 != null)
 						{
-								// spat and spcritical are not reset between the three ray blocks.
-								// The side rays therefore get the lane's support bonus and crit
-								// bonus added again on top of what earlier blocks added, so their
-								// damage and crit chance are higher.
 								for(int a = 0; a < GameSystem.instance.spPlayers.Count; a++)
 								{
 										if(GameSystem.instance.spPlayers[a].sptype == 2 && GameSystem.instance.spPlayers[a].currentStatus == 2
@@ -197,9 +194,11 @@ public class PlayerHolyKnight : PlayerBase
 								}
 						}
 						// This is the right-hand side ray. It uses the same formula as the centre,
-						// with whatever spat and spcritical have built up so far.
+						// with spat and spcritical counted afresh.
 						if(hitArray2 != null)
 						{
+								spat = 0;
+								spcritical = 5;
 								for(int d = 0; d < GameSystem.instance.spPlayers.Count; d++)
 								{
 										if(GameSystem.instance.spPlayers[d].sptype == 2 && GameSystem.instance.spPlayers[d].currentStatus == 2
@@ -248,9 +247,11 @@ public class PlayerHolyKnight : PlayerBase
 										}
 								}
 						}
-						// This is the left-hand side ray. It stacks the bonuses a third time.
+						// This is the left-hand side ray, counted the same way.
 						if(hitArray3 != null)
 						{
+								spat = 0;
+								spcritical = 5;
 								for(int g = 0; g < GameSystem.instance.spPlayers.Count; g++)
 								{
 										if(GameSystem.instance.spPlayers[g].sptype == 2 && GameSystem.instance.spPlayers[g].currentStatus == 2

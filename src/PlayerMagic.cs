@@ -136,6 +136,7 @@ public class PlayerMagic : PlayerBase
 						// with the same damage and crit result.
 						RaycastHit[] hitArray = Physics.RaycastAll(this.transform.position, Vector3.up, raydistanceAttack, layerMaskEnemy);
 						spcritical = 5;
+						spat = 0;
 						if(hitArray != null)
 						{
 								for(int a = 0; a < GameSystem.instance.spPlayers.Count; a++)
@@ -145,9 +146,8 @@ public class PlayerMagic : PlayerBase
 										{
 												if(GameSystem.instance.spPlayers[a].line == line)
 												{
-														// spat is added to and never reset, so the support
-														// bonus from sptype 2/9 lane allies grows with every
-														// cast.
+														// spat is counted afresh for each cast from the
+														// sptype 2/9 lane allies.
 														spat += GameSystem.instance.spPlayers[a].sptype == 2 ? GameSystem.instance.spPlayers[a].sp2 : GameSystem.instance.spPlayers[a].sp;
 												}
 										}

@@ -152,6 +152,7 @@ public class PlayerMissile : PlayerBase
 								// EnemyBase are skipped below.
 								RaycastHit[] hitArray = Physics.RaycastAll(bullet.transform.position, Vector3.up, raydistance);
 								spcritical = 5;
+								spat = 0;
 								if(hitArray != null)
 								{
 										attackflag = false;
@@ -167,8 +168,8 @@ public class PlayerMissile : PlayerBase
 														}
 												}
 										}
-										// damage = attack × (1 + spat/100). spat builds up over
-										// hits in the same way as for the other heroes.
+										// damage = attack × (1 + spat/100). spat is counted afresh
+										// for each hit, as for the other heroes.
 										int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
 										for(int b = 0; b < GameSystem.instance.spPlayers.Count; b++)
 										{

@@ -259,9 +259,144 @@ public class BattleTests
 		int hitPoint = player.hitPoint;
 
 		player.Damage(10, 3, 1, false, 0);
-		Assert.Equal(new[] { "1", "3", "3" }, Popups());
+		Assert.Equal(new[] { "4", "3", "3" }, Popups());
 		player.Damage(0, 1, 1, false, 0);
 		Assert.Equal(hitPoint - 11, player.hitPoint);
 		Assert.Equal("1", Popups().Last());
+	}
+
+	/// <summary>The deck: these units at level 1 in lanes 1 on.</summary>
+	static void Deck(params int[] units)
+	{
+		SaveData.instance.oRMAccess.TruncateUnit();
+		for (int i = 0; i < units.Length; i++)
+		{
+			SaveData.instance.oRMAccess.InsertUnit(units[i], 1, i + 1, -1, 0);
+		}
+	}
+
+	/// <summary>A still enemy (monsters stopped) at x, y of the field that the units' rays see, never knocked back (sp 17).</summary>
+	static EnemyBase Target(float x, float y)
+	{
+		Game.monsterStop = true;
+		EnemyBase enemy = Enemy(100000, 17, 0);
+		enemy.transform.localPosition = new Vector3(x, y, 0);
+		enemy.colider.enabled = true;
+		return enemy;
+	}
+
+	[Fact]
+	public void ALaneBuffCountsOnceInEachAttackAndEachHitTaken()
+	{
+		Boot.Start();
+		Deck(5, 1, 3, 10, 11);
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase paladin = Game.players[4];
+		Boot.Tap("player5");
+
+		// The Paladin (+10% attack and defence to its lane) joins each lane in turn, itself last with a
+		// second enemy that only its right side ray reaches; the Missile Trooper's enemy stands beyond
+		// its left one. Ten attacks on each enemy: the first deals the buffed attack or its critical
+		// (x1.5), and none more than a critical, the tenths carried.
+		foreach (PlayerBase unit in Game.players)
+		{
+			float x = unit.transform.localPosition.x;
+			EnemyBase[] enemies = unit == paladin ? new[] { Target(x, 250), Target(x + 120, 250) } : new[] { Target(x, unit.line == 4 ? 400 : 250) };
+			paladin.line = unit.line;
+			if (unit != paladin)
+			{
+				Boot.Tap("player" + unit.line);
+			}
+			List<int>[] hits = enemies.Select(e => new List<int>()).ToArray();
+			int[] hitPoints = enemies.Select(e => e.hitPoint).ToArray();
+			RunUntil(() =>
+			{
+				for (int i = 0; i < enemies.Length; i++)
+				{
+					if (enemies[i].hitPoint != hitPoints[i]) hits[i].Add(hitPoints[i] - enemies[i].hitPoint);
+					hitPoints[i] = enemies[i].hitPoint;
+				}
+				return hits.All(h => h.Count >= 10);
+			}, 60f);
+			int buffed = unit.attack * 11 / 10;
+			foreach (List<int> h in hits)
+			{
+				Assert.Contains(h[0], new[] { buffed / 10, buffed * 3 / 2 / 10 });
+				Assert.All(h, d => Assert.InRange(d, 1, (buffed * 3 / 2 + 9) / 10));
+			}
+		}
+
+		int paladinHitPoint = paladin.hitPoint;
+		for (int i = 0; i < 3; i++)
+		{
+			paladin.Damage(20, 1, 1, false, 0);
+		}
+		Assert.Equal(paladinHitPoint - 60, paladin.hitPoint);
+	}
+
+	[Fact]
+	public void APriestHealsTheFirstLane()
+	{
+		Boot.Start();
+		Deck(5, 1, 2, 3, 4);
+		Stage(1, GameSystem.Difficult.Easy);
+		Game.monsterStop = true;
+		PlayerBase priest = Game.players[0];
+		Boot.Tap("player1");
+		priest.hitPoint = 100;
+		Engine.Run(5.1f);
+		Assert.Equal(115, priest.hitPoint);
+	}
+
+	[Fact]
+	public void AUnitScansAgainWhenItsTargetDiesBeforeTheBlowAndIsShownWhenRevived()
+	{
+		Boot.Start();
+		Data.resurrection = 1;
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase unit = Game.players[0];
+		EnemyBase enemy = Target(-120, 250);
+		Boot.Tap("player1");
+		RunUntil(() => unit.transform.localPosition.y > -277f, 3f);
+		float y;
+		do
+		{
+			y = unit.transform.localPosition.y;
+			Engine.Frame();
+		}
+		while (unit.transform.localPosition.y != y);
+		// The enemy was seen in this frame, and dies before the next.
+		enemy.Death();
+		Engine.Run(3f);
+		Assert.Equal(130f, unit.transform.localPosition.y);
+
+		unit.Death();
+		Engine.Frame();
+		Drop("resurrection", -192);
+		Engine.Run(0.5f);
+		Assert.False(unit.deathFlag);
+		Assert.True(unit.sprite.enabled);
+		Assert.Equal(1f, unit.sprite.alpha);
+	}
+
+	[Fact]
+	public void AGunnerShootsAgainAfterAHitAndAfterAMiss()
+	{
+		Boot.Start();
+		Stage(1, GameSystem.Difficult.Easy);
+		PlayerBase gunner = Game.players[3];
+		EnemyBase first = Target(240, 250);
+		Boot.Tap("player4");
+		for (int i = 0; i < 2; i++)
+		{
+			int hitPoint = first.hitPoint;
+			RunUntil(() => first.hitPoint < hitPoint, 10f);
+		}
+
+		// The next shot is halfway when its enemy dies; a new one comes in below it.
+		RunUntil(() => gunner.bullet.activeSelf && gunner.bullet.transform.localPosition.y > 0, 10f);
+		first.Death();
+		EnemyBase second = Target(240, -100);
+		RunUntil(() => second.hitPoint < 100000, 10f);
 	}
 }
