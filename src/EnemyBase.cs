@@ -356,7 +356,7 @@ public class EnemyBase : MonoBehaviour {
 
 		int d = 0;
 		// Splits the damage into as many popups as attackcount allows without zeros; the first
-		// shows the remainder. 7 over 3 hits shows 1, 2, 2.
+		// also takes the remainder. 7 over 3 hits shows 3, 2, 2.
 		for(int i=attackcount; i>0; i--){
 			if(ac/i > 0){
 				d = i;
@@ -367,7 +367,7 @@ public class EnemyBase : MonoBehaviour {
 
 		for(int i = 0; i < d; i++){
 			if(i == 0 && diffDamage > 0){
-				GameSystem.instance.DamageAnimationEnemy(gameObject,diffDamage.ToString());
+				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/d+diffDamage).ToString());
 			}else{
 				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/d).ToString());
 			}

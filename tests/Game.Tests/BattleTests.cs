@@ -230,9 +230,9 @@ public class BattleTests
 		Engine.Run(0.2f);
 		Assert.Equal(120f, enemy.transform.localPosition.y, 1);
 
-		// 70 over 3 hits shows 1, 2 and 2 (7 = 1 + 2 + 2 at 7 / 3).
+		// 70 over 3 hits shows 3, 2 and 2 (7 = 3 + 2 + 2 at 7 / 3).
 		enemy.Damage(70, 0, 3, 1, false, 1, false);
-		Assert.Equal(new[] { "1", "2", "2" }, Popups().Skip(2));
+		Assert.Equal(new[] { "3", "2", "2" }, Popups().Skip(2));
 
 		EnemyBase armoured = Enemy(100, 1, 4);
 		armoured.Damage(200, 20, 1, 1, false, 1, false);
