@@ -373,13 +373,17 @@ public class MainManager : MonoBehaviour
 
     /** 指定のSound確認.*/
     private bool CheckSoundExist(int index) {
-        if (index >= instance.soundList.Count || index < 0 || instance.soundList[index] == null) return false; // 無効値
+        return CheckSoundExist(instance.soundList, index);
+    }
+
+    private bool CheckSoundExist(List<AudioSource> list, int index) {
+        if (index >= list.Count || index < 0 || list[index] == null) return false; // 無効値
         else return true;
     }
 
     /** 指定のプレイヤーサウンド再生.*/
     public void PlayBattlePlayerSound(int num) {
-        if (num >= instance.playersoundList.Count || num < 0 || instance.playersoundList[num] == null) return; // 無効値
+        if (!CheckSoundExist(instance.playersoundList, num)) return;
 
         // If don't mute, sound play
         if (!SaveData.instance.data.muteFlagSE) {
@@ -389,7 +393,7 @@ public class MainManager : MonoBehaviour
 
     /** 指定のエネミーサウンド再生.*/
     public void PlayBattleEnnemySound(int num) {
-        if (num >= instance.enemysoundList.Count || num < 0 || instance.enemysoundList[num] == null) return; // 無効値
+        if (!CheckSoundExist(instance.enemysoundList, num)) return;
 
         // If don't mute, sound play
         if (!SaveData.instance.data.muteFlagSE) {
