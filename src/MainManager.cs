@@ -957,15 +957,15 @@ public class MainManager : MonoBehaviour
 		}
 		int dialogParam = SaveData.instance.data.incentiveParam;
 		int indexByte = info.id - 1;
-		int addValue = (int)1;
+		int addValue = 1;
 		if (indexByte >= 0) {
 			for (int i = 0; i < indexByte; i++) {
 				addValue *= 10;
 			}
 			// まだ見たことがないやつなら足しちゃってok
 			if (dialogParam >= addValue) {
-				dialogParam = (int)(dialogParam / addValue);
-				if ((int)(dialogParam % 10) == 0) {
+				dialogParam = dialogParam / addValue;
+				if (dialogParam % 10 == 0) {
 					SaveData.instance.data.incentiveParam += addValue;
 				}
 			}
