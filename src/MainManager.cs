@@ -199,7 +199,7 @@ public class MainManager : MonoBehaviour
         
         InitAdvertisement();
         InitInformationDailog();
-        OpenInformationDialog(3);
+        OpenInformationDialog((int)IncentiveParamsType.TitleVerCheck);
         
         InitFirstLogin();
 
@@ -415,12 +415,12 @@ public class MainManager : MonoBehaviour
 		float val = (DateTime.Now.Ticks - SaveData.instance.data.logoutTime)/10000000;
 		SaveData.instance.data.addChanceTimer -= val;
 		while (SaveData.instance.data.addChanceTimer < 0) {
-			if (SaveData.instance.data.chancePoint < 5 + SaveData.instance.data.addChance) {
+			if (SaveData.instance.data.chancePoint < SaveData.chanceMax + SaveData.instance.data.addChance) {
 				SaveData.instance.data.chancePoint++;
-                SaveData.instance.data.addChanceTimer += 300;
+                SaveData.instance.data.addChanceTimer += SaveData.addChanceTime;
 			}
 			else {
-                SaveData.instance.data.addChanceTimer = 300;
+                SaveData.instance.data.addChanceTimer = SaveData.addChanceTime;
 				break;
 			}
 		}
@@ -428,16 +428,16 @@ public class MainManager : MonoBehaviour
 
 	/** ガーディアン回数更新.*/
 	private void UpdateChancePoint() {
-		if (SaveData.instance.data.chancePoint < 5 + SaveData.instance.data.addChance) {
+		if (SaveData.instance.data.chancePoint < SaveData.chanceMax + SaveData.instance.data.addChance) {
 			SaveData.instance.data.addChanceTimer -= Time.deltaTime;
 			
 			if (SaveData.instance.data.addChanceTimer < 0) {
 				SaveData.instance.data.chancePoint++;
-                SaveData.instance.data.addChanceTimer = 300;
+                SaveData.instance.data.addChanceTimer = SaveData.addChanceTime;
 			}
 		}
 		else {
-            SaveData.instance.data.addChanceTimer = 300;
+            SaveData.instance.data.addChanceTimer = SaveData.addChanceTime;
 		}
 	}
 
@@ -841,7 +841,7 @@ public class MainManager : MonoBehaviour
 		}
 		IncentiveFlag.Attribute info = incentiveFlag.incentive_list[attributeIndex];
 		
-		bool verCheck = (info.dispType == 3);
+		bool verCheck = (info.dispType == (int)IncentiveParamsType.TitleVerCheck);
 
 		// インターバル数確認
 		if (info.intervalVolume > 0 && (SaveData.instance.data.loginTotal % info.intervalVolume) != 0) {
@@ -945,7 +945,7 @@ public class MainManager : MonoBehaviour
 			return;
 		}
 
-		OpenInformationDialog(0);
+		OpenInformationDialog((int)IncentiveParamsType.TitleRate);
 	}
 	
 	/** Yesボタンを押した.*/
@@ -1007,8 +1007,8 @@ public class MainManager : MonoBehaviour
         }
 
         if (parameters != null && !SaveData.instance.data.notificationFlag) {
-            if (SaveData.instance.data.chancePoint < 5 + SaveData.instance.data.addChance) {
-                long timer = (long)((5 + SaveData.instance.data.addChance - SaveData.instance.data.chancePoint - 1) * 300f + SaveData.instance.data.addChanceTimer) * 1000;
+            if (SaveData.instance.data.chancePoint < SaveData.chanceMax + SaveData.instance.data.addChance) {
+                long timer = (long)((SaveData.chanceMax + SaveData.instance.data.addChance - SaveData.instance.data.chancePoint - 1) * SaveData.addChanceTime + SaveData.instance.data.addChanceTimer) * 1000;
                 Cross.Android.Notification.SetNotificationSchedule(parameters.id, parameters.ticker, parameters.title,
                     parameters.text, timer);
             }
