@@ -412,8 +412,7 @@ public class MainManager : MonoBehaviour
 	
 	/** ガーディアン回数初期化.*/
 	private void InitChancePoint() {
-		float val = (DateTime.Now.Ticks - SaveData.instance.data.logoutTime)/10000000;
-		SaveData.instance.data.addChanceTimer -= val;
+		SaveData.instance.data.addChanceTimer -= (DateTime.Now.Ticks - SaveData.instance.data.logoutTime)/10000000;
 		while (SaveData.instance.data.addChanceTimer < 0) {
 			if (SaveData.instance.data.chancePoint < SaveData.chanceMax + SaveData.instance.data.addChance) {
 				SaveData.instance.data.chancePoint++;
@@ -509,18 +508,18 @@ public class MainManager : MonoBehaviour
             }
 
             if (!string.IsNullOrEmpty(result.userAchieve)) {
-                int h = 1;
+                int stars = 1;
                 bool isSave = false;
                 int worldMap = 0;
                 for (int i = 0, max = result.userAchieve.Length; i < max; i++) {
-                    h = int.Parse(result.userAchieve[i].ToString());
+                    stars = int.Parse(result.userAchieve[i].ToString());
                     isSave = false;
                     if (SaveData.instance.data.stageStars.Count < i + 1) {
-                        SaveData.instance.data.stageStars.Add(h);
+                        SaveData.instance.data.stageStars.Add(stars);
                         isSave = true;
                     }
-                    else if (SaveData.instance.data.stageStars[i] < h) {
-                        SaveData.instance.data.stageStars[i] = h;
+                    else if (SaveData.instance.data.stageStars[i] < stars) {
+                        SaveData.instance.data.stageStars[i] = stars;
                         isSave = true;
                     }
                     //データベースへ保存
