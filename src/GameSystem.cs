@@ -364,7 +364,7 @@ public class GameSystem : MonoBehaviour
 		}
 		if (chosen == null)
 		{
-			if (player.currentStatus == 0)
+			if (player.currentStatus == (int)PlayerBase.STATUS.stay)
 			{
 				player.currentStatus = 2;
 			}
