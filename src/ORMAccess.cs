@@ -275,11 +275,11 @@ public class ORMAccess : MonoBehaviour {
 
 		//変化さが反映した状態を取得
 		query = "select state0" + stateNo + " as id from Tbl_User_Item where item_id = ? and category_id = ?";
-		bool ret = false;
-		Tbl_Utility tblUtility = dbManager.QueryFirstRecord<Tbl_Utility>(out ret, query, new object[] { itemNo, (int)categoryType });
+		bool found = false;
+		Tbl_Utility tblUtility = dbManager.QueryFirstRecord<Tbl_Utility>(out found, query, new object[] { itemNo, (int)categoryType });
 
 		//見つかればそれ
-		if(ret)
+		if(found)
 		{
 			return tblUtility.id;
 		}
@@ -374,8 +374,7 @@ public class ORMAccess : MonoBehaviour {
 		// isdeck 0 means the unit is not in the deck. Positive values are deck slots, returned in
 		// slot order.
 		string query = " SELECT * FROM Tbl_User_Unit where isdeck > 0 ORDER BY isdeck ASC";
-		var tmp= dbManager.Query<Tbl_User_Unit>(query, new object[] {});
-		return tmp;
+		return dbManager.Query<Tbl_User_Unit>(query, new object[] {});
 	}
 	/// <summary>
 	/// 全体のユニット
@@ -384,8 +383,7 @@ public class ORMAccess : MonoBehaviour {
 	public List<Tbl_User_Unit> GetUnit()
 	{
 		string query = " SELECT * FROM Tbl_User_Unit";
-		var tmp= dbManager.Query<Tbl_User_Unit>(query, new object[] {});
-		return tmp;
+		return dbManager.Query<Tbl_User_Unit>(query, new object[] {});
 	}
 
 	/// <summary>
@@ -396,10 +394,10 @@ public class ORMAccess : MonoBehaviour {
 	public Tbl_User_Unit GetUnit(int id)
 	{
 		string query = " SELECT * FROM Tbl_User_Unit WHERE id = ?";
-		var tmp= dbManager.Query<Tbl_User_Unit>(query, new object[] {id});
-		if(tmp.Count >= 1)
+		var units= dbManager.Query<Tbl_User_Unit>(query, new object[] {id});
+		if(units.Count >= 1)
 		{
-			return tmp[0];
+			return units[0];
 		}
 		else
 		{
@@ -415,10 +413,10 @@ public class ORMAccess : MonoBehaviour {
 	{
 		// Returns the highest level owned for this unit type, or 0 if none is owned.
 		string query = " SELECT * FROM Tbl_User_Unit WHERE unit_id = ? ORDER BY unit_level DESC";
-		var tmp= dbManager.Query<Tbl_User_Unit>(query, new object[] {unitid});
-		if(tmp.Count >= 1)
+		var units= dbManager.Query<Tbl_User_Unit>(query, new object[] {unitid});
+		if(units.Count >= 1)
 		{
-			return tmp[0].unit_level;
+			return units[0].unit_level;
 		}
 		else
 		{
@@ -454,8 +452,7 @@ public class ORMAccess : MonoBehaviour {
 	public List<Tbl_User_Arms> GetArms()
 	{
 		string query = " SELECT * FROM Tbl_User_Arms";
-		var tmp= dbManager.Query<Tbl_User_Arms>(query, new object[] {});
-		return tmp;
+		return dbManager.Query<Tbl_User_Arms>(query, new object[] {});
 	}
 	/// <summary>
 	/// Updates the arms.
@@ -480,7 +477,7 @@ public class ORMAccess : MonoBehaviour {
 	public void InsertArms(int armsId)
 	{
 		string query = " INSERT INTO Tbl_User_Arms(arms_id) VALUES(?)";
-		int test= dbManager.Execute(query, new object[] { armsId});
+		dbManager.Execute(query, new object[] { armsId});
 
 		query = " SELECT * FROM Tbl_User_Arms ORDER BY id DESC";
 		List<Tbl_User_Arms> arms=dbManager.Query<Tbl_User_Arms>(query, new object[] { });
@@ -500,7 +497,7 @@ public class ORMAccess : MonoBehaviour {
 	public void InsertUnit(int unitId)
 	{
 		string query = " INSERT INTO Tbl_User_Unit(unit_id) VALUES(?)";
-		int test= dbManager.Execute(query, new object[] { unitId});
+		dbManager.Execute(query, new object[] { unitId});
 
 		query = " SELECT * FROM Tbl_User_Unit ORDER BY id DESC";
 		List<Tbl_User_Unit> unit=dbManager.Query<Tbl_User_Unit>(query, new object[] { });
@@ -525,14 +522,14 @@ public class ORMAccess : MonoBehaviour {
 	public void TruncateUnit ()
 	{
 		string query = " DELETE FROM Tbl_User_Unit";
-		int test = dbManager.Execute(query, new object[] { });
+		dbManager.Execute(query, new object[] { });
 		query = "delete from sqlite_sequence where name='Tbl_User_Unit'";
 		dbManager.Execute (query, new object[]{ });
 	}
 	public void TruncateArms ()
 	{
 		string query = " DELETE FROM Tbl_User_Arms";
-		int test = dbManager.Execute(query, new object[] { });
+		dbManager.Execute(query, new object[] { });
 		query = "delete from sqlite_sequence where name='Tbl_User_Arms'";
 		dbManager.Execute (query, new object[]{ });
 
@@ -545,7 +542,7 @@ public class ORMAccess : MonoBehaviour {
 	public void InsertUnit (int unitId, int unitLevel, int isdeck, int arms, int exp)
 	{
 		string query = " INSERT INTO Tbl_User_Unit(unit_id,unit_level,isdeck,arms,exp) VALUES(?,?,?,?,?)";
-		int test = dbManager.Execute(query, new object[] { unitId, unitLevel, isdeck, arms, exp});
+		dbManager.Execute(query, new object[] { unitId, unitLevel, isdeck, arms, exp});
 	}
 
 	/// <summary>
@@ -554,7 +551,7 @@ public class ORMAccess : MonoBehaviour {
 	public void InsertArms (int id, int armsId, int unitId)
 	{
 		string query = " INSERT INTO Tbl_User_Arms(arms_id,unit) VALUES(?,?)";
-		int test = dbManager.Execute(query, new object[] {  armsId, unitId });
+		dbManager.Execute(query, new object[] {  armsId, unitId });
 	}
     /// <summary>
     /// FileMode.Create truncates an existing file. The version is saved only after a successful
