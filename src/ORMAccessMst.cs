@@ -144,11 +144,11 @@ public class ORMAccessMst : MonoBehaviour
 	{
 		// Only level and nextlevel are selected, so the other fields stay at their defaults.
 		string query = " SELECT level,nextlevel FROM mst_unit where unit_id = ? ORDER BY level ASC";
-		var tmp = dbManager.Query<Mst_Unit>(query, new object[] { unitid});
+		var ret = dbManager.Query<Mst_Unit>(query, new object[] { unitid});
 		
-		if(tmp.Count >= 1)
+		if(ret.Count >= 1)
 		{
-			return tmp;
+			return ret;
 		}
 		else
 		{
