@@ -48,17 +48,17 @@ public class TouchMove : MonoBehaviour
 	private void Start()
 	{
 		defaultScale = background.transform.localScale;
-		float num = DisplaySizeX / defaultScale.x;
-		float num2 = DisplaySizeY / defaultScale.y;
+		float minScaleX = DisplaySizeX / defaultScale.x;
+		float minScaleY = DisplaySizeY / defaultScale.y;
 		// Taking the larger ratio covers both axes: a 960x1000 background gives 0.5 and 0.8, so
 		// 0.8.
-		if (num > num2)
+		if (minScaleX > minScaleY)
 		{
-			MinScale = num;
+			MinScale = minScaleX;
 		}
 		else
 		{
-			MinScale = num2;
+			MinScale = minScaleY;
 		}
 		messageWindowList = Resources.FindObjectsOfTypeAll(typeof(MessageWindow)) as MessageWindow[];
 	}
@@ -90,13 +90,13 @@ public class TouchMove : MonoBehaviour
 	private void UpdateCatch()
 	{
 		touchPos = Vector3.zero;
-		bool flag = false;
-		float num = 0f;
+		bool touched = false;
+		float pinchDelta = 0f;
 		if (Input.touchCount > 0)
 		{
 			touch = Input.GetTouch(0);
 			touchPos = touch.position;
-			flag = true;
+			touched = true;
 			if (touch.phase == TouchPhase.Began)
 			{
 				catchPos = Vector3.zero;
@@ -114,7 +114,7 @@ public class TouchMove : MonoBehaviour
 			if (Input.touchCount > 1)
 			{
 				touch2 = Input.GetTouch(1);
-				float num2 = Vector2.Distance(touchPos, touch2.position);
+				float touchDistance = Vector2.Distance(touchPos, touch2.position);
 				if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended || touch2.phase == TouchPhase.Canceled || touch2.phase == TouchPhase.Ended || touch.phase == TouchPhase.Began || touch2.phase == TouchPhase.Began)
 				{
 					pinchStopFrame = 2;
@@ -126,14 +126,14 @@ public class TouchMove : MonoBehaviour
 				}
 				if (!pinchFlag)
 				{
-					num = 0f;
+					pinchDelta = 0f;
 				}
 				else
 				{
-					// Fingers moving apart make num negative, which enlarges scale below.
-					num = distance - num2;
+					// Fingers moving apart make pinchDelta negative, which enlarges scale below.
+					pinchDelta = distance - touchDistance;
 				}
-				distance = num2;
+				distance = touchDistance;
 				pinchFlag = true;
 			}
 			else
@@ -147,14 +147,14 @@ public class TouchMove : MonoBehaviour
 				pinchFlag = false;
 			}
 		}
-		if (flag)
+		if (touched)
 		{
 			if (pinchFlag)
 			{
-				if (num != 0f)
+				if (pinchDelta != 0f)
 				{
 					// 100 pixels of pinch change scale by 0.75, clamped to MinScale..1.5.
-					scale.transform.localScale -= Vector3.one * num * (75f / 10000f);
+					scale.transform.localScale -= Vector3.one * pinchDelta * (75f / 10000f);
 					if (scale.transform.localScale.x < MinScale)
 					{
 						scale.transform.localScale = MinScale * Vector3.one;
@@ -185,32 +185,32 @@ public class TouchMove : MonoBehaviour
 		{
 			// Above 1 the zoom eases back by 20% of the excess per frame and snaps to 1 once the
 			// step is under 1e-5.
-			float num = (scale.transform.localScale.x - 1f) * 0.2f;
-			scale.transform.localScale = (scale.transform.localScale.x - num) * Vector3.one;
-			if (1E-05f > num)
+			float scaleStep = (scale.transform.localScale.x - 1f) * 0.2f;
+			scale.transform.localScale = (scale.transform.localScale.x - scaleStep) * Vector3.one;
+			if (1E-05f > scaleStep)
 			{
 				scale.transform.localScale = Vector3.one * 1f;
 			}
 		}
 		pos = move.transform.localPosition;
 		// Half the overflow past the screen in unscaled units: 960 wide at scale 1 allows ±240.
-		float num2 = (defaultScale.x * scale.transform.localScale.x - 480f) * 0.5f / scale.transform.localScale.x;
-		float num3 = (defaultScale.y * scale.transform.localScale.y - 800f) * 0.5f / scale.transform.localScale.y;
-		if (pos.x < 0f - num2)
+		float limitX = (defaultScale.x * scale.transform.localScale.x - 480f) * 0.5f / scale.transform.localScale.x;
+		float limitY = (defaultScale.y * scale.transform.localScale.y - 800f) * 0.5f / scale.transform.localScale.y;
+		if (pos.x < 0f - limitX)
 		{
-			pos.x = 0f - num2;
+			pos.x = 0f - limitX;
 		}
-		else if (pos.x > num2)
+		else if (pos.x > limitX)
 		{
-			pos.x = num2;
+			pos.x = limitX;
 		}
-		if (pos.y < 0f - num3)
+		if (pos.y < 0f - limitY)
 		{
-			pos.y = 0f - num3;
+			pos.y = 0f - limitY;
 		}
-		else if (pos.y > num3)
+		else if (pos.y > limitY)
 		{
-			pos.y = num3;
+			pos.y = limitY;
 		}
 		move.transform.localPosition = pos;
 	}
