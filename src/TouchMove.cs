@@ -181,21 +181,21 @@ public class TouchMove : MonoBehaviour
 
 	private void CheckDisplay()
 	{
-		if (!pinchFlag && scale.transform.localScale.x > 1f)
+		if (!pinchFlag && scale.transform.localScale.x > MaxScale)
 		{
 			// Above 1 the zoom eases back by 20% of the excess per frame and snaps to 1 once the
 			// step is under 1e-5.
-			float scaleStep = (scale.transform.localScale.x - 1f) * 0.2f;
+			float scaleStep = (scale.transform.localScale.x - MaxScale) * Ineritia;
 			scale.transform.localScale = (scale.transform.localScale.x - scaleStep) * Vector3.one;
 			if (1E-05f > scaleStep)
 			{
-				scale.transform.localScale = Vector3.one * 1f;
+				scale.transform.localScale = Vector3.one * MaxScale;
 			}
 		}
 		pos = move.transform.localPosition;
 		// Half the overflow past the screen in unscaled units: 960 wide at scale 1 allows ±240.
-		float limitX = (defaultScale.x * scale.transform.localScale.x - 480f) * 0.5f / scale.transform.localScale.x;
-		float limitY = (defaultScale.y * scale.transform.localScale.y - 800f) * 0.5f / scale.transform.localScale.y;
+		float limitX = (defaultScale.x * scale.transform.localScale.x - DisplaySizeX) * 0.5f / scale.transform.localScale.x;
+		float limitY = (defaultScale.y * scale.transform.localScale.y - DisplaySizeY) * 0.5f / scale.transform.localScale.y;
 		if (pos.x < 0f - limitX)
 		{
 			pos.x = 0f - limitX;
