@@ -21,7 +21,7 @@ public class StarManager : MonoBehaviour
 
 	private List<StarBase> starList = new List<StarBase>();
 
-	private List<UISprite> starLFrameist = new List<UISprite>();
+	private List<UISprite> starFrameList = new List<UISprite>();
 
 	private List<StarBase> newStarList = new List<StarBase>();
 
@@ -76,12 +76,12 @@ public class StarManager : MonoBehaviour
 			newStarList[i].transform.localRotation = newStarBase.transform.localRotation;
 			newStarList[i].transform.localPosition = pos;
 			newStarList[i].name = "NewStar_" + (i + 1);
-			starLFrameist.Add(Object.Instantiate(starFrameBase) as UISprite);
-			starLFrameist[i].transform.parent = starFrameBase.transform.parent;
-			starLFrameist[i].transform.localScale = starFrameBase.transform.localScale;
-			starLFrameist[i].transform.localRotation = starFrameBase.transform.localRotation;
-			starLFrameist[i].transform.localPosition = pos;
-			starLFrameist[i].name = "StarFrame_" + (i + 1);
+			starFrameList.Add(Object.Instantiate(starFrameBase) as UISprite);
+			starFrameList[i].transform.parent = starFrameBase.transform.parent;
+			starFrameList[i].transform.localScale = starFrameBase.transform.localScale;
+			starFrameList[i].transform.localRotation = starFrameBase.transform.localRotation;
+			starFrameList[i].transform.localPosition = pos;
+			starFrameList[i].name = "StarFrame_" + (i + 1);
 		}
 		SetStarParticle();
 	}
