@@ -101,7 +101,7 @@ public class StageSelectManager : MonoBehaviour
     public UISprite extraLogo;
 
     private static bool autoNextStageOpen = false;
-    private static bool flag = false;
+    private static bool shopNewFlag = false;
     public ParticleSystem stageParticle;
     public GameObject animeFilter;
 
@@ -359,7 +359,7 @@ public class StageSelectManager : MonoBehaviour
         this.difficult = difficult;
         playButton.GetComponent<BoxCollider>().enabled = true;
 
-        float playNummber;
+        float playTimeExp;
         string playTimeText;
         float playTimeGold;
         string playTimeTextGold;
@@ -439,10 +439,10 @@ public class StageSelectManager : MonoBehaviour
             if (SaveData.instance.data.playLockTimerExp > 0.0f)
             {
                 playButtonLogo.SetActive(false);
-                playNummber = SaveData.instance.data.playLockTimerExp;
-                playTimeText = ((int)(playNummber / 60f / 60f) % 60).ToString("00") + ":"
-                + ((int)(playNummber / 60f) % 60).ToString("00") + ":"
-                + ((int)(playNummber) % 60).ToString("00");
+                playTimeExp = SaveData.instance.data.playLockTimerExp;
+                playTimeText = ((int)(playTimeExp / 60f / 60f) % 60).ToString("00") + ":"
+                + ((int)(playTimeExp / 60f) % 60).ToString("00") + ":"
+                + ((int)(playTimeExp) % 60).ToString("00");
                 playButton.GetComponent<BoxCollider>().enabled = false;
                 openTime.text = playTimeText;
             }
@@ -807,7 +807,7 @@ public class StageSelectManager : MonoBehaviour
     //ショップニューアイコン
     void InitShopNewFlag()
     {
-        if (flag == true)
+        if (shopNewFlag == true)
         {
             NewObject.SetActive(true);
         }
