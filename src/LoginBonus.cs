@@ -234,7 +234,7 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 					bonusParticle.transform.localPosition		= pos;
 					presentBonus( items[count] );
 
-					if ( (int)items[count] != 0 )
+					if ( items[count] != Items.None )
 						particleFlag = true;
 
 				} else {
@@ -245,7 +245,7 @@ public class LoginBonus : UnityEngine.MonoBehaviour {
 				
 				//---識別しやすいように枠ごと減らす
 				if( count < items.Count ) {
-					if( (int)items[count] == 0 ){
+					if( items[count] == Items.None ){
 						bonusList[count].icon.gameObject.SetActive( false );
 					} else {
 						bonusList[count].icon.gameObject.SetActive( true );
