@@ -229,7 +229,7 @@ public class StageSelectManager : MonoBehaviour
     {
         restLifeText.text = SaveData.instance.data.chancePoint.ToString();
         // At the cap MainManager holds the timer: nothing to wait for.
-        if (SaveData.instance.data.chancePoint >= 5 + SaveData.instance.data.addChance)
+        if (SaveData.instance.data.chancePoint >= SaveData.chanceMax + SaveData.instance.data.addChance)
         {
             timerLabel.text = string.Empty;
             return;
