@@ -48,11 +48,11 @@ public class StarBase : MonoBehaviour
 		{
 			// Bounces the sprite to 80 local units over 1.2 s; the star's final size comes from
 			// here, not from its prefab.
-			iTween.ScaleTo(this.star.gameObject, iTween.Hash("x", 80f, "y", 80f, "islocal", true, "time", 1.2f, "easetype", iTween.EaseType.easeOutBounce, "oncompletetarget", this.onCompleteTarget, "oncomplete", this.onComplete));
+			iTween.ScaleTo(this.star.gameObject, iTween.Hash("x", defaultScale, "y", defaultScale, "islocal", true, "time", 1.2f, "easetype", iTween.EaseType.easeOutBounce, "oncompletetarget", this.onCompleteTarget, "oncomplete", this.onComplete));
 		}
 		else
 		{
-			iTween.ScaleTo(this.star.gameObject, iTween.Hash("x", 80f, "y", 80f, "islocal", true, "time", 1.2f, "easetype", iTween.EaseType.easeOutBounce));
+			iTween.ScaleTo(this.star.gameObject, iTween.Hash("x", defaultScale, "y", defaultScale, "islocal", true, "time", 1.2f, "easetype", iTween.EaseType.easeOutBounce));
 		}
 	}
 
