@@ -16,10 +16,10 @@ public class Score : MonoBehaviour {
 	void Update () {
 		// Closes half the remaining gap each frame: counting from 0 to 100 shows 50, 75, 87 and so
 		// on.
-		workValue += ((float)currentValue - (float)workValue) * 0.5f;
+		workValue += ((float)currentValue - workValue) * 0.5f;
 		// Snaps once within 1 of the target, because halving alone would never reach it. A lower
 		// target snaps at once, so the count only animates upward.
-		if ((float)currentValue - 1 <= (float)workValue)
+		if ((float)currentValue - 1 <= workValue)
 			workValue = currentValue;
 
 		numberLabel.text = ((int)workValue).ToString();
