@@ -346,7 +346,7 @@ public class ResultWindow : MonoBehaviour {
 		{
 			// Gauge is exp carried into this level over the exp needed for the next. Example: 50
 			// of 200 fills 0.25.
-			player1Gauge.fillAmount = (float)player1Exp / player1ExpTable[(player1.unit_level-1)].nextlevel;
+			player1Gauge.fillAmount = player1Exp / player1ExpTable[(player1.unit_level-1)].nextlevel;
 		}
 		else
 		{
@@ -356,7 +356,7 @@ public class ResultWindow : MonoBehaviour {
 		
 		if( player2ExpTable[(player2.unit_level-1)].nextlevel > 0 )
 		{
-			player2Gauge.fillAmount = (float)player2Exp / player2ExpTable[(player2.unit_level-1)].nextlevel;
+			player2Gauge.fillAmount = player2Exp / player2ExpTable[(player2.unit_level-1)].nextlevel;
 		}
 		else
 		{
@@ -366,7 +366,7 @@ public class ResultWindow : MonoBehaviour {
 		
 		if( player3ExpTable[(player3.unit_level-1)].nextlevel > 0 )
 		{
-			player3Gauge.fillAmount = (float)player3Exp / player3ExpTable[(player3.unit_level-1)].nextlevel;
+			player3Gauge.fillAmount = player3Exp / player3ExpTable[(player3.unit_level-1)].nextlevel;
 		}
 		else
 		{
@@ -376,7 +376,7 @@ public class ResultWindow : MonoBehaviour {
 		
 		if( player4ExpTable[(player4.unit_level-1)].nextlevel > 0 )
 		{
-			player4Gauge.fillAmount = (float)player4Exp / player4ExpTable[(player4.unit_level-1)].nextlevel;
+			player4Gauge.fillAmount = player4Exp / player4ExpTable[(player4.unit_level-1)].nextlevel;
 		}
 		else
 		{
@@ -386,7 +386,7 @@ public class ResultWindow : MonoBehaviour {
 		
 		if( player5ExpTable[(player5.unit_level-1)].nextlevel > 0 )
 		{
-			player5Gauge.fillAmount = (float)player5Exp / player5ExpTable[(player5.unit_level-1)].nextlevel;
+			player5Gauge.fillAmount = player5Exp / player5ExpTable[(player5.unit_level-1)].nextlevel;
 		}
 		else
 		{
