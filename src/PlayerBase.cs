@@ -284,7 +284,7 @@ public class PlayerBase : MonoBehaviour
 			return;
 		}
 
-		if(this.currentStatus == 0 && !this.deathFlag)
+		if(this.currentStatus == (int)STATUS.stay && !this.deathFlag)
 		{
 			sprite.alpha = 0;
 
@@ -299,18 +299,18 @@ public class PlayerBase : MonoBehaviour
 			}
 			return;
 		}
-		else if(this.currentStatus == 1)
+		else if(this.currentStatus == (int)STATUS.battle)
 		{
 			sprite.alpha = 0.5f;
 			
 			collider.enabled = false;
 			return;
 		}
-		else if(this.currentStatus == 3)
+		else if(this.currentStatus == (int)STATUS.death)
 		{
 			return;
 		}
-		else if(this.currentStatus == 4)
+		else if(this.currentStatus == (int)STATUS.deathLong)
 		{
 			return;
 		}
@@ -624,7 +624,7 @@ public class PlayerBase : MonoBehaviour
 
 	protected void MoveBackEnd()
 	{
-		currentStatus = 0;
+		currentStatus = (int)STATUS.stay;
 	}
 
 	protected bool AttackRange()

@@ -21,7 +21,7 @@ public class PlayerBonze : PlayerBase
 			return;
 		}
 
-		if(this.currentStatus == 0 && !this.deathFlag)
+		if(this.currentStatus == (int)STATUS.stay && !this.deathFlag)
 		{
 			sprite.alpha = 0;
 			
@@ -34,18 +34,18 @@ public class PlayerBonze : PlayerBase
 			}
 			return;
 		}
-		else if(this.currentStatus == 1)
+		else if(this.currentStatus == (int)STATUS.battle)
 		{
 			sprite.alpha = 0.5f;
 			
 			collider.enabled = false;
 			return;
 		}
-		else if(this.currentStatus == 3)
+		else if(this.currentStatus == (int)STATUS.death)
 		{
 			return;
 		}
-		else if(this.currentStatus == 4)
+		else if(this.currentStatus == (int)STATUS.deathLong)
 		{
 			return;
 		}
