@@ -421,8 +421,7 @@ public class PlayerBase : MonoBehaviour
 		//移動開始位置制限
 		if(this.transform.localPosition.y < 130f)
 		{
-			int speedCopy = speed;
-			this.transform.localPosition += Vector3.up * (Time.deltaTime * speedCopy);
+			this.transform.localPosition += Vector3.up * (Time.deltaTime * speed);
 		}
 		else
 		{
