@@ -740,8 +740,8 @@ public class PlayerBase : MonoBehaviour
 		}
 		this.hitPoint -= attack;
 		
-		int attackCopy = 0;
-		int attackBaseCopy = 0;
+		int remainder = 0;
+		int parts = 0;
 		
 		// Splits the popup into as many parts as possible up to attackcount; for example 10 damage
 		// over 3 hits shows 4 then 3 and 3, the first part taking the remainder.
@@ -749,23 +749,23 @@ public class PlayerBase : MonoBehaviour
 		{
 			if(attack / i > 0)
 			{
-				attackBaseCopy = i;
+				parts = i;
 				
-				attackCopy = attack % i;
+				remainder = attack % i;
 				break;
 			}
 		}
 		
-		for (int i = 0; i < attackBaseCopy; i++) 
+		for (int i = 0; i < parts; i++) 
 		{
-			if(i == 0 && attackCopy > 0)
+			if(i == 0 && remainder > 0)
 				
 			{
-				GameSystem.instance.DamageAnimation(gameObject, (attack / attackBaseCopy + attackCopy).ToString());
+				GameSystem.instance.DamageAnimation(gameObject, (attack / parts + remainder).ToString());
 			}
 			else
 			{
-				GameSystem.instance.DamageAnimation(gameObject, (attack / attackBaseCopy).ToString());
+				GameSystem.instance.DamageAnimation(gameObject, (attack / parts).ToString());
 			}
 		}
 		
