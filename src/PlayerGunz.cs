@@ -162,25 +162,25 @@ public class PlayerGunz : PlayerBase
 										attackmoveEndflag = true;
 										bullet.SetActive(false);
 										// sptype 2/9 allies in the lane add their bonus to spat.
-										for(int f = 0; f < GameSystem.instance.spPlayers.Count; f++)
+										for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 										{
-												if(GameSystem.instance.spPlayers[f].sptype == 2 && GameSystem.instance.spPlayers[f].currentStatus == 2
-													 || GameSystem.instance.spPlayers[f].sptype == 9 && GameSystem.instance.spPlayers[f].currentStatus == 2)
+												if(GameSystem.instance.spPlayers[i].sptype == 2 && GameSystem.instance.spPlayers[i].currentStatus == 2
+													 || GameSystem.instance.spPlayers[i].sptype == 9 && GameSystem.instance.spPlayers[i].currentStatus == 2)
 												{
-														if(GameSystem.instance.spPlayers[f].line == line)
+														if(GameSystem.instance.spPlayers[i].line == line)
 														{
-																spat += GameSystem.instance.spPlayers[f].sptype == 2 ? GameSystem.instance.spPlayers[f].sp2 : GameSystem.instance.spPlayers[f].sp;
+																spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 														}
 												}
 										}
 										// damage = attack × (1 + spat/100). For example, attack
 										// 100 with spat 30 gives 130, and a crit makes it 195.
 										int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
-										for(int g = 0; g < GameSystem.instance.spPlayers.Count; g++)
+										for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 										{
-												if(GameSystem.instance.spPlayers[g].sptype == 7 && GameSystem.instance.spPlayers[g].currentStatus == 2 && GameSystem.instance.spPlayers[g].line == line)
+												if(GameSystem.instance.spPlayers[i].sptype == 7 && GameSystem.instance.spPlayers[i].currentStatus == 2 && GameSystem.instance.spPlayers[i].line == line)
 												{
-														spcritical += GameSystem.instance.spPlayers[g].sp;
+														spcritical += GameSystem.instance.spPlayers[i].sp;
 												}
 										}
 										bool critical = false;
@@ -191,12 +191,12 @@ public class PlayerGunz : PlayerBase
 												damageValue = (int)(damageValue * 1.5f);
 												critical = true;
 										}
-										for(int j = 0; j < hitArray.Length; j++)
+										for(int i = 0; i < hitArray.Length; i++)
 										{
-												EnemyBase component = hitArray[j].collider.gameObject.GetComponent<EnemyBase>();
-												if(component != null)
+												EnemyBase enemy = hitArray[i].collider.gameObject.GetComponent<EnemyBase>();
+												if(enemy != null)
 												{
-														component.Damage(damageValue, knockback, attackcount, imageId, false, 3, critical);
+														enemy.Damage(damageValue, knockback, attackcount, imageId, false, 3, critical);
 														// Only the attacker's own sptype counts here. Types
 														// 4 and 8 each have about a 21/101 chance per enemy
 														// hit to slow or wound by sp/1000.
@@ -204,14 +204,14 @@ public class PlayerGunz : PlayerBase
 														{
 																if(UnityEngine.Random.Range(0, 101) <= 20)
 																{
-																		component.SpeedDown(sp * 0.001f);
+																		enemy.SpeedDown(sp * 0.001f);
 																}
 														}
 														if(sptype == 8)
 														{
 																if(UnityEngine.Random.Range(0, 101) <= 20)
 																{
-																		component.Wound(sp * 0.001f);
+																		enemy.Wound(sp * 0.001f);
 																}
 														}
 												}
