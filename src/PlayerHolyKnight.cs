@@ -139,25 +139,25 @@ public class PlayerHolyKnight : PlayerBase
 						// takes the damage once per ray.
 						if(hitArray1 != null)
 						{
-								for(int a = 0; a < GameSystem.instance.spPlayers.Count; a++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[a].sptype == 2 && GameSystem.instance.spPlayers[a].currentStatus == 2
-											 || GameSystem.instance.spPlayers[a].sptype == 9 && GameSystem.instance.spPlayers[a].currentStatus == 2)
+										if(GameSystem.instance.spPlayers[i].sptype == 2 && GameSystem.instance.spPlayers[i].currentStatus == 2
+											 || GameSystem.instance.spPlayers[i].sptype == 9 && GameSystem.instance.spPlayers[i].currentStatus == 2)
 										{
-												if(GameSystem.instance.spPlayers[a].line == line)
+												if(GameSystem.instance.spPlayers[i].line == line)
 												{
-														spat += GameSystem.instance.spPlayers[a].sptype == 2 ? GameSystem.instance.spPlayers[a].sp2 : GameSystem.instance.spPlayers[a].sp;
+														spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 												}
 										}
 								}
 								// damage = attack × (1 + spat/100). For example, attack 80 with
 								// spat 20 gives 96.
 								int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
-								for(int b = 0; b < GameSystem.instance.spPlayers.Count; b++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[b].sptype == 7 && GameSystem.instance.spPlayers[b].currentStatus == 2 && GameSystem.instance.spPlayers[b].line == line)
+										if(GameSystem.instance.spPlayers[i].sptype == 7 && GameSystem.instance.spPlayers[i].currentStatus == 2 && GameSystem.instance.spPlayers[i].line == line)
 										{
-												spcritical += GameSystem.instance.spPlayers[b].sp;
+												spcritical += GameSystem.instance.spPlayers[i].sp;
 										}
 								}
 								bool critical = false;
@@ -168,26 +168,26 @@ public class PlayerHolyKnight : PlayerBase
 										damageValue = (int)(damageValue * 1.5f);
 										critical = true;
 								}
-								for(int c = 0; c < hitArray1.Length; c++)
+								for(int i = 0; i < hitArray1.Length; i++)
 								{
-										EnemyBase component = hitArray1[c].collider.gameObject.GetComponent<EnemyBase>();
-										if(component != null)
+										EnemyBase enemy = hitArray1[i].collider.gameObject.GetComponent<EnemyBase>();
+										if(enemy != null)
 										{
 												// Melee hits pass true and 2 to Damage. The ranged
 												// heroes pass false and 3.
-												component.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
+												enemy.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
 												if(sptype == 4)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.SpeedDown(sp * 0.001f);
+																enemy.SpeedDown(sp * 0.001f);
 														}
 												}
 												if(sptype == 8)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.Wound(sp * 0.001f);
+																enemy.Wound(sp * 0.001f);
 														}
 												}
 										}
@@ -199,23 +199,23 @@ public class PlayerHolyKnight : PlayerBase
 						{
 								spat = 0;
 								spcritical = 5;
-								for(int d = 0; d < GameSystem.instance.spPlayers.Count; d++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[d].sptype == 2 && GameSystem.instance.spPlayers[d].currentStatus == 2
-											 || GameSystem.instance.spPlayers[d].sptype == 9 && GameSystem.instance.spPlayers[d].currentStatus == 2)
+										if(GameSystem.instance.spPlayers[i].sptype == 2 && GameSystem.instance.spPlayers[i].currentStatus == 2
+											 || GameSystem.instance.spPlayers[i].sptype == 9 && GameSystem.instance.spPlayers[i].currentStatus == 2)
 										{
-												if(GameSystem.instance.spPlayers[d].line == line)
+												if(GameSystem.instance.spPlayers[i].line == line)
 												{
-														spat += GameSystem.instance.spPlayers[d].sptype == 2 ? GameSystem.instance.spPlayers[d].sp2 : GameSystem.instance.spPlayers[d].sp;
+														spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 												}
 										}
 								}
 								int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
-								for(int e = 0; e < GameSystem.instance.spPlayers.Count; e++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[e].sptype == 7 && GameSystem.instance.spPlayers[e].currentStatus == 2 && GameSystem.instance.spPlayers[e].line == line)
+										if(GameSystem.instance.spPlayers[i].sptype == 7 && GameSystem.instance.spPlayers[i].currentStatus == 2 && GameSystem.instance.spPlayers[i].line == line)
 										{
-												spcritical += GameSystem.instance.spPlayers[e].sp;
+												spcritical += GameSystem.instance.spPlayers[i].sp;
 										}
 								}
 								bool critical = false;
@@ -224,24 +224,24 @@ public class PlayerHolyKnight : PlayerBase
 										damageValue = (int)(damageValue * 1.5f);
 										critical = true;
 								}
-								for(int f = 0; f < hitArray2.Length; f++)
+								for(int i = 0; i < hitArray2.Length; i++)
 								{
-										EnemyBase component = hitArray2[f].collider.gameObject.GetComponent<EnemyBase>();
-										if(component != null)
+										EnemyBase enemy = hitArray2[i].collider.gameObject.GetComponent<EnemyBase>();
+										if(enemy != null)
 										{
-												component.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
+												enemy.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
 												if(sptype == 4)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.SpeedDown(sp * 0.001f);
+																enemy.SpeedDown(sp * 0.001f);
 														}
 												}
 												if(sptype == 8)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.Wound(sp * 0.001f);
+																enemy.Wound(sp * 0.001f);
 														}
 												}
 										}
@@ -252,23 +252,23 @@ public class PlayerHolyKnight : PlayerBase
 						{
 								spat = 0;
 								spcritical = 5;
-								for(int g = 0; g < GameSystem.instance.spPlayers.Count; g++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[g].sptype == 2 && GameSystem.instance.spPlayers[g].currentStatus == 2
-											 || GameSystem.instance.spPlayers[g].sptype == 9 && GameSystem.instance.spPlayers[g].currentStatus == 2)
+										if(GameSystem.instance.spPlayers[i].sptype == 2 && GameSystem.instance.spPlayers[i].currentStatus == 2
+											 || GameSystem.instance.spPlayers[i].sptype == 9 && GameSystem.instance.spPlayers[i].currentStatus == 2)
 										{
-												if(GameSystem.instance.spPlayers[g].line == line)
+												if(GameSystem.instance.spPlayers[i].line == line)
 												{
-														spat += GameSystem.instance.spPlayers[g].sptype == 2 ? GameSystem.instance.spPlayers[g].sp2 : GameSystem.instance.spPlayers[g].sp;
+														spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 												}
 										}
 								}
 								int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
-								for(int h = 0; h < GameSystem.instance.spPlayers.Count; h++)
+								for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 								{
-										if(GameSystem.instance.spPlayers[h].sptype == 7 && GameSystem.instance.spPlayers[h].currentStatus == 2 && GameSystem.instance.spPlayers[h].line == line)
+										if(GameSystem.instance.spPlayers[i].sptype == 7 && GameSystem.instance.spPlayers[i].currentStatus == 2 && GameSystem.instance.spPlayers[i].line == line)
 										{
-												spcritical += GameSystem.instance.spPlayers[h].sp;
+												spcritical += GameSystem.instance.spPlayers[i].sp;
 										}
 								}
 								bool critical = false;
@@ -279,22 +279,22 @@ public class PlayerHolyKnight : PlayerBase
 								}
 								for(int i = 0; i < hitArray3.Length; i++)
 								{
-										EnemyBase component = hitArray3[i].collider.gameObject.GetComponent<EnemyBase>();
-										if(component != null)
+										EnemyBase enemy = hitArray3[i].collider.gameObject.GetComponent<EnemyBase>();
+										if(enemy != null)
 										{
-												component.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
+												enemy.Damage(damageValue, knockback, attackcount, imageId, true, 2, critical);
 												if(sptype == 4)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.SpeedDown(sp * 0.001f);
+																enemy.SpeedDown(sp * 0.001f);
 														}
 												}
 												if(sptype == 8)
 												{
 														if(UnityEngine.Random.Range(0, 101) <= 20)
 														{
-																component.Wound(sp * 0.001f);
+																enemy.Wound(sp * 0.001f);
 														}
 												}
 										}
