@@ -157,25 +157,25 @@ public class PlayerMissile : PlayerBase
 								{
 										attackflag = false;
 										bullet.SetActive(false);
-										for(int a = 0; a < GameSystem.instance.spPlayers.Count; a++)
+										for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 										{
-												if(GameSystem.instance.spPlayers[a].sptype == 2 && GameSystem.instance.spPlayers[a].currentStatus == 2
-													 || GameSystem.instance.spPlayers[a].sptype == 9 && GameSystem.instance.spPlayers[a].currentStatus == 2)
+												if(GameSystem.instance.spPlayers[i].sptype == 2 && GameSystem.instance.spPlayers[i].currentStatus == 2
+													 || GameSystem.instance.spPlayers[i].sptype == 9 && GameSystem.instance.spPlayers[i].currentStatus == 2)
 												{
-														if(GameSystem.instance.spPlayers[a].line == line)
+														if(GameSystem.instance.spPlayers[i].line == line)
 														{
-																spat += GameSystem.instance.spPlayers[a].sptype == 2 ? GameSystem.instance.spPlayers[a].sp2 : GameSystem.instance.spPlayers[a].sp;
+																spat += GameSystem.instance.spPlayers[i].sptype == 2 ? GameSystem.instance.spPlayers[i].sp2 : GameSystem.instance.spPlayers[i].sp;
 														}
 												}
 										}
 										// damage = attack × (1 + spat/100). spat is counted afresh
 										// for each hit, as for the other heroes.
 										int damageValue = (int)(attack * ((float)spat * 0.01f + 1f));
-										for(int b = 0; b < GameSystem.instance.spPlayers.Count; b++)
+										for(int i = 0; i < GameSystem.instance.spPlayers.Count; i++)
 										{
-												if(GameSystem.instance.spPlayers[b].sptype == 7 && GameSystem.instance.spPlayers[b].currentStatus == 2 && GameSystem.instance.spPlayers[b].line == line)
+												if(GameSystem.instance.spPlayers[i].sptype == 7 && GameSystem.instance.spPlayers[i].currentStatus == 2 && GameSystem.instance.spPlayers[i].line == line)
 												{
-														spcritical += GameSystem.instance.spPlayers[b].sp;
+														spcritical += GameSystem.instance.spPlayers[i].sp;
 												}
 										}
 										bool critical = false;
@@ -186,24 +186,24 @@ public class PlayerMissile : PlayerBase
 												damageValue = (int)(damageValue * 1.5f);
 												critical = true;
 										}
-										for(int c = 0; c < hitArray.Length; c++)
+										for(int i = 0; i < hitArray.Length; i++)
 										{
-												EnemyBase component = hitArray[c].collider.gameObject.GetComponent<EnemyBase>();
-												if(component != null)
+												EnemyBase enemy = hitArray[i].collider.gameObject.GetComponent<EnemyBase>();
+												if(enemy != null)
 												{
-														component.Damage(damageValue, knockback, attackcount, imageId, false, 3, critical);
+														enemy.Damage(damageValue, knockback, attackcount, imageId, false, 3, critical);
 														if(sptype == 4)
 														{
 																if(UnityEngine.Random.Range(0, 101) <= 20)
 																{
-																		component.SpeedDown(sp * 0.001f);
+																		enemy.SpeedDown(sp * 0.001f);
 																}
 														}
 														if(sptype == 8)
 														{
 																if(UnityEngine.Random.Range(0, 101) <= 20)
 																{
-																		component.Wound(sp * 0.001f);
+																		enemy.Wound(sp * 0.001f);
 																}
 														}
 												}
