@@ -93,8 +93,8 @@ public class EnemyBase : MonoBehaviour {
 			// After switching to ranged mode, the enemy keeps walking down until y reaches -70
 			// before it may stop and attack.
 			if(movelengeflag){
-				int x = speedDown >= 1 ? (int)(speed*.8f): speed;
-				transform.localPosition += Vector3.down * (Time.deltaTime * x);
+				int moveSpeed = speedDown >= 1 ? (int)(speed*.8f): speed;
+				transform.localPosition += Vector3.down * (Time.deltaTime * moveSpeed);
 				if(transform.localPosition.y <= -70f){
 					movelengeflag = false;
 				}else{
@@ -186,9 +186,9 @@ public class EnemyBase : MonoBehaviour {
 		}
 		
 		// Slowed enemies move at 80% speed, cut to a whole number: speed 55 becomes 44.
-		int x = speedDown >= 1 ? (int)(speed*.8f): speed;
+		int moveSpeed = speedDown >= 1 ? (int)(speed*.8f): speed;
 		
-		transform.localPosition += Vector3.down * (Time.deltaTime * x);
+		transform.localPosition += Vector3.down * (Time.deltaTime * moveSpeed);
 
 		// Passing y -480 counts as a breach: one less defence and enemy, then continue or clear.
 		if(transform.localPosition.y < -480f){
@@ -229,29 +229,29 @@ public class EnemyBase : MonoBehaviour {
 				
 				// Base critical chance is 15 out of the 101 values 0 to 100; sp 10 doubles it to
 				// 30 at low health.
-				int p = 15;
-				int x = attack;
+				int criticalChance = 15;
+				int damage = attack;
 				if(wound >= 1){
-					x = (int)(x*.8f);
+					damage = (int)(damage*.8f);
 				}
 
 				if(sp1 == 11 || sp2 == 11 || sp3 == 11){
 					if((float)hitPoint/(float)hitPointMax <= .3f){
-						x = (int)(x*1.2f);
+						damage = (int)(damage*1.2f);
 					}
 				}
 
 				if(sp1 == 10 || sp2 == 10 || sp3 == 10){
 					if((float)hitPoint/(float)hitPointMax <= .3f){
-						p = p + 15;
+						criticalChance = criticalChance + 15;
 					}
 				}
 
 				int clitical = 0;
 
-				if(UnityEngine.Random.Range(0,100+1) < p){
+				if(UnityEngine.Random.Range(0,100+1) < criticalChance){
 					// A critical deals 125%: attack 40 becomes 50.
-					x = (int)(x*1.25f);
+					damage = (int)(damage*1.25f);
 					clitical = 50;
 				}
 
@@ -260,7 +260,7 @@ public class EnemyBase : MonoBehaviour {
 					PlayerBase player = hit.collider.transform.GetComponent<PlayerBase>();
 					if(player != null){
 
-						player.Damage(x,atCount,imageId,false,clitical);
+						player.Damage(damage,atCount,imageId,false,clitical);
 
 					}else{
 						
@@ -278,7 +278,7 @@ public class EnemyBase : MonoBehaviour {
 					}
 
 				}else{
-					GameSystem.instance.BulletAnimation(gameObject,line,x,atCount,imageId,10,clitical);
+					GameSystem.instance.BulletAnimation(gameObject,line,damage,atCount,imageId,10,clitical);
 
 					if(imageId == 10){
 						range = 0;
@@ -354,22 +354,22 @@ public class EnemyBase : MonoBehaviour {
 		int diffDamage = 0;
 		sprite.spriteName = "enemy_" + imageId + "_1";
 
-		int d = 0;
+		int parts = 0;
 		// Splits the damage into as many popups as attackcount allows without zeros; the first
 		// also takes the remainder. 7 over 3 hits shows 3, 2, 2.
 		for(int i=attackcount; i>0; i--){
 			if(ac/i > 0){
-				d = i;
+				parts = i;
 				diffDamage = ac%i;
 				break;
 			}
 		}
 
-		for(int i = 0; i < d; i++){
+		for(int i = 0; i < parts; i++){
 			if(i == 0 && diffDamage > 0){
-				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/d+diffDamage).ToString());
+				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/parts+diffDamage).ToString());
 			}else{
-				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/d).ToString());
+				GameSystem.instance.DamageAnimationEnemy(gameObject,(ac/parts).ToString());
 			}
 		}
 
