@@ -247,12 +247,12 @@ public class EnemyBase : MonoBehaviour {
 					}
 				}
 
-				int clitical = 0;
+				int knockback = 0;
 
 				if(UnityEngine.Random.Range(0,100+1) < criticalChance){
 					// A critical deals 125%: attack 40 becomes 50.
 					damage = (int)(damage*1.25f);
-					clitical = 50;
+					knockback = 50;
 				}
 
 				if(range == 0){
@@ -260,7 +260,7 @@ public class EnemyBase : MonoBehaviour {
 					PlayerBase player = hit.collider.transform.GetComponent<PlayerBase>();
 					if(player != null){
 
-						player.Damage(damage,atCount,imageId,false,clitical);
+						player.Damage(damage,atCount,imageId,false,knockback);
 
 					}else{
 						
@@ -278,7 +278,7 @@ public class EnemyBase : MonoBehaviour {
 					}
 
 				}else{
-					GameSystem.instance.BulletAnimation(gameObject,line,damage,atCount,imageId,10,clitical);
+					GameSystem.instance.BulletAnimation(gameObject,line,damage,atCount,imageId,10,knockback);
 
 					if(imageId == 10){
 						range = 0;
