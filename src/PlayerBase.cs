@@ -284,7 +284,7 @@ public class PlayerBase : MonoBehaviour
 			return;
 		}
 
-		if(this.currentStatus == 0 && !this.deathFlag)
+		if(this.currentStatus == (int)STATUS.stay && !this.deathFlag)
 		{
 			sprite.alpha = 0;
 
@@ -299,18 +299,18 @@ public class PlayerBase : MonoBehaviour
 			}
 			return;
 		}
-		else if(this.currentStatus == 1)
+		else if(this.currentStatus == (int)STATUS.battle)
 		{
 			sprite.alpha = 0.5f;
 			
 			collider.enabled = false;
 			return;
 		}
-		else if(this.currentStatus == 3)
+		else if(this.currentStatus == (int)STATUS.death)
 		{
 			return;
 		}
-		else if(this.currentStatus == 4)
+		else if(this.currentStatus == (int)STATUS.deathLong)
 		{
 			return;
 		}
@@ -421,8 +421,7 @@ public class PlayerBase : MonoBehaviour
 		//移動開始位置制限
 		if(this.transform.localPosition.y < 130f)
 		{
-			int speedCopy = speed;
-			this.transform.localPosition += Vector3.up * (Time.deltaTime * speedCopy);
+			this.transform.localPosition += Vector3.up * (Time.deltaTime * speed);
 		}
 		else
 		{
@@ -624,7 +623,7 @@ public class PlayerBase : MonoBehaviour
 
 	protected void MoveBackEnd()
 	{
-		currentStatus = 0;
+		currentStatus = (int)STATUS.stay;
 	}
 
 	protected bool AttackRange()
@@ -741,8 +740,8 @@ public class PlayerBase : MonoBehaviour
 		}
 		this.hitPoint -= attack;
 		
-		int attackCopy = 0;
-		int attackBaseCopy = 0;
+		int remainder = 0;
+		int parts = 0;
 		
 		// Splits the popup into as many parts as possible up to attackcount; for example 10 damage
 		// over 3 hits shows 4 then 3 and 3, the first part taking the remainder.
@@ -750,23 +749,23 @@ public class PlayerBase : MonoBehaviour
 		{
 			if(attack / i > 0)
 			{
-				attackBaseCopy = i;
+				parts = i;
 				
-				attackCopy = attack % i;
+				remainder = attack % i;
 				break;
 			}
 		}
 		
-		for (int i = 0; i < attackBaseCopy; i++) 
+		for (int i = 0; i < parts; i++) 
 		{
-			if(i == 0 && attackCopy > 0)
+			if(i == 0 && remainder > 0)
 				
 			{
-				GameSystem.instance.DamageAnimation(gameObject, (attack / attackBaseCopy + attackCopy).ToString());
+				GameSystem.instance.DamageAnimation(gameObject, (attack / parts + remainder).ToString());
 			}
 			else
 			{
-				GameSystem.instance.DamageAnimation(gameObject, (attack / attackBaseCopy).ToString());
+				GameSystem.instance.DamageAnimation(gameObject, (attack / parts).ToString());
 			}
 		}
 		
