@@ -71,13 +71,13 @@ public class BuyDiamondWindow : MessageWindow
 	/// <summary>
 	/// Reports an item bought with soul points.
 	/// </summary>
-	public static void SendUserItemsData(int category, int arg2, int arg3, int addNum, int itemBefore, int itemAfter, int price, int diamondBefore, int diamondAfter)
+	public static void SendUserItemsData(int category, int itemId, int itemRank, int addNum, int itemBefore, int itemAfter, int price, int diamondBefore, int diamondAfter)
 	{
 		JsonOperation json = JsonManager.Create(URL.InsertUserItems,
 			"device_id", Global.deviceId,
 			"item_category", category.ToString(),
-			"item_id", arg2.ToString(),
-			"item_rank", arg3.ToString(),
+			"item_id", itemId.ToString(),
+			"item_rank", itemRank.ToString(),
 			"item_num", addNum.ToString(),
 			"item_before", itemBefore.ToString(),
 			"item_after", itemAfter.ToString(),
