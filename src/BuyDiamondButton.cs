@@ -92,7 +92,7 @@ public class BuyDiamondButton : MonoBehaviour
 		// This button's own credit runs first, then the extra callbacks; null entries are skipped.
 		buyDiamondWindow.buySccessMethodList.Add(new CallMethod(this.gameObject, "BuySccessItem",string.Empty));
 		
-		for(int j = 0,length2 = buySccessMethodList.Count; j < length2; j++)
+		for(int j = 0,length = buySccessMethodList.Count; j < length; j++)
 		{
 			if(buySccessMethodList[j] == null){
 				continue;
