@@ -35,7 +35,7 @@ public class BattleTests
 
 	static EnemyBase Enemy(int hitPoint, int sp1, int sp2)
 	{
-		EnemyBase enemy = UnityEngine.Object.Instantiate(Game.enemyTemplate) as EnemyBase;
+		EnemyBase enemy = UnityEngine.Object.Instantiate(Game.enemyTemplate);
 		enemy.transform.parent = Game.enemyTemplate.transform.parent;
 		enemy.transform.localPosition = new Vector3(0, 100, 0);
 		enemy.hitPointMax = enemy.hitPoint = hitPoint;
