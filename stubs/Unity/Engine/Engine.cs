@@ -41,7 +41,7 @@ namespace UnityEngine
         static int lastId, resets;
         internal static int NextId() { return ++lastId; }
 
-        internal static void Register(GameObject go) { go.id = NextId(); objects.Add(go); }
+        internal static void Register(GameObject go) { objects.Add(go); }
 
         public static IEnumerable<GameObject> All
         {

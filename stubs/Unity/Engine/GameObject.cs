@@ -11,7 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
         internal bool keepOnLoad;
-        internal int id;
         readonly Transform tr;
 
         public GameObject(string name)
