@@ -21,7 +21,7 @@ public class NameInputWindow : global::UnityEngine.MonoBehaviour
 	{
 		get
 		{
-			return global::UnityEngine.PlayerPrefs.GetInt("AlreadyNameInputFlag", 0) == 1;
+			return global::UnityEngine.PlayerPrefs.GetInt(global::NameInputWindow.AlreadyNameInputFlag_SaveKey, 0) == 1;
 		}
 		private set
 		{
@@ -69,7 +69,7 @@ public class NameInputWindow : global::UnityEngine.MonoBehaviour
 		{
 			global::SaveData.instance.data.userName = this.inputName.text;
 			global::MainManager.instance.InitUserStatus();
-			global::UnityEngine.PlayerPrefs.SetInt("AlreadyNameInputFlag", 1);
+			global::UnityEngine.PlayerPrefs.SetInt(global::NameInputWindow.AlreadyNameInputFlag_SaveKey, 1);
 		}
 		else
 		{

@@ -352,7 +352,7 @@ public class RankingManager : MonoBehaviour {
 	//通信用
 	private void LoadWebDataBig(){
 		operation = ObveZa.MonoBehaviour.WWW.Json.JsonManager.Create(
-			"https://203.0.113.10:8080/defense2web/rest/battle/loadRankingList", 
+			ObveZa.MonoBehaviour.WWW.Json.URL.LoadRankingList, 
 			LoadWebDataSuccess, 
 			LoadWebDataFailure,
 			null,
@@ -370,7 +370,7 @@ public class RankingManager : MonoBehaviour {
 	
 	private void LoadWebDataSmall(){
 		operation = ObveZa.MonoBehaviour.WWW.Json.JsonManager.Create(
-			"https://203.0.113.10:8080/defense2web/rest/battle/loadRankingList",
+			ObveZa.MonoBehaviour.WWW.Json.URL.LoadRankingList,
 			LoadWebDataSuccess, 
 			LoadWebDataFailure,
 			null,

@@ -107,13 +107,13 @@ public class Utility : global::Cross.Singleton<global::Utility>
 			{
 				return global::Utility.deviceId;
 			}
-			global::Utility.deviceId = global::UnityEngine.PlayerPrefs.GetString("Utility.DeviceIdKey", string.Empty);
+			global::Utility.deviceId = global::UnityEngine.PlayerPrefs.GetString(global::Utility.DeviceIdKey, string.Empty);
 			return global::Utility.deviceId;
 		}
 		set
 		{
 			global::Utility.deviceId = value;
-			global::UnityEngine.PlayerPrefs.SetString("Utility.DeviceIdKey", global::Utility.deviceId);
+			global::UnityEngine.PlayerPrefs.SetString(global::Utility.DeviceIdKey, global::Utility.deviceId);
 			global::UnityEngine.PlayerPrefs.Save();
 		}
 	}
