@@ -1,27 +1,27 @@
 using System;
 using UnityEngine;
 
-public class NameInputWindow : global::UnityEngine.MonoBehaviour
+public class NameInputWindow : MonoBehaviour
 {
-	private const global::System.String AlreadyNameInputFlag_SaveKey = "AlreadyNameInputFlag";
+	private const string AlreadyNameInputFlag_SaveKey = "AlreadyNameInputFlag";
 
-	private global::System.Int32 catNo = -1;
+	private int catNo = -1;
 
-	public global::UIInput inputName;
+	public UIInput inputName;
 
-	public global::MessageWindow window;
+	public MessageWindow window;
 
-	public global::UILabel titleText;
+	public UILabel titleText;
 
-	public global::System.Boolean catNameFlag;
+	public bool catNameFlag;
 
-	private global::System.String nameWork;
+	private string nameWork;
 
-	public static global::System.Boolean AlreadyNameInputFlag
+	public static bool AlreadyNameInputFlag
 	{
 		get
 		{
-			return global::UnityEngine.PlayerPrefs.GetInt(global::NameInputWindow.AlreadyNameInputFlag_SaveKey, 0) == 1;
+			return PlayerPrefs.GetInt(AlreadyNameInputFlag_SaveKey, 0) == 1;
 		}
 		private set
 		{
@@ -32,13 +32,13 @@ public class NameInputWindow : global::UnityEngine.MonoBehaviour
 	{
 		if (!this.catNameFlag)
 		{
-			if (global::NameInputWindow.AlreadyNameInputFlag || global::UnityEngine.Application.loadedLevelName != "Cage")
+			if (AlreadyNameInputFlag || Application.loadedLevelName != "Cage")
 			{
 				return;
 			}
 			this.nameWork = string.Empty;
 			this.inputName.text = this.nameWork;
-			this.inputName.defaultText = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "in 10 characters or less." : "10文字以内で入力してください");
+			this.inputName.defaultText = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "in 10 characters or less." : "10文字以内で入力してください");
 			this.window.openFlag = true;
 		}
 		else
@@ -67,34 +67,34 @@ public class NameInputWindow : global::UnityEngine.MonoBehaviour
 		}
 		if (!this.catNameFlag)
 		{
-			global::SaveData.instance.data.userName = this.inputName.text;
-			global::MainManager.instance.InitUserStatus();
-			global::UnityEngine.PlayerPrefs.SetInt(global::NameInputWindow.AlreadyNameInputFlag_SaveKey, 1);
+			SaveData.instance.data.userName = this.inputName.text;
+			MainManager.instance.InitUserStatus();
+			PlayerPrefs.SetInt(AlreadyNameInputFlag_SaveKey, 1);
 		}
 		else
 		{
-			global::SaveData.instance.oRMAccess.UpdateName(global::ORMAccess.CategoryType.Cat, this.catNo, this.inputName.text);
+			SaveData.instance.oRMAccess.UpdateName(ORMAccess.CategoryType.Cat, this.catNo, this.inputName.text);
 		}
-		global::SaveData.instance.Save();
+		SaveData.instance.Save();
 	}
 
 	private void InitText()
 	{
 		if (!this.catNameFlag)
 		{
-			this.inputName.defaultText = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "in 10 characters or less." : "10文字以内で入力してください");
-			this.titleText.text = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "Please enter name" : "名前を決めましょう！");
+			this.inputName.defaultText = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "in 10 characters or less." : "10文字以内で入力してください");
+			this.titleText.text = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "Please enter name" : "名前を決めましょう！");
 		}
 		else
 		{
-			this.inputName.defaultText = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "in 8 characters or less." : "8文字以内で入力してください");
-			this.titleText.text = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "Please enter cat name" : "にゃんこの名前を決めましょう！");
+			this.inputName.defaultText = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "in 8 characters or less." : "8文字以内で入力してください");
+			this.titleText.text = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "Please enter cat name" : "にゃんこの名前を決めましょう！");
 		}
 	}
 
 	public void Open()
 	{
-		this.nameWork = global::SaveData.instance.data.userName;
+		this.nameWork = SaveData.instance.data.userName;
 		this.inputName.text = this.nameWork;
 		this.InitText();
 		this.window.Open();

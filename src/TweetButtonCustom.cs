@@ -1,59 +1,59 @@
 using System;
 using UnityEngine;
 
-public class TweetButtonCustom : global::Cross.Android.TweetButton
+public class TweetButtonCustom : Cross.Android.TweetButton
 {
 	[SerializeField]
-	private global::System.String textEn = "Enjoy Cat Life!!\nhttp://links.example/UK/S/sawta\n\n#catlife_game";
+	private string textEn = "Enjoy Cat Life!!\nhttp://links.example/UK/S/sawta\n\n#catlife_game";
 	
 	[SerializeField]
-	private global::System.String textJp = "スコア";
+	private string textJp = "スコア";
 	
-	private global::System.String textJp2 = "ポイント獲得！！\n君もチャレンジしよう！！\nhttp://links.example/UK/S/betjeeda\n\n#";
-	
-	[SerializeField]
-	private global::System.String textEn2 = "Score ";
-	
-	private global::System.String textEn3 = " points!!\nTake the challenge too!!\nhttp://links.example/UK/S/betjeeda\n\n#";
+	private string textJp2 = "ポイント獲得！！\n君もチャレンジしよう！！\nhttp://links.example/UK/S/betjeeda\n\n#";
 	
 	[SerializeField]
-	private global::System.Int32 limit;
+	private string textEn2 = "Score ";
+	
+	private string textEn3 = " points!!\nTake the challenge too!!\nhttp://links.example/UK/S/betjeeda\n\n#";
 	
 	[SerializeField]
-	private global::System.Int32 type;
+	private int limit;
 	
 	[SerializeField]
-	private global::System.Boolean StageFlag;
-	public static global::System.String scorestr = string.Empty;
+	private int type;
+	
+	[SerializeField]
+	private bool StageFlag;
+	public static string scorestr = string.Empty;
 
-	public global::UILabel buttonLabel;
+	public UILabel buttonLabel;
 
-	public global::MessageWindow errorWindow;
+	public MessageWindow errorWindow;
 
-	public global::UILabel errorLabel;
+	public UILabel errorLabel;
 
 	private void Update()
 	{
-		if (!global::UnityEngine.Application.isPlaying)
+		if (!Application.isPlaying)
 		{
 			return;
 		}
-		this.buttonLabel.text = ((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "Tweet" : "つぶやく");
+		this.buttonLabel.text = ((!MainManager.instance.GetLanguageIsJapanese(false)) ? "Tweet" : "つぶやく");
 	}
 
 	private void OnClick()
 	{
-		if (!global::UnityEngine.Application.isPlaying)
+		if (!Application.isPlaying)
 		{
 			return;
 		}
-		if (!global::Cross.Android.TwitterManager.IsExistApplication)
+		if (!Cross.Android.TwitterManager.IsExistApplication)
 		{
-			this.errorLabel.text = (((!global::MainManager.instance.GetLanguageIsJapanese(false)) ? "Not installed!" : "インストールしてないよ！"));
+			this.errorLabel.text = (((!MainManager.instance.GetLanguageIsJapanese(false)) ? "Not installed!" : "インストールしてないよ！"));
 			this.errorWindow.openFlag = true;
 			return;
 		}
-		if (!global::MainManager.instance.GetLanguageIsJapanese(false))
+		if (!MainManager.instance.GetLanguageIsJapanese(false))
 		{
 			if (this.StageFlag)
 			{
@@ -75,26 +75,26 @@ public class TweetButtonCustom : global::Cross.Android.TweetButton
 		base.OnClick();
 	}
 
-	private void TweetResult(global::System.String result)
+	private void TweetResult(string result)
 	{
 		if (result == "-1")
 		{
-			global::Cross.TwitterService.Tweet(global::Global.deviceId, type, new global::System.Action<global::Cross.JsonOperation>(this.TweetSuccess), null, null);
+			Cross.TwitterService.Tweet(Global.deviceId, type, this.TweetSuccess, null, null);
 		}
 	}
 
-	private void TweetSuccess(global::Cross.JsonOperation jo)
+	private void TweetSuccess(Cross.JsonOperation jo)
 	{
 		if (jo == null)
 		{
 			return;
 		}
-		global::Cross.UtilityJsonObject json = jo.GetJson<global::Cross.UtilityJsonObject>();
+		Cross.UtilityJsonObject json = jo.GetJson<Cross.UtilityJsonObject>();
 		if (json == null)
 		{
 			return;
 		}
-		global::System.Int32 count = json.count;
+		int count = json.count;
 		if (count <= this.limit && count >= 1)
 		{
 			this.PresentIncentive();
@@ -106,8 +106,8 @@ public class TweetButtonCustom : global::Cross.Android.TweetButton
 		switch (this.type)
 		{
 		case 0:
-			global::SaveData.instance.data.chancePoint++;
-			global::SaveData.instance.Save();
+			SaveData.instance.data.chancePoint++;
+			SaveData.instance.Save();
 			break;
 		}
 	}

@@ -4,23 +4,23 @@ using UnityEngine;
 using Cross;
 using Cross.Android;
 
-public class Utility : global::Cross.Singleton<global::Utility>
+public class Utility : Singleton<Utility>
 {
 	private const string DeviceIdKey = "Utility.DeviceIdKey";
 
-	private static global::System.String deviceId;
+	private static string deviceId;
 
-	private static global::System.String deviceModel;
+	private static string deviceModel;
 
-	private static global::System.String countryCode;
+	private static string countryCode;
 
-	private static global::System.Int32 versionCode = -1;
+	private static int versionCode = -1;
 
-	private static global::System.String versionName;
+	private static string versionName;
 
-	private global::System.Action lateUpdate;
+	private Action lateUpdate;
 
-	private global::System.Action waitForEndOfFrame;
+	private Action waitForEndOfFrame;
 
 	private void Awake()
 	{
@@ -34,10 +34,10 @@ public class Utility : global::Cross.Singleton<global::Utility>
 
 	private void Start()
 	{
-		global::UnityEngine.Debug.Log("CountryCode : " + CountryCode);
+		Debug.Log("CountryCode : " + CountryCode);
 	}
 
-	private global::System.Collections.IEnumerator UpdateLater()
+	private IEnumerator UpdateLater()
 	{
 		for (;;)
 		{
@@ -50,11 +50,11 @@ public class Utility : global::Cross.Singleton<global::Utility>
 		}
 	}
 
-	private global::System.Collections.IEnumerator WaitForEndOfFrame()
+	private IEnumerator WaitForEndOfFrame()
 	{
 		for (;;)
 		{
-			yield return new global::UnityEngine.WaitForEndOfFrame();
+			yield return new UnityEngine.WaitForEndOfFrame();
 			if (this.waitForEndOfFrame != null)
 			{
 				this.waitForEndOfFrame();
@@ -63,110 +63,110 @@ public class Utility : global::Cross.Singleton<global::Utility>
 		}
 	}
 
-	public static void WaitForEndOfFrameRegister(global::System.Action action)
+	public static void WaitForEndOfFrameRegister(Action action)
 	{
-		if (global::Cross.Singleton<global::Utility>.Instance == null || action == null)
+		if (Singleton<Utility>.Instance == null || action == null)
 		{
 			return;
 		}
-		global::Cross.Singleton<global::Utility>.Instance.waitForEndOfFrame += action;
+		Singleton<Utility>.Instance.waitForEndOfFrame += action;
 	}
 
-	public static void WaitForLateUpdateRegister(global::System.Action action)
+	public static void WaitForLateUpdateRegister(Action action)
 	{
-		if (global::Cross.Singleton<global::Utility>.Instance == null || action == null)
+		if (Singleton<Utility>.Instance == null || action == null)
 		{
 			return;
 		}
-		global::Cross.Singleton<global::Utility>.Instance.lateUpdate += action;
+		Singleton<Utility>.Instance.lateUpdate += action;
 	}
 
-	public static global::System.Boolean Japanese
+	public static bool Japanese
 	{
 		get
 		{
-			return global::Utility.CountryCode.ToLower() == "jp";
+			return CountryCode.ToLower() == "jp";
 		}
 	}
 
-	public static global::System.String DeviceId
+	public static string DeviceId
 	{
 		get
 		{
-			if (!string.IsNullOrEmpty(global::Utility.deviceId))
+			if (!string.IsNullOrEmpty(deviceId))
 			{
-				return global::Utility.deviceId;
+				return deviceId;
 			}
-			global::Utility.deviceId = global::Cross.Android.UserData.DeviceId;
-			if (!string.IsNullOrEmpty(global::Utility.deviceId))
+			deviceId = UserData.DeviceId;
+			if (!string.IsNullOrEmpty(deviceId))
 			{
-				return global::Utility.deviceId;
+				return deviceId;
 			}
-			global::Utility.deviceId = global::Cross.Android.UserData.MacAddress;
-			if (!string.IsNullOrEmpty(global::Utility.deviceId))
+			deviceId = UserData.MacAddress;
+			if (!string.IsNullOrEmpty(deviceId))
 			{
-				return global::Utility.deviceId;
+				return deviceId;
 			}
-			global::Utility.deviceId = global::UnityEngine.PlayerPrefs.GetString(global::Utility.DeviceIdKey, string.Empty);
-			return global::Utility.deviceId;
+			deviceId = PlayerPrefs.GetString(DeviceIdKey, string.Empty);
+			return deviceId;
 		}
 		set
 		{
-			global::Utility.deviceId = value;
-			global::UnityEngine.PlayerPrefs.SetString(global::Utility.DeviceIdKey, global::Utility.deviceId);
-			global::UnityEngine.PlayerPrefs.Save();
+			deviceId = value;
+			PlayerPrefs.SetString(DeviceIdKey, deviceId);
+			PlayerPrefs.Save();
 		}
 	}
 
-	public static global::System.String DeviceModel
+	public static string DeviceModel
 	{
 		get
 		{
-			if (string.IsNullOrEmpty(global::Utility.deviceModel))
+			if (string.IsNullOrEmpty(deviceModel))
 			{
-				global::Utility.deviceModel = global::Cross.Android.UserData.DeviceModel;
-				return global::Utility.deviceModel;
+				deviceModel = UserData.DeviceModel;
+				return deviceModel;
 			}
-			return global::Utility.deviceModel;
+			return deviceModel;
 		}
 	}
 
-	public static global::System.String CountryCode
+	public static string CountryCode
 	{
 		get
 		{
-			if (!string.IsNullOrEmpty(global::Utility.countryCode))
+			if (!string.IsNullOrEmpty(countryCode))
 			{
-				return global::Utility.countryCode;
+				return countryCode;
 			}
-			global::Utility.countryCode = global::Cross.Android.UserData.CountryCode;
-			return global::Utility.countryCode;
+			countryCode = UserData.CountryCode;
+			return countryCode;
 		}
 	}
 
-	public static global::System.Int32 VersionCode
+	public static int VersionCode
 	{
 		get
 		{
-			if (global::Utility.versionCode < 0)
+			if (versionCode < 0)
 			{
-				global::Utility.versionCode = global::Cross.Android.UserData.VersionCode;
-				return global::Utility.versionCode;
+				versionCode = UserData.VersionCode;
+				return versionCode;
 			}
-			return global::Utility.versionCode;
+			return versionCode;
 		}
 	}
 
-	public static global::System.String VersionName
+	public static string VersionName
 	{
 		get
 		{
-			if (string.IsNullOrEmpty(global::Utility.versionName))
+			if (string.IsNullOrEmpty(versionName))
 			{
-				global::Utility.versionName = global::Cross.Android.UserData.VersionName;
-				return global::Utility.versionName;
+				versionName = UserData.VersionName;
+				return versionName;
 			}
-			return global::Utility.versionName;
+			return versionName;
 		}
 	}
 }
